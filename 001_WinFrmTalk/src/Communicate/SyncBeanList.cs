@@ -1,0 +1,32 @@
+using System.Collections.Generic;
+using WinFrmTalk.API;
+using WinFrmTalk.Communicate;
+using WinFrmTalk.Controls.FriendLoader;
+using WinFrmTalk.Model;
+using WinFrmTalk.Model.database;
+using WinFrmTalk.Model.dao;
+using WinFrmTalk.Form;
+using WinFrmTalk.Properties;
+using WinFrmTalk.CsharpSocket.AsyncCommand;
+using WinFrmTalk.Controls;
+using WinFrmTalk.Form.friend;
+using System.Windows.Forms;
+
+namespace WinFrmTalk.Communicate
+{ 
+    public class SyncBeanList
+    {
+        /// <summary>
+        /// Starts as an empty list so callers can add without a null check. The public setter can
+        /// still replace it.
+        /// </summary>
+        public SyncBeanList()
+        {
+            this.data = new List<SyncBean>();
+        }
+
+        public List<SyncBean> data{set;get;}
+    }
+
+
+}

@@ -1,0 +1,18 @@
+using System.Collections.Generic;
+using System.Windows.Threading;
+
+namespace WinFrmTalk.Model
+{
+    /// <summary>
+    /// Holds one batch of sequenced messages for one user.
+    /// </summary>
+    class FillChatMessage
+    {
+        public string userId { set; get; }
+        public List<SeqMessage> resultList { set; get; }
+
+        public FillChatMessage()
+        {
+        }
+    }
+}

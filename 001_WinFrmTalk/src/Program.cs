@@ -1,0 +1,64 @@
+using System;
+using System.Collections.Generic;
+using Newtonsoft.Json;
+
+namespace WinFrmTalk
+{
+    //json房间共享
+    public class JsonRoomShare
+    {
+        //房间列表
+        public List<RoomShare> data { get; set; }
+        /// <summary>
+        /// Starting with an empty list lets callers add or enumerate rooms without a null check.
+        /// </summary>
+        public JsonRoomShare()
+        {
+            data = new List<RoomShare>();
+        }
+    }
+    //验证用户对象，些类用于再房间的验证用户申请操作
+    public class RoomVerify
+    {
+         //从服务器端发过申来的信息组装而成
+        public string userIds{ get; set; }
+        //从服务器端发过申来的信息组装而成
+        public string userNames { get; set; }
+        //服务器端发过申来的信息组装而成
+        public int isInvite { get; set; }
+        //服务器端发过申来的信息组装而成
+        public string reason { get; set; }
+        //邀请者ids
+        public string[] InviteIds { get; set; }
+        //邀请者姓名
+        public string[] InviteNames { get; set; }
+
+        //求出邀请者
+        public int Count
+        {
+            // Reads 0 until DecodeList has filled InviteIds, so it is usable before decoding.
+            get {
+                //数组不存则返回0
+                if (InviteIds != null)
+                {
+                    return InviteIds.Length;
+                }
+                else { 
+                    return 0; 
+                }
+            }
+        }
+        /// <summary>
+        /// 把字符串切分为数组
+        /// </summary>
+        internal void DecodeList()
+        {
+            // Splits only when userIds has content; both strings use the same comma rule, so entry
+            // i of each array pairs up when their counts match.
+            if (!UIUtils.IsNull(userIds)) {
+                InviteIds = userIds.Split(',');
+                InviteNames = userNames.Split(',');
+            }
+        }
+    }
+}

@@ -1,0 +1,24 @@
+using CSkin;
+using System.Drawing;
+using System.Windows.Forms;
+using WinFrmTalk.Common;
+using WinFrmTalk.Common.Extension;
+using WinFrmTalk.Controls;
+using WinFrmTalk.DBHelper;
+using WinFrmTalk.Gloabls;
+using WinFrmTalk.Helper;
+using WinFrmTalk.Model;
+using WinFrmTalk.View.Multilang;
+
+namespace WinFrmTalk.View
+{
+    /// <summary>
+    /// None sits between the other kinds, so the numeric values of Dice and Jsb differ from CYC's.
+    /// </summary>
+    public enum ExpressionType
+    {
+        Emoji, Gif, Image, Dice, Jsb, None, CYC
+    }
+    public delegate void DelData();
+
+}
