@@ -38,7 +38,7 @@ public sealed class PBMessageSerializer : ProtoBuf.Meta.TypeModel {
   /// Array.IndexOf compares exact types, so a subclass of a listed message gets -1, as does any
   /// unlisted type. Neither switch has a case for -1.
   /// </summary>
-  protected int GetKeyImpl(System.Type type) {
+  protected override int GetKeyImpl(System.Type type) {
     return System.Array.IndexOf(knownTypes, type);
   }
   // write
@@ -2220,7 +2220,7 @@ public sealed class PBMessageSerializer : ProtoBuf.Meta.TypeModel {
   /// key must come from GetKeyImpl for the value's exact type. A value of another type fails the
   /// cast with an InvalidCastException, and a null value fails at GetType inside Write.
   /// </summary>
-  protected internal void Serialize(int key, object value, ProtoWriter writer){
+  protected override void Serialize(int key, object value, ProtoWriter writer){
     switch(key) {
       case 0: Write((PBMessage.AuthMessage)value, writer); break;
       case 1: Write((PBMessage.AuthRespMessageProBuf)value, writer); break;
@@ -2249,7 +2249,7 @@ public sealed class PBMessageSerializer : ProtoBuf.Meta.TypeModel {
   /// and returned. A value of the wrong type for the key throws an InvalidCastException at the
   /// cast.
   /// </summary>
-  protected internal object Deserialize(int key, object value, ProtoReader reader){
+  protected override object Deserialize(int key, object value, ProtoReader reader){
     switch(key) {
       case 0: return Read((PBMessage.AuthMessage)value, reader);
       case 1: return Read((PBMessage.AuthRespMessageProBuf)value, reader);
