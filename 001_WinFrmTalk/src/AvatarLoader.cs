@@ -4,8 +4,6 @@ namespace WinFrmTalk
     using System.Drawing;
     using System.IO.IsolatedStorage;
     using System.Windows.Forms;
-    using Common.Services;
-    using RestSharp;
     using WinFrmTalk.Model;
     using WinFrmTalk.Properties;
 

@@ -1,4 +1,3 @@
-using Applicate;
 using RichTextBoxLinks;
 using System;
 using System.Drawing;

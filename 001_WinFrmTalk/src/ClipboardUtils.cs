@@ -3,7 +3,6 @@ using System.Collections.Specialized;
 using System.Drawing;
 using System.IO;
 using System.Windows.Forms;
-using WinFrmTalk.Business;
 using WinFrmTalk.Model;
 
 namespace WinFrmTalk

@@ -4,6 +4,16 @@ using Newtonsoft.Json;
 
 namespace WinFrmTalk
 {
+    /// <summary>The program itself (Main comes with the start).</summary>
+    static class Program
+    {
+        /// <summary>
+        /// True once the program is really running (set by Main); false in the designer and in
+        /// tests, where controls skip their start-up work (devices, browser, requests).
+        /// </summary>
+        public static bool IsRuning;
+    }
+
     //json房间共享
     public class JsonRoomShare
     {

@@ -1,5 +1,3 @@
-using System;
-
 namespace WinFrmTalk
 {
     /// <summary>

@@ -5,7 +5,6 @@ using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using TestListView;
-using WinFrmTalk.Controls.Group;
 
 namespace WinFrmTalk.Controls
 {

@@ -1,11 +1,10 @@
-using DBSetting;
+using static WinFrmTalk.DBSetting;
 using SqlSugar;
 using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
 using System.Text.RegularExpressions;
-using System.Data.SQLite;
 using System.IO;
 
 namespace WinFrmTalk.Dictionarys

@@ -1,9 +1,6 @@
 using System.Web;
 using System.Security.Cryptography;
-using WinFrmTalk.Windows.WinFrmDialog;
-using WinFrmTalk.Windows.Message;
 using WinFrmTalk.Model;
-using SqlSugar;
 
 namespace WinFrmTalk.Helper
 {

@@ -1,5 +1,3 @@
-using PBMessageSerializer;
-
 namespace WinFrmTalk.Model
 {
     /// <summary>

@@ -1,6 +1,4 @@
-using System;
 using System.Collections.Generic;
-using WinFrmTalk.Util;
 
 namespace WinFrmTalk.Model
 {

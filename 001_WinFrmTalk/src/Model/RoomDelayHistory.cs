@@ -1,5 +1,3 @@
-using WinFrmTalk.Util;
-
 namespace WinFrmTalk.Model
 {
     /// <summary>

@@ -1,8 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Web;
-using System.Windows;
-using System.Windows.Interop;
 using SqlSugar;
 
 namespace WinFrmTalk.Model
@@ -244,9 +241,9 @@ namespace WinFrmTalk.Model
         {
             if (CreateMemberTab(roomId))
             {
-                // TryEnter waits at most 10 seconds, and its result is not checked before the work
-                // goes on.
-                System.Threading.Monitor.TryEnter(DBSetting.handle_lock, 10000);
+                // TryEnter waits at most 10 seconds; on timeout the work goes on without the lock,
+                // and Exit runs only when it was taken.
+                bool locked = System.Threading.Monitor.TryEnter(DBSetting.handle_lock, 10000);
                 using (var db = DBSetting.SQLiteDBContext)
                 {
                     try
@@ -270,7 +267,7 @@ namespace WinFrmTalk.Model
                     }
                     finally
                     {
-                        System.Threading.Monitor.Exit(DBSetting.handle_lock);
+                        if (locked) System.Threading.Monitor.Exit(DBSetting.handle_lock);
                     }
                 }
             }
@@ -289,7 +286,7 @@ namespace WinFrmTalk.Model
             }
             string TabName = string.Empty;
             string Sql = string.Empty;
-            System.Threading.Monitor.TryEnter(DBSetting.handle_lock, 10000);
+            bool locked = System.Threading.Monitor.TryEnter(DBSetting.handle_lock, 10000);
             var db = DBSetting.SQLiteDBContext;
             try
             {
@@ -319,7 +316,7 @@ namespace WinFrmTalk.Model
             }
             finally
             {
-                System.Threading.Monitor.Exit(DBSetting.handle_lock);
+                if (locked) System.Threading.Monitor.Exit(DBSetting.handle_lock);
             }
         }
         /// <summary>
@@ -895,7 +892,7 @@ namespace WinFrmTalk.Model
         private static string CREATE_ROOMMEMBER_TABLE_SQL(string tableName)
         {
             string createSql = string.Format("CREATE TABLE IF NOT EXISTS "
-                      + "\"{0}\" (userId VARCHAR PRIMARY KEY,roomId VARCHAR not null,nickName VARCHAR,remarkName VARCHAR,cardName VARCHAR,role INTEGER,talkTime INTEGER,createTime INTEGER,Black INTEGER,hiding INTEGER,readNotice INTEGER)",
+                      + "\"{0}\" (userId VARCHAR PRIMARY KEY,roomId VARCHAR not null,nickName VARCHAR,remarkName VARCHAR,cardName VARCHAR,role INTEGER,talkTime INTEGER,createTime INTEGER,Black INTEGER,hiding INTEGER,readNotice INTEGER,hideChatSwitch INTEGER)",
                       tableName.Replace("\"", "\"\""));
 
             return createSql;

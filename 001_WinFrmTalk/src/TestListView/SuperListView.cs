@@ -401,6 +401,7 @@ namespace TestListView
                     if (listlength - this.mCacheHeight.Length > 1)
                     {
                         InsertRange(index);
+                        this.ResumeLayout();
                         return;
                     }
                     int[] list = new int[listlength];
@@ -517,6 +518,7 @@ namespace TestListView
                 var add_count = listlength - cache_len;
                 if (add_count <= 0)
                 {
+                    this.ResumeLayout();
                     return;
                 }
                 int[] heightList = new int[listlength];
@@ -608,6 +610,7 @@ namespace TestListView
                         if ((h_h - (loc_old + removeheight)) >= 0)
                         {
                             this.frist_index = fill_view_top(index - 1, (crl.Location.Y + removeheight));
+                            this.last_index--;
                         }
                         else
                         {
@@ -963,7 +966,7 @@ namespace TestListView
         /// </summary>
         /// <param name="index">The index.</param>
         /// <param name="offset">The offset.</param>
-        public void ShowRangeStart(int index, int offset, bool isCreate = false)
+        public void ShowRangeStart(int index, int offset = 0, bool isCreate = false)
         {
             if (index >= this.mAdapter.GetItemCount() || index < 0)
             {
@@ -1055,7 +1058,7 @@ namespace TestListView
         /// </summary>
         /// <param name="index">The index.</param>
         /// <param name="offset">The offset.</param>
-        public void ShowRangeEnd(int index, int offset, bool isCreate = false)
+        public void ShowRangeEnd(int index, int offset = 0, bool isCreate = false)
         {
             if (index >= mAdapter.GetItemCount() || index < 0)
             {
@@ -1522,7 +1525,6 @@ namespace TestListView
             // this control.
             lock (scrollMove_lock)
             {
-                this.panel1.SuspendLayout();
                 // This skips relayout when the bar reports the progress it already has.
                 if (this.vScrollBar.Value == this.last_progress)
                 {
@@ -1539,6 +1541,7 @@ namespace TestListView
                     return;
                 }
                 this.last_progress = this.vScrollBar.Value;
+                this.panel1.SuspendLayout();
                 // 内容总高度 - 组件高度 得到滑动范围。
                 float height = this.GetListHeight() - this.Height;
                 // 当前滚动条位置 计算缓存长度

@@ -1,7 +1,6 @@
 using SqlSugar;
 using System;
 using System.Collections.Generic;
-using System.Linq;
 
 namespace WinFrmTalk.Model.dao
 {

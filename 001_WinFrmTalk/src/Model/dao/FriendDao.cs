@@ -1,10 +1,7 @@
 using System;
 using System.Collections.Generic;
-using System.Linq;
 using System.Text;
-using System.Windows.Forms;
 using SqlSugar;
-using WinFrmTalk.Controls.LayouotControl;
 using WinFrmTalk.Model.local;
 
 namespace WinFrmTalk.Model.dao

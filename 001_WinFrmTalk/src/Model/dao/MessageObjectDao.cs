@@ -1,10 +1,7 @@
-using PB;
 using SqlSugar;
 using System;
 using System.Collections.Generic;
-using System.Data;
 using System.Linq;
-using System.Threading;
 
 namespace WinFrmTalk.Model.dao
 {
@@ -865,11 +862,11 @@ namespace WinFrmTalk.Model.dao
                   {
                       content = tip,
                       isUpload = -1,//-1 是代表的删除
-                      type = PB.kWCMessageType.Remind,
+                      type = kWCMessageType.Remind,
                       timeSend = timeUdp,
                       fileName = roomFileId
                   })
-              .Where(m => m.content == roomFileId && m.type == PB.kWCMessageType.RoomFileUpload).AS(tablename).ExecuteCommand();
+              .Where(m => m.content == roomFileId && m.type == kWCMessageType.RoomFileUpload).AS(tablename).ExecuteCommand();
             }
             return 0;
         }
@@ -880,7 +877,7 @@ namespace WinFrmTalk.Model.dao
             // Using CreatMessageTable on a read path creates an empty table when none exists.
             if (this.CreatMessageTable(tablename))
             {
-                return DBSetting.SQLiteDBContext.Queryable<MessageObject>().Where(m => m.fileName == roomFileId && m.type == PB.kWCMessageType.Remind).AS(tablename).Single();
+                return DBSetting.SQLiteDBContext.Queryable<MessageObject>().Where(m => m.fileName == roomFileId && m.type == kWCMessageType.Remind).AS(tablename).Single();
             }
             return null;
         }
@@ -900,10 +897,10 @@ namespace WinFrmTalk.Model.dao
                   new MessageObject()
                   {
                       content = tip,
-                      type = PB.kWCMessageType.Remind,
+                      type = kWCMessageType.Remind,
                       timeSend = timeUdp
                   })
-              .Where(m => m.fileName == roomNoticeId && m.type == PB.kWCMessageType.RoomNotice).AS(tablename).ExecuteCommand();
+              .Where(m => m.fileName == roomNoticeId && m.type == kWCMessageType.RoomNotice).AS(tablename).ExecuteCommand();
             }
             return 0;
         }
@@ -912,7 +909,7 @@ namespace WinFrmTalk.Model.dao
             string tablename = MessageObject.Prefex + roomJid;
             if (this.CreatMessageTable(tablename))
             {
-                return DBSetting.SQLiteDBContext.Queryable<MessageObject>().Where(m => m.fileName == roomNoticeId && m.type == PB.kWCMessageType.Remind).AS(tablename).Single();
+                return DBSetting.SQLiteDBContext.Queryable<MessageObject>().Where(m => m.fileName == roomNoticeId && m.type == kWCMessageType.Remind).AS(tablename).Single();
             }
             return null;
         }

@@ -113,11 +113,11 @@ namespace WinFrmTalk.Model.dao
         }
 
         //按编号查询搜索记录
-        public SearchRecent GetSearchRecentById(int searchId)
+        public SearchRecent GetSearchRecentById(int searchId, string tag)
         {
             if (CreateLCTable())
             {
-                var userId = Applicate.MyAccount.userId;
+                var userId = Applicate.MyAccount.userId + tag;
                 return DBSetting.SystemDBContext.Queryable<SearchRecent>().Where(it => it.UserId == userId && it.SearchId == searchId).OrderBy(it => it.SearchId, OrderByType.Desc).Single();
             }
             return null;

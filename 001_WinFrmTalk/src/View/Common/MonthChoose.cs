@@ -1,11 +1,6 @@
-using CSkin;
 using System.Windows.Forms;
-using WinFrmTalk.DBHelper;
-using WinFrmTalk.Function;
-using WinFrmTalk.Gloabls;
 using WinFrmTalk.Helper;
 using WinFrmTalk.Model;
-using WinFrmTalk.View.Multilang;
 
 namespace WinFrmTalk.View.Common
 {

@@ -4,7 +4,6 @@ using System.Drawing.Drawing2D;
 using System.Drawing.Text;
 using System.Text;
 using System.Windows.Forms;
-using WinFrmTalk.Properties;
 
 namespace System.Windows.Forms
 {
@@ -59,7 +58,7 @@ namespace System.Windows.Forms
             {
                 if (isGroup)
                 {
-                    this.Image = Resources.avatar_group;
+                    this.Image = WinFrmTalk.Properties.Resources.avatar_group;
                 }
                 else
                 {
@@ -106,14 +105,14 @@ namespace System.Windows.Forms
         {
             if (this.mRole == 1)
             {
-                Bitmap bitmap1 = Resources.ic_roommem_border1;
+                Bitmap bitmap1 = WinFrmTalk.Properties.Resources.ic_roommem_border1;
                 Rectangle rec = new Rectangle(0, 0, this.Width, this.Height);
                 Rectangle rec_src = new Rectangle(0, 0, bitmap1.Width, bitmap1.Height);
                 graphics.DrawImage(bitmap1, rec, rec_src, GraphicsUnit.Pixel);
             }
             else if (this.mRole == 2)
             {
-                Bitmap bitmap1 = Resources.ic_roommem_border2;
+                Bitmap bitmap1 = WinFrmTalk.Properties.Resources.ic_roommem_border2;
                 Rectangle rec = new Rectangle(0, 0, this.Width, this.Height);
                 Rectangle rec_src = new Rectangle(0, 0, bitmap1.Width, bitmap1.Height);
                 graphics.DrawImage(bitmap1, rec, rec_src, GraphicsUnit.Pixel);
