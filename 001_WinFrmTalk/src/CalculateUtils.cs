@@ -50,8 +50,9 @@ namespace WinFrmTalk
                 case kWCMessageType.History:
                     return "[聊天记录]";
                 case kWCMessageType.RedEnvelope:
+                    return "[红包]";
                 case kWCMessageType.Transfer:
-                    return "[表情]";
+                    return "[转账]";
                 default:
                     return msg.content;
             }

@@ -133,36 +133,7 @@ namespace WinFrmTalk
         /// </summary>
         public static string ChangeContentByType(MessageObject msg)
         {
-            switch (msg.type)
-            {
-                case kWCMessageType.Image:
-                    return "[图片]";
-                case kWCMessageType.Voice:
-                    return "[语音]";
-                case kWCMessageType.Video:
-                    return "[视频]";
-                case kWCMessageType.Location:
-                    return "[位置]";
-                case kWCMessageType.Card:
-                    return "[名片]";
-                case kWCMessageType.File:
-                    return "[文件]";
-                case kWCMessageType.Gif:
-                    return "[动画表情]";
-                case kWCMessageType.History:
-                    return "[聊天记录]";
-                case kWCMessageType.Link:
-                    return "[链接]";
-                case kWCMessageType.RedPacket:
-                    return "[红包]";
-                case kWCMessageType.TRANSFER:
-                    return "[转账]";
-                case kWCMessageType.Type_Dice:
-                case kWCMessageType.Type_Rps:
-                    return "[表情]";
-                default:
-                    return msg.content;
-            }
+            return CalculateUtils.ChangeContentByType(msg);
         }
 
         /// <summary>
@@ -170,14 +141,7 @@ namespace WinFrmTalk
         /// </summary>
         public static GraphicsPath CreateRoundRectanglePath(int radius, int width, int height)
         {
-            GraphicsPath path = new GraphicsPath();
-            int d = Math.Max(1, Math.Min(radius * 2, Math.Min(width, height)));
-            path.AddArc(0, 0, d, d, 180, 90);
-            path.AddArc(width - d, 0, d, d, 270, 90);
-            path.AddArc(width - d, height - d, d, d, 0, 90);
-            path.AddArc(0, height - d, d, d, 90, 90);
-            path.CloseFigure();
-            return path;
+            return Controls.RoundPanel.CreatePath(new Rectangle(0, 0, width, height), radius);
         }
 
         /// <summary>
