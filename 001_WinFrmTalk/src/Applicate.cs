@@ -23,6 +23,8 @@ namespace WinFrmTalk
         public string downloadAvatarUrl;
         /// <summary>File upload server address (used by the uploader).</summary>
         public string uploadUrl;
+        /// <summary>Map service address (IP location, static map images), ending with '/'.</summary>
+        public string mapApiUrl;
         /// <summary>Meeting server (https://host/); empty = meetings are off.</summary>
         public string jitsiServer;
         /// <summary>Chat socket host and port.</summary>

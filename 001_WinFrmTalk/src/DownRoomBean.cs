@@ -2,11 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using WinFrmTalk.Model;
-using WinFrmTalk.Util;
-using WinFrmTalk.Vo;
 using Encryptx;
-using IM;
-using SqlSugar.Extensions;
 
 namespace WinFrmTalk
 {

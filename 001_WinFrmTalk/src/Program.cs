@@ -1,10 +1,12 @@
 using System;
 using System.Collections.Generic;
+using System.Threading;
+using System.Windows.Forms;
 using Newtonsoft.Json;
 
 namespace WinFrmTalk
 {
-    /// <summary>The program itself (Main comes with the start).</summary>
+    /// <summary>The program itself: Main opens the sign-in window, which opens FrmMain.</summary>
     static class Program
     {
         /// <summary>
@@ -12,6 +14,26 @@ namespace WinFrmTalk
         /// tests, where controls skip their start-up work (devices, browser, requests).
         /// </summary>
         public static bool IsRuning;
+
+        /// <summary>
+        /// The message loop runs until the sign-in window closes without signing in, or FrmMain
+        /// closes. The settings (Applicate.URLDATA) come from the App.config beside the program.
+        /// </summary>
+        [STAThread]
+        static void Main()
+        {
+            Application.EnableVisualStyles();
+            Application.SetCompatibleTextRenderingDefault(false);
+            Application.ThreadException += (s, e) => LogUtils.Error("ui: " + e.Exception);
+            AppDomain.CurrentDomain.UnhandledException += (s, e) => LogUtils.Error("unhandled: " + e.ExceptionObject);
+            var context = new WindowsFormsSynchronizationContext();
+            SynchronizationContext.SetSynchronizationContext(context);
+            Applicate.SyncMainContext = context;
+            IsRuning = true;
+            LogUtils.Log("server: " + Applicate.URLDATA.data.apiUrl + ", socket: " + Applicate.URLDATA.data.socketHost + ":" + Applicate.URLDATA.data.socketPort);
+            new FrmLogin().Show();
+            Application.Run();
+        }
     }
 
     //json房间共享

@@ -8,6 +8,8 @@ namespace WinFrmTalk
     {
         public string userId { get; set; }
         public string nickname { get; set; }
+        /// <summary>The session's token, sent with every call after sign-in (Applicate.Access_Token).</summary>
+        public string access_token { get; set; }
         /// <summary>1 = this window is hidden from screenshots (截屏时隐藏窗口).</summary>
         public int CaptureHide { get; set; }
         /// <summary>1 = the account is hidden (不显示在会议成员中).</summary>

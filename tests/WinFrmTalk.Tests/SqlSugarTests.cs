@@ -151,11 +151,11 @@ namespace WinFrmTalk.Tests
         {
             var db = Db();
             string id = "b";
-            int changed = db.Updateable<Item>().UpdateColumns(i => new Item { Name = "new", Kind = Kind.Text, Score = 9 })
+            int changed = db.Updateable<Item>().UpdateColumns(i => new Item { Name = "new", Kind = Kind.Text, Score = 1797202011.275 })
                 .Where(i => i.Id == id).Where(i => i.Num == 2).ExecuteCommand();
             Assert.Equal(1, changed);
             Item b = db.Queryable<Item>().Single(i => i.Id == "b");
-            Assert.Equal(("new", Kind.Text, 9.0, 200L), (b.Name, b.Kind, b.Score, b.Time));
+            Assert.Equal(("new", Kind.Text, 1797202011.275, 200L), (b.Name, b.Kind, b.Score, b.Time));
 
             Assert.Equal(2, db.Updateable<Item>().AS("Item").UpdateColumns(i => new Item { Name = null }).Where(i => i.Flag).ExecuteCommand());
             Assert.Equal(1, db.Updateable<Item>().UpdateColumns(i => new Item { Num = 7 }).Where(i => i.Id == "d").AS("Item").ExecuteCommand());

@@ -1,15 +1,9 @@
 using System.Collections.Generic;
-using WinFrmTalk.API;
 using WinFrmTalk.Communicate;
-using WinFrmTalk.Controls.FriendLoader;
 using WinFrmTalk.Model;
-using WinFrmTalk.Model.database;
 using WinFrmTalk.Model.dao;
-using WinFrmTalk.Form;
 using WinFrmTalk.Properties;
-using WinFrmTalk.CsharpSocket.AsyncCommand;
 using WinFrmTalk.Controls;
-using WinFrmTalk.Form.friend;
 using System.Windows.Forms;
 
 namespace WinFrmTalk.Communicate

@@ -52,7 +52,7 @@ namespace WinFrmTalk.Controls
 			this.label1.Font = new System.Drawing.Font("微软雅黑", 12F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
 			this.label1.Location = new System.Drawing.Point(33, 299);
 			this.label1.Name = "label1";
-			this.label1.Size = new System.Drawing.Size(226, 23);
+			this.label1.Size = new System.Drawing.Size(226, 28);
 			this.label1.TabIndex = 1;
 			this.label1.Text = "请使用APP端扫码登录";
 			this.label1.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;

@@ -7,15 +7,9 @@ namespace WinFrmTalk.Controls
 	using System.Web;
 	using System.Windows.Forms;
 	using ThoughtWorks.QRCode.Codec;
-	using WindowsFormsControlLibrary.CusControl;
 	using WinFrmTalk.Helper;
-	using WinFrmTalk.Language;
-	using WinFrmTalk.Tool;
-	using WinFrmTalk.View.Util;
 	using Newtonsoft.Json;
 	using Encryptx;
-	using WinFrmTalk.View.ContacterPanel.Util;
-	using WinFrmTalk.CusControl;
 	public partial class USEEqCodeLogin : UserControl
 	{
 		/// <summary>
@@ -174,6 +168,13 @@ namespace WinFrmTalk.Controls
 									// Closes and disposes this panel after the handler has run.
 									BtnAccount_MouseClick(null, null);
 
+								}
+								else
+								{
+									// Another signed-in device of this account must approve this one first
+									// (user/affirmDeviceAuth); the same key is checked again until it does.
+									label1.Text = "请在已登录的设备上确认登录";
+									OpenTimerTirk();
 								}
 								Console.WriteLine("登录成功");
 							}

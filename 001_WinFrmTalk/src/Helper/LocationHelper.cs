@@ -37,7 +37,7 @@ namespace WinFrmTalk.Helper
         internal void Init(string ip)
         {
             // Properties change only inside the callback; coor=gcj02 asks for GCJ-02 coordinates.
-            HttpUtils.Instance.Get().Url("https://api.map.baidu.com/location/ip").AddParams("ip", ip).AddParams("ak", "YOUR_BAIDU_MAP_AK").AddParams("coor", "gcj02").NoErrorTip().IsNoEncrypt().Build(false).ExecuteModel<LocationModel>((state, data) =>
+            HttpUtils.Instance.Get().Url(Applicate.URLDATA.data.mapApiUrl + "location/ip").AddParams("ip", ip).AddParams("ak", "YOUR_BAIDU_MAP_AK").AddParams("coor", "gcj02").NoErrorTip().IsNoEncrypt().Build(false).ExecuteModel<LocationModel>((state, data) =>
             {
                 if (state && data.Status == 0)
                 {
@@ -64,7 +64,7 @@ namespace WinFrmTalk.Helper
         internal string GetLocateImageUrl(double latitude, double longitude)
         {
             System.Text.StringBuilder sb = new System.Text.StringBuilder();
-            sb.Append("https://api.map.baidu.com/staticimage?");
+            sb.Append(Applicate.URLDATA.data.mapApiUrl).Append("staticimage?");
             sb.Append("width").Append("=").Append("400").Append("&");
             sb.Append("height").Append("=").Append("200").Append("&");
             // The marker is written as latitude,longitude, in that order, on a 400x200 image at

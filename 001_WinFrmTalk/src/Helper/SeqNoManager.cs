@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
-using System.Text.RegularExpressions;
 using WinFrmTalk.Model;
 using WinFrmTalk.Model.dao;
 
@@ -52,8 +51,8 @@ namespace WinFrmTalk.Helper
         /// </summary>
         WinFrmTalk.Model.local.DictionaryEx<string, int> waitGetLasRequestResponseReceivedMsg = new WinFrmTalk.Model.local.DictionaryEx<string, int>();//getLast接口调用期间收到了
         /// <summary>
-        /// Only CheckSeqNo adds entries, and only for users found in the friend table;
-        /// CheckLoseSeqNos scans nothing but this map.
+        /// Entries come from the friend table: CheckThreadStart adds the contacts with lost seqNos,
+        /// CheckSeqNo the others on their first message; CheckLoseSeqNos scans nothing but this map.
         /// </summary>
         Dictionary<string, JXSeqNoModel> jxSeqNoModelMap = new Dictionary<string, JXSeqNoModel>();//这个Map用于接受到消息之后更新seqNo
         //getLast接口调用期间创建了任务，存起来，稍后调用
@@ -92,6 +91,7 @@ namespace WinFrmTalk.Helper
                     model.MaxSeqNo = friend.MaxSeqNo;
                     model.isGroup = friend.IsGroup;
                     model.LoseSeqNos = friend.LoseSeqNos;
+                    jxSeqNoModelMap[friend.UserId] = model;
                 }
             }
             LogUtils.LogSerial("本地遍历完成，开启检测线程");
@@ -366,14 +366,15 @@ namespace WinFrmTalk.Helper
                 }
                 else
                 {
-                    // Clears the in-flight state so a later check can request these numbers again.
+                    // Nothing came back for these numbers: they leave the lost list (the numbers
+                    // added meanwhile stay) and the in-flight state is cleared.
                     LogUtils.LogSerial("服务端响应回来，未返回消息，清空掉内存中" + userId + " 的updateSeqNos，状态置为false");
                     if (jxSeqNoModelMap.ContainsKey(userId))
                     {
                         JXSeqNoModel model = jxSeqNoModelMap[userId];
                         model.isGetLostSeqNo = false;
                         model.UpdatingNos = "";
-                        model.LoseSeqNos = Regex.Replace(model.LoseSeqNos, loseSeqNos, "", RegexOptions.Compiled);
+                        model.LoseSeqNos = string.Join(",", (model.LoseSeqNos ?? "").Split(',').Except(loseSeqNos.Split(',')));
                         jxSeqNoModelMap[userId] = model;
                         FriendDao.Instance.UpdateFriendLoseSeqNos(userId, model.LoseSeqNos);
                     }
@@ -430,7 +431,7 @@ namespace WinFrmTalk.Helper
             LogUtils.LogSerial("JXSeqNoModel对象有了，开始判断内存中loseSeqNos是否包含seqNo，兼容消息先发后到的情况");
             // A late arrival of a number already marked missing is removed from the list before
             // the comparison below.
-            if (!UIUtils.IsNull(lostSeqNos) && lostSeqNos.Contains(seqNo.ToString()))
+            if (!UIUtils.IsNull(lostSeqNos) && lostSeqNos.Split(',').Contains(seqNo.ToString()))
             {
                 LogUtils.LogSerial("内存中loseSeqNos包含了seqNo，删掉ta");
                 lostSeqNos = string.Join(",", lostSeqNos.Split(',').Where(it => it != seqNo.ToString()));
@@ -608,22 +609,19 @@ namespace WinFrmTalk.Helper
                 seqNoOnlineThread.StopLoop();
                 seqNoOnlineThread = null;
             }
-            // Both loops are stopped first so no check runs while these collections are cleared
-            // and set to null.
+            // Both loops are stopped first so no check runs while these collections are cleared;
+            // they stay, for the next sign-in.
             if (getLastCallbackTask != null)
             {
                 getLastCallbackTask.Clear();
-                getLastCallbackTask = null;
             }
             if (waitGetLasRequestResponseReceivedMsg != null)
             {
                 waitGetLasRequestResponseReceivedMsg.Clear();
-                waitGetLasRequestResponseReceivedMsg = null;
             }
             if (jxSeqNoModelMap != null)
             {
                 jxSeqNoModelMap.Clear();
-                jxSeqNoModelMap = null;
             }
         }
     }

@@ -129,5 +129,8 @@ namespace WinFrmTalk.Model
         Device_SYNC_FRIEND = 270,
         Device_SYNC_GROUP = 271,
         Device_SYNC_OTHER = 272,
+
+        // sign-in: a new device asks the signed-in client for approval (content = authKey)
+        DeviceAuth = 273,
     }
 }

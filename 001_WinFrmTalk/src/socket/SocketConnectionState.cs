@@ -1,13 +1,3 @@
-using SocketLibrary.socket;
-using WinFrmTalk.Common;
-using WinFrmTalk.Components;
-using WinFrmTalk.DBHelper;
-using WinFrmTalk.Gloabls;
-using WinFrmTalk.Helper;
-using WinFrmTalk.Model;
-using WinFrmTalk.Socket.Auth;
-using WinFrmTalk.View.Multilang;
-
 namespace WinFrmTalk.socket
 {
     // 连接状态机定义

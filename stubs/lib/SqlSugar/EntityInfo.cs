@@ -130,7 +130,7 @@ namespace SqlSugar
             {
                 while (reader.Read())
                 {
-                    list.Add((T)FromDb(reader.GetValue(0), typeof(T)));
+                    list.Add((T)FromDb(Read(reader, 0, typeof(T)), typeof(T)));
                 }
                 return list;
             }
@@ -145,11 +145,25 @@ namespace SqlSugar
                 T entity = Activator.CreateInstance<T>();
                 for (int i = 0; i < columns.Length; i++)
                 {
-                    columns[i]?.SetValue(entity, reader.GetValue(i));
+                    if (columns[i] != null) columns[i].SetValue(entity, Read(reader, i, columns[i].Type));
                 }
                 list.Add(entity);
             }
             return list;
+        }
+
+        /// <summary>
+        /// A column's value; Mono.Data.Sqlite hands a REAL column back as a single-precision float
+        /// through GetValue, so a floating-point member reads it with GetDouble.
+        /// </summary>
+        private static object Read(IDataReader reader, int i, Type memberType)
+        {
+            Type t = Nullable.GetUnderlyingType(memberType) ?? memberType;
+            if ((t == typeof(double) || t == typeof(float) || t == typeof(decimal)) && !reader.IsDBNull(i))
+            {
+                return reader.GetDouble(i);
+            }
+            return reader.GetValue(i);
         }
 
         /// <summary>

@@ -1,0 +1,101 @@
+using System;
+using System.Drawing;
+using System.Windows.Forms;
+using WinFrmTalk.socket;
+
+namespace WinFrmTalk
+{
+    /// <summary>
+    /// 主窗口: on the left the user's avatar, name and connection state above the recent chats;
+    /// on the right the area the chat panel fills. Closing it ends the program.
+    /// </summary>
+    public class FrmMain : FrmBase
+    {
+        private readonly AvatarViewx picHead = new AvatarViewx();
+        private readonly Label lblName = new Label();
+        private readonly Label lblState = new Label();
+        private readonly RecentListLayout recentList = new RecentListLayout();
+        private readonly Panel pnlChat = new Panel();
+
+        /// <summary>Today's daily sign-in is done (the left menu's sign-in item sets and reads it).</summary>
+        public bool IsSignIn { get; set; }
+
+        public FrmMain()
+        {
+            Text = "WinFrmTalk";
+            ClientSize = new Size(960, 640);
+            MinimumSize = new Size(720, 480);
+            StartPosition = FormStartPosition.CenterScreen;
+            BackColor = Color.White;
+            var left = new Panel { Dock = DockStyle.Left, Width = 280, BackColor = Color.FromArgb(245, 245, 245) };
+            var header = new Panel { Dock = DockStyle.Top, Height = 64 };
+            picHead.SetBounds(12, 12, 40, 40);
+            picHead.SizeMode = PictureBoxSizeMode.StretchImage;
+            lblName.SetBounds(62, 10, 210, 26);
+            lblName.Font = new Font(Applicate.myFont.FontFamily, 11f);
+            lblState.SetBounds(62, 36, 210, 20);
+            lblState.ForeColor = Color.Gray;
+            header.Controls.AddRange(new Control[] { picHead, lblName, lblState });
+            recentList.Dock = DockStyle.Fill;
+            // Docking lays out the last added first: the header takes the top, the list the rest.
+            left.Controls.Add(recentList);
+            left.Controls.Add(header);
+            pnlChat.Dock = DockStyle.Fill;
+            var line = new Panel { Dock = DockStyle.Left, Width = 1, BackColor = Color.FromArgb(220, 220, 220) };
+            Controls.Add(pnlChat);
+            Controls.Add(line);
+            Controls.Add(left);
+        }
+
+        protected override void OnLoad(EventArgs e)
+        {
+            base.OnLoad(e);
+            lblName.Text = Applicate.MyAccount.nickname;
+            AvatarLoader.Instance.DisplayAvatar(Applicate.MyAccount.userId, Applicate.MyAccount.nickname, picHead);
+            ShowXmppState(ChatMessageManager.GetXmppState());
+            Messenger.Default.Register<SocketConnectionState>(this, "xmpp_state", state => RunOnUi(() => ShowXmppState(state)));
+            recentList.LoadData();
+        }
+
+        /// <summary>Shows the main window again: restored, in front and active.</summary>
+        public void MainShow()
+        {
+            Applicate.FormShow(this);
+        }
+
+        private void ShowXmppState(SocketConnectionState state)
+        {
+            switch (state)
+            {
+                case SocketConnectionState.Authenticated: lblState.Text = LanguageXmlUtils.GetValue("online", "在线"); break;
+                case SocketConnectionState.Connecting:
+                case SocketConnectionState.Connected:
+                case SocketConnectionState.Authenticating: lblState.Text = LanguageXmlUtils.GetValue("connecting", "正在连接…"); break;
+                case SocketConnectionState.LoginConflict: lblState.Text = LanguageXmlUtils.GetValue("login_conflict", "账号已在其他设备登录"); break;
+                default: lblState.Text = LanguageXmlUtils.GetValue("offline", "未连接"); break;
+            }
+        }
+
+        private void RunOnUi(Action action)
+        {
+            if (IsHandleCreated && !IsDisposed)
+            {
+                BeginInvoke(action);
+            }
+        }
+
+        /// <summary>Esc does not close the main window.</summary>
+        protected override bool InterceptEsc()
+        {
+            return true;
+        }
+
+        protected override void OnFormClosed(FormClosedEventArgs e)
+        {
+            Messenger.Default.Unregister(this);
+            base.OnFormClosed(e);
+            ChatMessageManager.ApplicationExit();
+            Application.ExitThread();
+        }
+    }
+}

@@ -1,0 +1,180 @@
+using System;
+using System.Collections.Concurrent;
+using System.Net;
+using System.Net.Sockets;
+using System.Runtime.CompilerServices;
+using System.Threading;
+using ImServer;
+using PBMessage;
+using WinFrmTalk.Model;
+using WinFrmTalk.Model.dao;
+using WinFrmTalk.socket;
+using Xunit;
+
+// The app keeps its state in statics (the signed-in account, the data folder, the DAOs' table
+// caches), so the tests run one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace WinFrmTalk.Tests
+{
+    /// <summary>
+    /// The chat socket against the server replacement started here: ChatMessageManager signed in as
+    /// 10001 the way the start does it, and a second client (a plain SocketCore) as its contact.
+    /// </summary>
+    public class SocketTests : IDisposable
+    {
+        private static readonly TimeSpan Wait = TimeSpan.FromSeconds(20);
+
+        private readonly Server server;
+        private readonly int socketPort;
+        private readonly SynchronizationContext uiContext = Applicate.MainContextOrNull;
+        private readonly BlockingCollection<MessageObject> announced = new BlockingCollection<MessageObject>();
+        private readonly BlockingCollection<MessageObject> receipts = new BlockingCollection<MessageObject>();
+        private readonly BlockingCollection<ChatMessage> peerReceived = new BlockingCollection<ChatMessage>();
+        private SocketCore peer;
+
+        public SocketTests()
+        {
+            // the DAOs remember their tables for the whole run: use the data folder (and account) DaoTests made
+            RuntimeHelpers.RunClassConstructor(typeof(DaoTests).TypeHandle);
+            socketPort = FreePort();
+            server = Server.Start(FreePort(), socketPort, "winfrmtalk-local", "users.json");
+            Applicate.URLDATA.data.apiUrl = server.BaseUrl;
+            Applicate.URLDATA.data.socketHost = "127.0.0.1";
+            Applicate.URLDATA.data.socketPort = socketPort;
+            Applicate.MyAccount = new UserInfo { userId = "10001", nickname = "张三" };
+            Applicate.Access_Token = server.Store.NewToken("10001");
+            // no UI thread here: announcements run on the pool
+            Applicate.SyncMainContext = new SynchronizationContext();
+            new Friend { UserId = "10002", NickName = "李四", Status = (int)FriendStatus.FRIEND_STATUS_NORMAL }.InsertData();
+            new Friend { UserId = "10003", NickName = "王五", Status = (int)FriendStatus.FRIEND_STATUS_NORMAL }.InsertData();
+            Messenger.Default.Register<MessageObject>(this, "update_normal_message", m => announced.Add(m));
+            Messenger.Default.Register<MessageObject>(this, "msg_receipt", m => receipts.Add(m));
+            ChatMessageManager.Start();
+            Until(ChatMessageManager.IsAuthenticated);
+        }
+
+        public void Dispose()
+        {
+            ChatMessageManager.ApplicationExit();
+            peer?.Stop();
+            server.Stop();
+            Messenger.Default.Unregister(this);
+            Applicate.SyncMainContext = uiContext;
+        }
+
+        [Fact]
+        public void AMessageReachesTheOtherClientAndItsAnswerIsStoredAndAnnounced()
+        {
+            Peer("10002");
+            MessageObject sent = ChatMessageManager.SendTextMessage(FriendDao.Instance.GetByUserId("10002"), "你好，李四", true, true);
+            Assert.True(peerReceived.TryTake(out ChatMessage got, Wait));
+            Assert.Equal(sent.messageId, got.messageHead.messageId);
+            Assert.Equal("10001", got.fromUserId);
+            Assert.Equal("你好，李四", got.content);
+            Assert.True(got.seqNo > 0);
+            Assert.True(receipts.TryTake(out MessageObject receipt, Wait));
+            Assert.Equal(sent.messageId, receipt.messageId);
+            Assert.Equal(1, MessageObjectDao.Instance.GetLastMessage("10002").isSend);
+
+            string id = PeerSend("10002", "李四", "你好，张三");
+            MessageObject shown = Announced(id, Wait);
+            Assert.NotNull(shown);
+            Assert.Equal(got.seqNo + 1, shown.seqNo);
+            MessageObject stored = MessageObjectDao.Instance.GetLastMessage("10002");
+            Assert.Equal(id, stored.messageId);
+            Assert.Equal("10002", stored.fromUserId);
+            Assert.Equal("你好，张三", stored.content);
+            Friend chat = FriendDao.Instance.GetByUserId("10002");
+            Assert.Equal("你好，张三", chat.Content);
+            Assert.Equal(1, chat.MsgNum);
+        }
+
+        [Fact]
+        public void AGapInSeqNosIsPulledFromTheServerAndStored()
+        {
+            Peer("10003");
+            MessageObject first = Announced(PeerSend("10003", "王五", "第一条"), Wait);
+            Assert.NotNull(first);
+            Assert.Equal(1, first.seqNo);
+
+            // the server keeps one message without relaying it: 10001 will miss seqNo 2
+            string lostId = Guid.NewGuid().ToString("N");
+            server.Store.Record(new ChatMessage
+            {
+                messageHead = new MessageHead { from = "10003/pc", to = "10001", messageId = lostId, chatType = 1 },
+                fromUserId = "10003", fromUserName = "王五", toUserId = "10001",
+                timeSend = TimeUtils.CurrentTimeMillis(), type = (int)kWCMessageType.Text, content = "丢了的一条"
+            }, "10001", false);
+
+            // while the chat goes on, SeqNoManager's check pulls the gap (tigase/pullChatMessageBySeqNos)
+            MessageObject pulled = null;
+            for (int i = 0; i < 10 && pulled == null; i++)
+            {
+                PeerSend("10003", "王五", "还在聊");
+                pulled = Announced(lostId, TimeSpan.FromSeconds(2));
+            }
+            Assert.NotNull(pulled);
+            Assert.Equal(2, pulled.seqNo);
+            MessageObject stored = new MessageObject { messageId = lostId, fromUserId = "10003", toUserId = "10001" }.GetMessageObject();
+            Assert.Equal("丢了的一条", stored.content);
+            Assert.Equal(2, stored.seqNo);
+            Assert.True(string.IsNullOrEmpty(FriendDao.Instance.GetByUserId("10003").LoseSeqNos));
+        }
+
+        private void Peer(string userId)
+        {
+            peer = new SocketCore();
+            peer.MessageReceived += m => peerReceived.Add(m);
+            peer.Start("127.0.0.1", socketPort, userId, server.Store.NewToken(userId));
+            Until(() => peer.State == SocketConnectionState.Authenticated);
+        }
+
+        /// <summary>The peer sends a text to 10001; returns its messageId.</summary>
+        private string PeerSend(string userId, string name, string text)
+        {
+            string id = Guid.NewGuid().ToString("N");
+            Assert.True(peer.SendChat(new ChatMessage
+            {
+                messageHead = new MessageHead { from = userId + "/pc", to = "10001", messageId = id, chatType = 1 },
+                fromUserId = userId, fromUserName = name, toUserId = "10001",
+                timeSend = TimeUtils.CurrentTimeMillis(), type = (int)kWCMessageType.Text, content = text
+            }));
+            return id;
+        }
+
+        /// <summary>The announced message messageId (others are passed over), or null when it does not come in time.</summary>
+        private MessageObject Announced(string messageId, TimeSpan wait)
+        {
+            DateTime end = DateTime.UtcNow + wait;
+            TimeSpan left;
+            while ((left = end - DateTime.UtcNow) > TimeSpan.Zero && announced.TryTake(out MessageObject m, left))
+            {
+                if (m.messageId == messageId)
+                {
+                    return m;
+                }
+            }
+            return null;
+        }
+
+        private static void Until(Func<bool> condition)
+        {
+            DateTime end = DateTime.UtcNow + Wait;
+            while (!condition())
+            {
+                Assert.True(DateTime.UtcNow < end, "timed out");
+                Thread.Sleep(50);
+            }
+        }
+
+        private static int FreePort()
+        {
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+            return port;
+        }
+    }
+}
