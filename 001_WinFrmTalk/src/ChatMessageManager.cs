@@ -22,7 +22,7 @@ namespace WinFrmTalk
     /// whose isRead or readPersons changed), "msg_recall" (a stored MessageObject turned into a recall
     /// tip), "xmpp_state" (SocketConnectionState).
     /// </summary>
-    public static class ChatMessageManager
+    public static partial class ChatMessageManager
     {
         private const double RECEIPT_TIMEOUT = 10;
 

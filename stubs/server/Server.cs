@@ -92,12 +92,15 @@ namespace ImServer
             var server = new Server { ApiKey = apiKey, HttpPort = httpPort };
             string fileDir = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "imserver-" + httpPort + "-" + Store.NewId().Substring(0, 8));
             server.Store = new Store(FindSeed(seedPath), fileDir);
-            LoginApi.Register(server);
-            ScanStandIn.Register(server);
-            ContactApi.Register(server);
-            MessageApi.Register(server);
-            FileApi.Register(server);
-            MapStandIn.Register(server);
+            // Each area's paths live in a static class of this assembly with Register(Server).
+            foreach (Type api in typeof(Server).Assembly.GetTypes())
+            {
+                System.Reflection.MethodInfo register = api.GetMethod("Register", new[] { typeof(Server) });
+                if (api.IsAbstract && api.IsSealed && register != null && register.IsStatic)
+                {
+                    register.Invoke(null, new object[] { server });
+                }
+            }
             server.http = new HttpListener();
             server.http.Prefixes.Add(server.BaseUrl);
             server.http.Start();

@@ -90,7 +90,7 @@ namespace ImServer
         public readonly List<ChatMessage> Messages = new List<ChatMessage>();
     }
 
-    public class Store
+    public partial class Store
     {
         public static readonly TimeSpan QrKeyLifetime = TimeSpan.FromMinutes(5);
 
