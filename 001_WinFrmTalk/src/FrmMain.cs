@@ -1,13 +1,17 @@
 using System;
 using System.Drawing;
 using System.Windows.Forms;
+using WinFrmTalk.Model;
+using WinFrmTalk.Model.dao;
 using WinFrmTalk.socket;
 
 namespace WinFrmTalk
 {
     /// <summary>
     /// 主窗口: on the left the user's avatar, name and connection state above the recent chats;
-    /// on the right the area the chat panel fills. Closing it ends the program.
+    /// on the right the chat panel (ShowMsgPanel) with the chat chosen in the list. A chat is also
+    /// opened by "START_NEW_CHAT" (a Friend, from the cards and searches) and "show_single_message"
+    /// (a message: its chat is opened and scrolled to it). Closing it ends the program.
     /// </summary>
     public class FrmMain : FrmBase
     {
@@ -16,6 +20,7 @@ namespace WinFrmTalk
         private readonly Label lblState = new Label();
         private readonly RecentListLayout recentList = new RecentListLayout();
         private readonly Panel pnlChat = new Panel();
+        private readonly ShowMsgPanel chatPanel = new ShowMsgPanel { Dock = DockStyle.Fill, Visible = false };
 
         /// <summary>Today's daily sign-in is done (the left menu's sign-in item sets and reads it).</summary>
         public bool IsSignIn { get; set; }
@@ -41,6 +46,8 @@ namespace WinFrmTalk
             left.Controls.Add(recentList);
             left.Controls.Add(header);
             pnlChat.Dock = DockStyle.Fill;
+            pnlChat.Controls.Add(chatPanel);
+            recentList.ChatSelected += chatPanel.SwitchFriend;
             var line = new Panel { Dock = DockStyle.Left, Width = 1, BackColor = Color.FromArgb(220, 220, 220) };
             Controls.Add(pnlChat);
             Controls.Add(line);
@@ -54,6 +61,20 @@ namespace WinFrmTalk
             AvatarLoader.Instance.DisplayAvatar(Applicate.MyAccount.userId, Applicate.MyAccount.nickname, picHead);
             ShowXmppState(ChatMessageManager.GetXmppState());
             Messenger.Default.Register<SocketConnectionState>(this, "xmpp_state", state => RunOnUi(() => ShowXmppState(state)));
+            Messenger.Default.Register<Friend>(this, "START_NEW_CHAT", friend => RunOnUi(() =>
+            {
+                MainShow();
+                recentList.OpenChat(friend);
+            }));
+            Messenger.Default.Register<MessageObject>(this, "show_single_message", msg => RunOnUi(() =>
+            {
+                Friend chat = FriendDao.Instance.GetByUserId(msg.ChatJid);
+                if (chat != null)
+                {
+                    recentList.OpenChat(chat);
+                    chatPanel.ShowMessage(msg);
+                }
+            }));
             recentList.LoadData();
         }
 

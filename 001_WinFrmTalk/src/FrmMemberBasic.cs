@@ -1,5 +1,3 @@
-using CCWin.SkinClass;
-using com.lansavik.extended.ui;
 using Newtonsoft.Json;
 using RichTextBoxLinks;
 using System;
@@ -8,16 +6,10 @@ using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Linq;
 using System.Windows.Forms;
-using WinFrmTalk.AppLication;
 using WinFrmTalk.Model;
 using WinFrmTalk.Model.dao;
-using WinFrmTalk.PushMessage;
-using WinFrmTalk.API.image;
-using WinFrmTalk.data;
-using WinFrmTalk.data.credentials;
 using WinFrmTalk.Helper;
 using WinFrmTalk.Properties;
-using JxImPacket.entity;
 
 namespace WinFrmTalk
 {
@@ -725,6 +717,7 @@ namespace WinFrmTalk
                 .Build(false)
                 .AddErrorListener((int code, string err) =>
                 {
+                    ImgBtn4.Enabled = true;
                     var error = HttpUtils.Instance.FindFrm(typeof(FrmMain));
                     error.ShowTip(err, true);
                 }).ExecuteJson<Attention>((bool isSuccessed, Attention result) =>

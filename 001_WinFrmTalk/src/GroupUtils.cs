@@ -1,11 +1,10 @@
-using Applicate;
 using Encryptx;
 using Newtonsoft.Json.Linq;
 using System;
 using System.Collections.Generic;
 using System.Threading;
 using System.Threading.Tasks;
-using System.Windows;
+using System.Windows.Forms;
 using WinFrmTalk.Model;
 
 namespace WinFrmTalk
@@ -89,6 +88,7 @@ namespace WinFrmTalk
                 .Build(false)
                 .Execute((state, data) =>
                 {
+                    if (!state) return;
                     InviateRoomTip(roomJId, data);
                     HttpUtils.Instance.ShowTip(LanguageXmlUtils.GetValue("created_successfully", "创建成功", false), true);
                 });

@@ -1,12 +1,10 @@
 using MediaLibrary;
 using MediaLibrary.Kernel;
-using MediaLibrary.Utils;
 using System;
 using System.Drawing;
 using System.IO;
 using WinFrmTalk.Media;
 using WinFrmTalk.Model;
-using WinFrmTalk.View;
 
 namespace WinFrmTalk
 {
@@ -90,7 +88,7 @@ namespace WinFrmTalk
         /// <summary>
         /// 打开视频播放器
         /// </summary>
-        public static void OpenVideoPlay(MessageObject msg, bool collect)
+        public static void OpenVideoPlay(MessageObject msg, bool collect = false)
         {
             var win = Applicate.GetWindow<FrmVideoPlayer>();
             if (win == null)

@@ -11,8 +11,9 @@ namespace WinFrmTalk
     /// <summary>
     /// 最近消息列表: the chats with their last message, pinned first, then newest first
     /// (FriendDao.GetRecentFilterList), followed by the contacts and groups with no message yet.
-    /// Reloaded when a message is stored ("update_normal_message"). A click selects a chat: its row
-    /// is marked and its unread count cleared (the chat panel comes with the chat issue).
+    /// Reloaded when a message is stored ("update_normal_message") or a sent one is delivered or
+    /// failed ("msg_receipt": a picture's or file's preview comes once it is uploaded). A click
+    /// selects a chat: its row is marked, its unread count cleared, and ChatSelected opens it.
     /// </summary>
     public class RecentListLayout : UserControl
     {
@@ -22,12 +23,16 @@ namespace WinFrmTalk
         /// <summary>The selected chat (a contact's UserId or a group's jid), or null.</summary>
         public string SelectedId { get; private set; }
 
+        /// <summary>A chat was chosen (clicked, or opened with OpenChat).</summary>
+        public event Action<Friend> ChatSelected;
+
         public RecentListLayout()
         {
             listView.Dock = DockStyle.Fill;
             Controls.Add(listView);
             adapter.OnSelected = SelectChat;
             Messenger.Default.Register<MessageObject>(this, "update_normal_message", msg => RunOnUi(() => OnNewMessage(msg)));
+            Messenger.Default.Register<MessageObject>(this, "msg_receipt", msg => RunOnUi(LoadData));
             Disposed += (s, e) => Messenger.Default.Unregister(this);
         }
 
@@ -39,6 +44,20 @@ namespace WinFrmTalk
                 .OrderBy(f => f.IsGroup).ThenBy(f => f.GetRemarkName()));
             adapter.BindDatas(chats, SelectedId);
             listView.SetAdapter(adapter);
+        }
+
+        /// <summary>Selects the chat with friend, adding its row first when the list has none (a stranger, a new group).</summary>
+        public void OpenChat(Friend friend)
+        {
+            int index = adapter.IndexOf(friend.UserId);
+            if (index < 0)
+            {
+                adapter.Insert(friend);
+                listView.SetAdapter(adapter);
+                index = 0;
+            }
+            SelectChat(adapter.Get(index));
+            listView.ShowRangeStart(index, 0, true);
         }
 
         private void OnNewMessage(MessageObject msg)
@@ -53,8 +72,6 @@ namespace WinFrmTalk
         private void SelectChat(Friend friend)
         {
             SelectedId = friend.UserId;
-            // The selected chat counts as the one shown, so that its new messages are read.
-            Applicate.OpenChatJid = friend.UserId;
             if (friend.MsgNum > 0)
             {
                 ClearUnread(friend.UserId);
@@ -68,6 +85,7 @@ namespace WinFrmTalk
                     item.Bind(item.Friend, item.Friend.UserId == SelectedId);
                 }
             }
+            ChatSelected?.Invoke(friend);
         }
 
         private static void ClearUnread(string userId)
@@ -119,6 +137,22 @@ namespace WinFrmTalk
         public override int GetItemCount()
         {
             return mDatas.Count;
+        }
+
+        public int IndexOf(string userId)
+        {
+            return mDatas.FindIndex(f => f.UserId == userId);
+        }
+
+        public Friend Get(int index)
+        {
+            return mDatas[index];
+        }
+
+        /// <summary>Puts a chat at the top of the list.</summary>
+        public void Insert(Friend friend)
+        {
+            mDatas.Insert(0, friend);
         }
 
         public override Control OnCreateControl(int index)

@@ -1,4 +1,4 @@
-// Stand-in for the phone's part of QR-code sign-in (scanning the code and confirming the sign-in), a path of the replacement of the chat service's server: stub/scan?userId=10001[&qrCodeKey=k][&salt=s][&confirm=0]. It takes key k, or the newest key still waiting, for that user; confirm=0 stops at "scanned, waiting for confirmation". The QR code's own text is this address with qrCodeKey and salt, so opening it with &userId=... added confirms that code.
+// Stand-in for the phone's part of QR-code sign-in (scanning the code and confirming the sign-in), a path of the replacement of the chat service's server: stub/scan?userId=20001[&qrCodeKey=k][&salt=s][&confirm=0]. It takes key k, or the newest key still waiting, for that user; confirm=0 stops at "scanned, waiting for confirmation". The QR code's own text is this address with qrCodeKey and salt, so opening it with &userId=... added confirms that code.
 using System;
 using Encryptx;
 

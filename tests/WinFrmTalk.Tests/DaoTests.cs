@@ -16,7 +16,7 @@ namespace WinFrmTalk.Tests
     /// </summary>
     public class DaoTests
     {
-        private const string Me = "10001";
+        private const string Me = "20001";
 
         static DaoTests()
         {
@@ -45,7 +45,7 @@ namespace WinFrmTalk.Tests
         [Fact]
         public void MessagesOfAChatArePagedBackNewestFirst()
         {
-            string chat = "20001";
+            string chat = "40001";
             for (int i = 1; i <= 5; i++)
             {
                 Assert.Equal(1, Message(chat, "m" + i, 1000 + i, i % 2 == 0).InsertData());
@@ -64,7 +64,7 @@ namespace WinFrmTalk.Tests
 
             page[0].UpdateDownloadState("m5", 1);
             Assert.Equal(1, MessageObjectDao.Instance.GetLastMessage(chat).isDownload);
-            Assert.Null(MessageObjectDao.Instance.GetMessageRecords("20002", 0, 3));
+            Assert.Null(MessageObjectDao.Instance.GetMessageRecords("40002", 0, 3));
             Assert.False(Monitor.IsEntered(DBSetting.handle_lock));
         }
 

@@ -10,10 +10,10 @@ namespace WinFrmTalk.Tests
     {
         private static ChatMessage NewMessage() => new ChatMessage
         {
-            messageHead = new MessageHead { from = "10001/pc", to = "10002", messageId = "m-1", chatType = 1 },
-            fromUserId = "10001",
+            messageHead = new MessageHead { from = "20001/pc", to = "20002", messageId = "m-1", chatType = 1 },
+            fromUserId = "20001",
             fromUserName = "张三",
-            toUserId = "10002",
+            toUserId = "20002",
             type = 1,
             content = "你好",
             timeSend = 1700000000123L,
@@ -35,8 +35,8 @@ namespace WinFrmTalk.Tests
             ChatMessage back;
             using (var ms = new MemoryStream(bytes))
                 back = (ChatMessage)model.Deserialize(ms, null, typeof(ChatMessage));
-            Assert.Equal("10001/pc", back.messageHead.from);
-            Assert.Equal("10002", back.messageHead.to);
+            Assert.Equal("20001/pc", back.messageHead.from);
+            Assert.Equal("20002", back.messageHead.to);
             Assert.Equal("m-1", back.messageHead.messageId);
             Assert.Equal(1, back.messageHead.chatType);
             Assert.Equal("张三", back.fromUserName);

@@ -19,7 +19,7 @@ namespace WinFrmTalk.Tests
 {
     /// <summary>
     /// The chat socket against the server replacement started here: ChatMessageManager signed in as
-    /// 10001 the way the start does it, and a second client (a plain SocketCore) as its contact.
+    /// 20001 the way the start does it, and a second client (a plain SocketCore) as its contact.
     /// </summary>
     public class SocketTests : IDisposable
     {
@@ -42,12 +42,12 @@ namespace WinFrmTalk.Tests
             Applicate.URLDATA.data.apiUrl = server.BaseUrl;
             Applicate.URLDATA.data.socketHost = "127.0.0.1";
             Applicate.URLDATA.data.socketPort = socketPort;
-            Applicate.MyAccount = new UserInfo { userId = "10001", nickname = "张三" };
-            Applicate.Access_Token = server.Store.NewToken("10001");
+            Applicate.MyAccount = new UserInfo { userId = "20001", nickname = "张三" };
+            Applicate.Access_Token = server.Store.NewToken("20001");
             // no UI thread here: announcements run on the pool
             Applicate.SyncMainContext = new SynchronizationContext();
-            new Friend { UserId = "10002", NickName = "李四", Status = (int)FriendStatus.FRIEND_STATUS_NORMAL }.InsertData();
-            new Friend { UserId = "10003", NickName = "王五", Status = (int)FriendStatus.FRIEND_STATUS_NORMAL }.InsertData();
+            new Friend { UserId = "20002", NickName = "李四", Status = (int)FriendStatus.FRIEND_STATUS_NORMAL }.InsertData();
+            new Friend { UserId = "20003", NickName = "王五", Status = (int)FriendStatus.FRIEND_STATUS_NORMAL }.InsertData();
             Messenger.Default.Register<MessageObject>(this, "update_normal_message", m => announced.Add(m));
             Messenger.Default.Register<MessageObject>(this, "msg_receipt", m => receipts.Add(m));
             ChatMessageManager.Start();
@@ -66,26 +66,26 @@ namespace WinFrmTalk.Tests
         [Fact]
         public void AMessageReachesTheOtherClientAndItsAnswerIsStoredAndAnnounced()
         {
-            Peer("10002");
-            MessageObject sent = ChatMessageManager.SendTextMessage(FriendDao.Instance.GetByUserId("10002"), "你好，李四", true, true);
+            Peer("20002");
+            MessageObject sent = ChatMessageManager.SendTextMessage(FriendDao.Instance.GetByUserId("20002"), "你好，李四", true, true);
             Assert.True(peerReceived.TryTake(out ChatMessage got, Wait));
             Assert.Equal(sent.messageId, got.messageHead.messageId);
-            Assert.Equal("10001", got.fromUserId);
+            Assert.Equal("20001", got.fromUserId);
             Assert.Equal("你好，李四", got.content);
             Assert.True(got.seqNo > 0);
             Assert.True(receipts.TryTake(out MessageObject receipt, Wait));
             Assert.Equal(sent.messageId, receipt.messageId);
-            Assert.Equal(1, MessageObjectDao.Instance.GetLastMessage("10002").isSend);
+            Assert.Equal(1, MessageObjectDao.Instance.GetLastMessage("20002").isSend);
 
-            string id = PeerSend("10002", "李四", "你好，张三");
+            string id = PeerSend("20002", "李四", "你好，张三");
             MessageObject shown = Announced(id, Wait);
             Assert.NotNull(shown);
             Assert.Equal(got.seqNo + 1, shown.seqNo);
-            MessageObject stored = MessageObjectDao.Instance.GetLastMessage("10002");
+            MessageObject stored = MessageObjectDao.Instance.GetLastMessage("20002");
             Assert.Equal(id, stored.messageId);
-            Assert.Equal("10002", stored.fromUserId);
+            Assert.Equal("20002", stored.fromUserId);
             Assert.Equal("你好，张三", stored.content);
-            Friend chat = FriendDao.Instance.GetByUserId("10002");
+            Friend chat = FriendDao.Instance.GetByUserId("20002");
             Assert.Equal("你好，张三", chat.Content);
             Assert.Equal(1, chat.MsgNum);
         }
@@ -93,33 +93,33 @@ namespace WinFrmTalk.Tests
         [Fact]
         public void AGapInSeqNosIsPulledFromTheServerAndStored()
         {
-            Peer("10003");
-            MessageObject first = Announced(PeerSend("10003", "王五", "第一条"), Wait);
+            Peer("20003");
+            MessageObject first = Announced(PeerSend("20003", "王五", "第一条"), Wait);
             Assert.NotNull(first);
             Assert.Equal(1, first.seqNo);
 
-            // the server keeps one message without relaying it: 10001 will miss seqNo 2
+            // the server keeps one message without relaying it: 20001 will miss seqNo 2
             string lostId = Guid.NewGuid().ToString("N");
             server.Store.Record(new ChatMessage
             {
-                messageHead = new MessageHead { from = "10003/pc", to = "10001", messageId = lostId, chatType = 1 },
-                fromUserId = "10003", fromUserName = "王五", toUserId = "10001",
+                messageHead = new MessageHead { from = "20003/pc", to = "20001", messageId = lostId, chatType = 1 },
+                fromUserId = "20003", fromUserName = "王五", toUserId = "20001",
                 timeSend = TimeUtils.CurrentTimeMillis(), type = (int)kWCMessageType.Text, content = "丢了的一条"
-            }, "10001", false);
+            }, "20001", false);
 
             // while the chat goes on, SeqNoManager's check pulls the gap (tigase/pullChatMessageBySeqNos)
             MessageObject pulled = null;
             for (int i = 0; i < 10 && pulled == null; i++)
             {
-                PeerSend("10003", "王五", "还在聊");
+                PeerSend("20003", "王五", "还在聊");
                 pulled = Announced(lostId, TimeSpan.FromSeconds(2));
             }
             Assert.NotNull(pulled);
             Assert.Equal(2, pulled.seqNo);
-            MessageObject stored = new MessageObject { messageId = lostId, fromUserId = "10003", toUserId = "10001" }.GetMessageObject();
+            MessageObject stored = new MessageObject { messageId = lostId, fromUserId = "20003", toUserId = "20001" }.GetMessageObject();
             Assert.Equal("丢了的一条", stored.content);
             Assert.Equal(2, stored.seqNo);
-            Assert.True(string.IsNullOrEmpty(FriendDao.Instance.GetByUserId("10003").LoseSeqNos));
+            Assert.True(string.IsNullOrEmpty(FriendDao.Instance.GetByUserId("20003").LoseSeqNos));
         }
 
         private void Peer(string userId)
@@ -130,14 +130,14 @@ namespace WinFrmTalk.Tests
             Until(() => peer.State == SocketConnectionState.Authenticated);
         }
 
-        /// <summary>The peer sends a text to 10001; returns its messageId.</summary>
+        /// <summary>The peer sends a text to 20001; returns its messageId.</summary>
         private string PeerSend(string userId, string name, string text)
         {
             string id = Guid.NewGuid().ToString("N");
             Assert.True(peer.SendChat(new ChatMessage
             {
-                messageHead = new MessageHead { from = userId + "/pc", to = "10001", messageId = id, chatType = 1 },
-                fromUserId = userId, fromUserName = name, toUserId = "10001",
+                messageHead = new MessageHead { from = userId + "/pc", to = "20001", messageId = id, chatType = 1 },
+                fromUserId = userId, fromUserName = name, toUserId = "20001",
                 timeSend = TimeUtils.CurrentTimeMillis(), type = (int)kWCMessageType.Text, content = text
             }));
             return id;

@@ -46,7 +46,7 @@ namespace WinFrmTalk.Tests
         public void TheQrPanelSignsInAsTheUserWhoConfirmsTheCode()
         {
             UserInfo user = SignIn(null);
-            Assert.Equal("10001", user.userId);
+            Assert.Equal("20001", user.userId);
             Assert.Equal("张三", user.nickname);
             Assert.Null(user.authKey);
             Assert.False(string.IsNullOrEmpty(user.access_token));
@@ -57,11 +57,11 @@ namespace WinFrmTalk.Tests
         [Fact]
         public void ANewDeviceSignsInOnceTheSignedInClientApprovesIt()
         {
-            // 10001 is signed in elsewhere, so this computer is a new device that client must approve
-            string token = server.Store.NewToken("10001"), authKey = null;
+            // 20001 is signed in elsewhere, so this computer is a new device that client must approve
+            string token = server.Store.NewToken("20001"), authKey = null;
             var other = new SocketCore();
             other.MessageReceived += m => authKey = m.type == (int)kWCMessageType.DeviceAuth ? m.content : authKey;
-            other.Start("127.0.0.1", socketPort, "10001", token);
+            other.Start("127.0.0.1", socketPort, "20001", token);
             try
             {
                 for (var clock = Stopwatch.StartNew(); other.State != SocketConnectionState.Authenticated; Thread.Sleep(50))
@@ -77,7 +77,7 @@ namespace WinFrmTalk.Tests
                     }
                 });
                 Assert.True(approved);
-                Assert.Equal("10001", user.userId);
+                Assert.Equal("20001", user.userId);
                 Assert.False(string.IsNullOrEmpty(user.access_token));
             }
             finally
@@ -87,7 +87,7 @@ namespace WinFrmTalk.Tests
         }
 
         /// <summary>
-        /// Shows a QR panel, has the stand-in phone confirm its code as 10001 and pumps the message
+        /// Shows a QR panel, has the stand-in phone confirm its code as 20001 and pumps the message
         /// loop until SuccessAction (at most 30 s); onTick runs on every turn.
         /// </summary>
         private UserInfo SignIn(Action onTick)
@@ -107,7 +107,7 @@ namespace WinFrmTalk.Tests
                     if (!scanned && clock.ElapsedMilliseconds >= nextScan)
                     {
                         nextScan += 300;
-                        scanned = Call("stub/scan?userId=10001") == 1;
+                        scanned = Call("stub/scan?userId=20001") == 1;
                     }
                     onTick?.Invoke();
                 }

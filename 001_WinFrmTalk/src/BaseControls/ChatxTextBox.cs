@@ -1,14 +1,11 @@
 using BaseControls;
 
-using Newtonsoft.Json.Linq;
-
 using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
 using System.Linq;
-using System.Management;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using WinFrmTalk;
@@ -38,6 +35,12 @@ namespace BaseControls
 
         private Dictionary<string, string> atMember = new Dictionary<string, string>(4);
 
+        /// <summary>
+        /// Where pictures can't be held (RtfCreatex.PicturesUnsupported), a pasted or dropped picture
+        /// or file is a text mark such as "[文件:a.txt]" in the box: mark -> local path.
+        /// </summary>
+        private readonly Dictionary<string, string> attachments = new Dictionary<string, string>();
+
         private bool isInputAt = false;
 
         private delegate void BeginInvokeDelegate();
@@ -50,6 +53,17 @@ namespace BaseControls
             }
 
             if (this.TextLength == 0) return "";
+            if (RtfCreatex.PicturesUnsupported)
+            {
+                string draft = this.Text;
+                foreach (var mark in attachments)
+                {
+                    draft = draft.Replace(mark.Key, IsImage(mark.Value) ? "[图片]" : "[文件]");
+                }
+                attachments.Clear();
+                this.Text = "";
+                return draft.TrimEnd();
+            }
 
             // Line breaks are stripped first so that each picture group is a single string. The
             // hash lookups below only match RTF in the form in which it was stored.
@@ -103,7 +117,7 @@ namespace BaseControls
         /// <param name="text"></param>
         public void AppendText(string text)
         {
-            if (ExistEmojiCode(text))
+            if (!RtfCreatex.PicturesUnsupported && ExistEmojiCode(text))
             {
                 string rtf = rtfCreate.Build(text);
                 SelectedRtf = rtf;
@@ -135,11 +149,20 @@ namespace BaseControls
             this.SelectionStart = point;
             string text = string.Format("@{0} ", nickname);
             string rtf = rtfCreate.GetTextRtf(text, Applicate.myFont, Color.CadetBlue, Color.White);
-            SelectedRtf = rtf;
+            if (RtfCreatex.PicturesUnsupported)
+            {
+                // Mono's box draws the text after inserted RTF wrongly: the mention goes in as plain text.
+                SelectedText = text;
+            }
+            else
+            {
+                SelectedRtf = rtf;
+            }
             // The selection colours are reset so that text typed after the mention does not take
             // on the mention highlight.
             SelectionBackColor = this.BackColor;
             SelectionColor = this.ForeColor;
+            SelectionFont = this.Font;
             this.SelectionStart = point + text.Length;
             return rtf;
         }
@@ -151,6 +174,11 @@ namespace BaseControls
         /// </summary>
         public void SendContent()
         {
+            if (RtfCreatex.PicturesUnsupported)
+            {
+                SendTextAndMarks();
+                return;
+            }
             string rtf = Rtf;
             string match = rtf;
             // Emojis become "[name]" text. Every other picture is sent as a file and replaced by a
@@ -212,6 +240,46 @@ namespace BaseControls
         }
 
         /// <summary>
+        /// SendContent where the box holds no pictures: each attachment mark, in the order of the
+        /// text, goes to OnSendFile and becomes a space; then the text as SendContent sends it.
+        /// </summary>
+        private void SendTextAndMarks()
+        {
+            string text = this.Text;
+            foreach (var mark in attachments.Where(m => text.Contains(m.Key)).OrderBy(m => text.IndexOf(m.Key)).ToList())
+            {
+                SendEvent?.OnSendFile(mark.Value);
+                text = text.Replace(mark.Key, " ");
+            }
+            attachments.Clear();
+            this.Text = "";
+            text = text.TrimEnd();
+            if (!UIUtils.IsNull(text))
+            {
+                try
+                {
+                    SendEvent?.OnSendText(text, atMember);
+                }
+                finally
+                {
+                    atMember.Clear();
+                }
+            }
+        }
+
+        /// <summary>Puts an attachment mark at the caret (see attachments).</summary>
+        private void InsertAttachmentMark(string path)
+        {
+            string mark = string.Format("[{0}:{1}]", IsImage(path) ? "图片" : "文件", Path.GetFileName(path));
+            for (int i = 2; attachments.ContainsKey(mark) && attachments[mark] != path; i++)
+            {
+                mark = string.Format("[{0}:{1}({2})]", IsImage(path) ? "图片" : "文件", Path.GetFileName(path), i);
+            }
+            attachments[mark] = path;
+            SelectedText = mark;
+        }
+
+        /// <summary>
         /// 文本匹配表情code
         /// </summary>
         /// <param name="text"></param>
@@ -250,7 +318,8 @@ namespace BaseControls
             }
             else if (e.KeyData == Keys.Enter)
             {
-                e.Handled = true;
+                // No line break is typed after the send (Mono adds it unless the key press is suppressed).
+                e.SuppressKeyPress = true;
                 SendContent();
             }
 
@@ -533,6 +602,12 @@ namespace BaseControls
         }
         private void HandlerPasteImage(Image image)
         {
+            if (RtfCreatex.PicturesUnsupported)
+            {
+                InsertAttachmentMark(SavePasteImage(Guid.NewGuid().GetHashCode(), image));
+                image.Dispose();
+                return;
+            }
             int width = image.Width;
             int height = image.Height;
             // Only the preview is scaled to at most 150x150. The full-size original is the image
@@ -556,6 +631,11 @@ namespace BaseControls
             if (file == null || file.Length == 0)
             {
                 HttpUtils.Instance.ShowTip(LanguageXmlUtils.GetValue("data_error", "数据错误", false), true);
+                return;
+            }
+            if (RtfCreatex.PicturesUnsupported)
+            {
+                InsertAttachmentMark(file.FullName);
                 return;
             }
 
@@ -604,6 +684,10 @@ namespace BaseControls
         /// </summary>
         private bool IsMaxFileCount()
         {
+            if (RtfCreatex.PicturesUnsupported)
+            {
+                return attachments.Keys.Count(mark => Text.Contains(mark)) >= 9;
+            }
             MatchCollection m = Regex.Matches(Rtf, @"{\\pict[^}]+}");
             if (m != null && m.Count > 0)
             {

@@ -1,10 +1,7 @@
 using System;
 using System.Windows.Forms;
-using WinFrmTalk.BubbleLayout;
-using WinFrmTalk.Properties;
 using System.Drawing;
 using WinFrmTalk.Model;
-using WinFrmTalk.Define.Type;
 
 namespace WinFrmTalk.BubbleControl
 {

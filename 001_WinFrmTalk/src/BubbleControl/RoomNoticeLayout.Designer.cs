@@ -27,9 +27,9 @@ namespace WinFrmTalk.BubbleControl
             this.lblTitle.ForeColor = System.Drawing.Color.FromArgb(50, 50, 51);
             this.lblTitle.Image = global::WinFrmTalk.Properties.Resources.notice_bubble;
             this.lblTitle.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;
-            this.lblTitle.Location = new System.Drawing.Point(2, 6);
+            this.lblTitle.Location = new System.Drawing.Point(2, 4);
             this.lblTitle.Name = "lblTitle";
-            this.lblTitle.Size = new System.Drawing.Size(82, 19);
+            this.lblTitle.Size = new System.Drawing.Size(82, 26);
             this.lblTitle.TabIndex = 15;
             this.lblTitle.Text = "群公告";
             this.lblTitle.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
@@ -74,7 +74,7 @@ namespace WinFrmTalk.BubbleControl
             // RoomNoticeLayout
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 12F);
-            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.None;
             this.BackColor = System.Drawing.Color.White;
             this.Controls.Add(this.lblLine);
             this.Controls.Add(this.lblDetail);

@@ -8,6 +8,7 @@ namespace WinFrmTalk.BubbleControl
         {
             this.InitializeComponent();
             this.lblContent.SetReadMode();
+            BubbleLayout.BubbleUtils.WrapAtWidthWhenShown(this.lblContent);
             // All four inner controls raise this control's MouseClick, so a click anywhere on the
             // notice reaches the bubble's handlers.
             this.lblTitle.MouseClick += new MouseEventHandler(this.Notice_MouseDown);

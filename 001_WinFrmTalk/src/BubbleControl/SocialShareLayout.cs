@@ -1,5 +1,3 @@
-using ImageThumb;
-using System;
 using System.Drawing;
 using System.IO;
 using System.Windows.Forms;

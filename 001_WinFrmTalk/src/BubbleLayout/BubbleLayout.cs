@@ -1,7 +1,4 @@
-using System.Windows.Forms;
-using WinFrmTalk.Common;
 using WinFrmTalk.Model;
-using WinFrmTalk.View.Multilang;
 
 namespace WinFrmTalk.BubbleLayout
 {

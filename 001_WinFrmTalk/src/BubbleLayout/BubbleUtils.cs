@@ -1,12 +1,12 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
-using System.Linq;
+using System.Drawing.Drawing2D;
+using System.IO;
 using System.Windows.Forms;
 using System.Text.RegularExpressions;
 using WinFrmTalk.Dictionarys;
 using WinFrmTalk.Model;
-using System.Web.UI;
 using WinFrmTalk.Helper;
 using Newtonsoft.Json;
 using RichTextBoxLinks;
@@ -38,8 +38,23 @@ namespace WinFrmTalk.BubbleLayout
             textContrl.ScrollBars = RichTextBoxScrollBars.None;
             textContrl.WordWrap = true;
             textContrl.ForeColor = Color.FromArgb(30, 30, 30);
+            WrapAtWidthWhenShown(textContrl);
             textContrl.ResumeLayout(false);
             return textContrl;
+        }
+
+        /// <summary>
+        /// Mono's rich text box wraps at the width it had when its text was laid out before it had
+        /// a window (its default width), not at the size set since: once it has one, a resize
+        /// wraps the text again at its real width.
+        /// </summary>
+        internal static void WrapAtWidthWhenShown(RichTextBox box)
+        {
+            box.HandleCreated += (sender, e) =>
+            {
+                box.Width += 1;
+                box.Width -= 1;
+            };
         }
 
         /// <summary>
@@ -61,6 +76,51 @@ namespace WinFrmTalk.BubbleLayout
             // An empty string means no emoji RTF, and it is passed on to MeasureString in that
             // form.
             return "";
+        }
+
+        /// <summary>
+        /// A state icon of a bubble (msg_state_load sending, msg_state_fail failed, msg_tip_point
+        /// unread, msg_state_fire burn after reading) at the given size: the art in
+        /// Res/bubble_image beside the program when it is there, else the icon drawn plainly.
+        /// </summary>
+        internal static Image StateImage(string name, Size size)
+        {
+            string path = Path.Combine(AppDirectory.AppCurrentDirectory, "Res", "bubble_image", name + ".png");
+            if (File.Exists(path))
+            {
+                using (Image art = Image.FromFile(path))
+                {
+                    return new Bitmap(art, size);
+                }
+            }
+            var icon = new Bitmap(size.Width, size.Height);
+            using (Graphics g = Graphics.FromImage(icon))
+            {
+                g.SmoothingMode = SmoothingMode.AntiAlias;
+                var rect = new Rectangle(1, 1, size.Width - 3, size.Height - 3);
+                if (name == "msg_state_load")
+                {
+                    using (var pen = new Pen(Color.FromArgb(160, 160, 160), 2))
+                    {
+                        g.DrawArc(pen, rect, 0, 270);
+                    }
+                    return icon;
+                }
+                Color fill = name == "msg_state_fire" ? Color.FromArgb(255, 128, 0) : Color.FromArgb(240, 65, 52);
+                using (var brush = new SolidBrush(fill))
+                {
+                    g.FillEllipse(brush, rect);
+                }
+                if (name == "msg_state_fail")
+                {
+                    using (var font = new Font("Arial", size.Height * 0.55f, FontStyle.Bold, GraphicsUnit.Pixel))
+                    using (var format = new StringFormat { Alignment = StringAlignment.Center, LineAlignment = StringAlignment.Center })
+                    {
+                        g.DrawString("!", font, Brushes.White, rect, format);
+                    }
+                }
+            }
+            return icon;
         }
 
         #region 计算图片或文本的高度

@@ -1,4 +1,3 @@
-using ScreenshotTool;
 using System;
 using System.Collections.Generic;
 using System.Drawing;
@@ -633,7 +632,7 @@ namespace WinFrmTalk.BubbleLayout
             messageObject.isSend = 0;
             messageObject.reSendCount = 3;
             messageObject.timeSend = TimeUtils.CurrentTimeDouble();
-            Image loadImg = new Bitmap(Image.FromFile("Res\\bubble_image\\msg_state_load.png"), tv_read.Size);
+            Image loadImg = BubbleUtils.StateImage("msg_state_load", tv_read.Size);
             tv_read.Image = loadImg;
             ChatMessageManager.SendMessage(messageObject);
         }
@@ -771,7 +770,7 @@ namespace WinFrmTalk.BubbleLayout
         }
         public virtual void SetDataRedPoint()
         {
-            iv_point.Image = Image.FromFile("Res\\bubble_image\\msg_tip_point.png");
+            iv_point.Image = BubbleUtils.StateImage("msg_tip_point", iv_point.Size);
         }
         public virtual void DisposeRedPoint()
         {
@@ -840,12 +839,12 @@ namespace WinFrmTalk.BubbleLayout
                 tv_read.Size = new Size(20, 20);
                 if (isSend == -1)
                 {
-                    Image failImg = new Bitmap(Image.FromFile("Res\\bubble_image\\msg_state_fail.png"), tv_read.Size);
+                    Image failImg = BubbleUtils.StateImage("msg_state_fail", tv_read.Size);
                     tv_read.Image = failImg;
                 }
                 else
                 {
-                    Image loadImg = new Bitmap(Image.FromFile("Res\\bubble_image\\msg_state_load.png"), tv_read.Size);
+                    Image loadImg = BubbleUtils.StateImage("msg_state_load", tv_read.Size);
                     tv_read.Image = loadImg;
                 }
             }
@@ -857,7 +856,7 @@ namespace WinFrmTalk.BubbleLayout
         }
         public virtual void SetDataReadDel()
         {
-            Image img = new Bitmap(Image.FromFile("Res\\bubble_image\\msg_state_fire.png"), 20, 20);
+            Image img = BubbleUtils.StateImage("msg_state_fire", new Size(20, 20));
             tv_readdel.Image = img;
         }
         #endregion
@@ -875,9 +874,10 @@ namespace WinFrmTalk.BubbleLayout
         }
         #endregion
         #region 消息操作
-        internal virtual void SendReadMessage(bool isClick)
+        internal virtual void SendReadMessage(bool isClick = true)
         {
-            if (messageObject.isRead == 0 && friend != null)
+            // A receipt is for a message received: the isRead of one's own message is the peer's.
+            if (messageObject.isRead == 0 && friend != null && !messageObject.isMySend2)
             {
                 ChatMessageManager.SendReadMessage(friend, messageObject, friend.Role);
             }

@@ -1,6 +1,5 @@
 using System.Windows.Forms;
 using WinFrmTalk.BubbleControl;
-using WinFrmTalk.View;
 
 namespace WinFrmTalk.BubbleLayout
 {

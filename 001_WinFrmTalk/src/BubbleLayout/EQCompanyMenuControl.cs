@@ -3,11 +3,9 @@ using RichTextBoxLinks;
 using System;
 using System.Collections.Generic;
 using System.Drawing;
-using System.Linq;
 using System.Text;
 using System.Windows.Forms;
 using WinFrmTalk.Model;
-using WinFrmTalk.Properties;
 
 namespace WinFrmTalk.BubbleLayout
 {
@@ -94,7 +92,7 @@ namespace WinFrmTalk.BubbleLayout
             RichTextBoxEx rtb = sender as RichTextBoxEx;
             if (rtb != null && e.Control && e.KeyCode == Keys.C)
             {
-                string text = rtb.Tag.ToString();
+                string text = rtb.SelectionLength > 0 ? rtb.SelectedText : rtb.Text;
                 Clipboard.Clear();
                 Clipboard.SetText(text);
             }

@@ -3,8 +3,7 @@ using System.Text;
 using System.Windows.Forms;
 using Newtonsoft.Json;
 using WinFrmTalk.BubbleControl;
-using WinFrmTalk.Help;
-using WinFrmTalk.View;
+using WinFrmTalk.Model;
 using WinFrmTalk.WeGame.model;
 
 namespace WinFrmTalk.BubbleLayout

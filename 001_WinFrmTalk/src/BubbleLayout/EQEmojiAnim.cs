@@ -22,8 +22,7 @@ namespace WinFrmTalk.BubbleLayout
             pic_image = new System.Windows.Forms.PictureBox();
             pic_image.Size = new Size(MaxWidth, MaxWidth);
             pic_image.SizeMode = PictureBoxSizeMode.Zoom;
-            System.Drawing.Bitmap bmp = new System.Drawing.Bitmap(path);
-            pic_image.Image = bmp;
+            pic_image.Image = ResArt.Load(path, pic_image.Size);
             if (messageObject.isDownload == 0)
             {
                 LoadImage();
@@ -35,20 +34,20 @@ namespace WinFrmTalk.BubbleLayout
             if (messageObject.isDownload == 1)
             {
                 if (messageObject.type == kWCMessageType.Type_Dice)
-                    return ResourcePath("Res\\Dice", string.Format("Res\\Dice\\dice_{0}.png", messageObject.content));
+                    return ResourcePath(ResArt.Path("Dice", ""), ResArt.Path("Dice", string.Format("dice_{0}.png", messageObject.content)));
                 else if (messageObject.type == kWCMessageType.Type_Rps)
-                    return ResourcePath("Res\\Jsb", string.Format("Res\\Jsb\\jsb_{0}.png", messageObject.content));
+                    return ResourcePath(ResArt.Path("Jsb", ""), ResArt.Path("Jsb", string.Format("jsb_{0}.png", messageObject.content)));
                 else if (messageObject.type == kWCMessageType.PokeMessage)
-                    return string.Format("Res\\CYC\\cyc_{0}.png", messageObject.isMySend2 ? "r" : "l");
+                    return ResArt.Path("CYC", string.Format("cyc_{0}.png", messageObject.isMySend2 ? "r" : "l"));
             }
             else
             {
                 if (messageObject.type == kWCMessageType.Type_Dice)
-                    return "Res\\Dice\\dice.gif";
+                    return ResArt.Path("Dice", "dice.gif");
                 else if (messageObject.type == kWCMessageType.Type_Rps)
-                    return "Res\\Jsb\\jsb.gif";
+                    return ResArt.Path("Jsb", "jsb.gif");
                 else if (messageObject.type == kWCMessageType.PokeMessage)
-                    return string.Format("Res\\CYC\\cyc_{0}.png", messageObject.isMySend2 ? "r" : "l");
+                    return ResArt.Path("CYC", string.Format("cyc_{0}.png", messageObject.isMySend2 ? "r" : "l"));
             }
             return "";
         }
@@ -104,8 +103,7 @@ namespace WinFrmTalk.BubbleLayout
                     System.Threading.Thread.Sleep(time);
                     if (messageObject != null)
                     {
-                        System.Drawing.Bitmap bmp = new System.Drawing.Bitmap(GetImagePath());
-                        pic_image.Image = bmp;
+                        pic_image.Image = ResArt.Load(GetImagePath(), pic_image.Size);
                     }
                 });
             }

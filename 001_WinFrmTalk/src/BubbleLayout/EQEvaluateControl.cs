@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Forms;
 using WinFrmTalk.BubbleControl;
-using WinFrmTalk.Help;
 using WinFrmTalk.View;
 
 namespace WinFrmTalk.BubbleLayout

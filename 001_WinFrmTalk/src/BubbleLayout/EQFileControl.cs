@@ -1,5 +1,4 @@
 using DownxLibrary;
-using BaiduApi;
 using System;
 using System.Drawing;
 using System.IO;
@@ -224,8 +223,7 @@ namespace WinFrmTalk.BubbleLayout
                 messageObject.isSend = 0;
                 messageObject.reSendCount = 3;
                 messageObject.timeSend = TimeUtils.CurrentTimeDouble();
-                Bitmap b = new Bitmap(Image.FromFile("Res\\bubble_image\\msg_state_load.png"), this.tv_read.Size);
-                this.tv_read.Image = b;
+                this.tv_read.Image = BubbleUtils.StateImage("msg_state_load", this.tv_read.Size);
                 RestartUpLoad();
             }
             else
@@ -310,7 +308,7 @@ namespace WinFrmTalk.BubbleLayout
                 if (msg.isSend == -1)
                 {
                     msg.isSend = 0;
-                    this.SetDataReadSatate(msg.isSend, msg.isSend, msg.readPersons);
+                    this.SetDataReadSatate(msg.isSend, msg.isRead, msg.readPersons);
                 }
 
 
@@ -343,7 +341,7 @@ namespace WinFrmTalk.BubbleLayout
                         msg.UpdateIsSend(msg.isSend, null);
                         if (this.NoIsDisposed())
                         {
-                            this.SetDataReadSatate(msg.isSend, msg.isSend, msg.readPersons);
+                            this.SetDataReadSatate(msg.isSend, msg.isRead, msg.readPersons);
                         }
                     }
                 }), room, isStart);

@@ -3,7 +3,6 @@ using System.Drawing;
 using System.IO;
 using System.Windows.Forms;
 using WinFrmTalk.Model;
-using WinFrmTalk.Properties;
 
 namespace WinFrmTalk.BubbleLayout
 {
@@ -27,8 +26,7 @@ namespace WinFrmTalk.BubbleLayout
       this.pic_image = new PictureBox();
       this.pic_image.Size = new Size(120, 120);
       this.pic_image.SizeMode = PictureBoxSizeMode.Zoom;
-      Bitmap bitmap = new Bitmap(imagePath);
-      this.pic_image.Image = (Image) bitmap;
+      this.pic_image.Image = (Image) ResArt.Load(imagePath, this.pic_image.Size);
       return (Control) this.pic_image;
     }
 
@@ -38,7 +36,7 @@ namespace WinFrmTalk.BubbleLayout
     /// </summary>
     private string GetImagePath()
     {
-      string baseDir = Path.GetFullPath("Res\\Gif");
+      string baseDir = Path.GetFullPath(ResArt.Path("Gif", ""));
       string path = Path.GetFullPath(Path.Combine(baseDir, this.messageObject.content ?? string.Empty));
       if (!path.StartsWith(baseDir + Path.DirectorySeparatorChar.ToString(), StringComparison.OrdinalIgnoreCase))
         throw new ArgumentException("Invalid gif name.");

@@ -35,7 +35,7 @@ namespace WinFrmTalk.BubbleLayout
       picImg.Name = "picImg";
       picImg.Size = new Size(300, 110);
       picImg.TabStop = false;
-      picImg.BackColor = Color.Red;
+      picImg.BackColor = Color.FromArgb(245, 245, 245);
       picImg.MouseClick += new MouseEventHandler(this.Parent_MouseClick);
       this.SetHtmlImage(picImg, imageTextData.img);
       // Vertical layout: 110 for the cover, then 8 of gap. With BubbleHeight 40, the title sits at

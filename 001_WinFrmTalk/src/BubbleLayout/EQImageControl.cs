@@ -3,12 +3,10 @@ using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.IO;
 using System.Windows.Forms;
-using WinFrmTalk.API.image;
 using WinFrmTalk.Controls;
 using WinFrmTalk.Helper;
 using WinFrmTalk.Model;
 using WinFrmTalk.Properties;
-using WinFrmTalk.View;
 
 namespace WinFrmTalk.BubbleLayout
 {
@@ -244,8 +242,7 @@ namespace WinFrmTalk.BubbleLayout
         this.messageObject.isSend = 0;
         this.messageObject.reSendCount = 3;
         this.messageObject.timeSend = TimeUtils.CurrentTimeDouble();
-        Bitmap bitmap = new Bitmap((Image) Image.FromFile("Res\\bubble_image\\msg_state_load.png"), tv_read.Size);
-        this.tv_read.Image = (Image) bitmap;
+        this.tv_read.Image = BubbleUtils.StateImage("msg_state_load", tv_read.Size);
         this.RestartUpLoad();
       }
       else
@@ -283,7 +280,7 @@ namespace WinFrmTalk.BubbleLayout
             msg.isSend = -1;
             msg.UpdateIsSend(msg.isSend, null);
             if (this.messageObject != null && this.pic_image != null)
-              this.SetDataReadSatate(msg.isSend, msg.isSend, msg.readPersons);
+              this.SetDataReadSatate(msg.isSend, msg.isRead, msg.readPersons);
           }
         }), null, true);
       return upload != null;

@@ -1,10 +1,6 @@
-using RichTextBoxLinks;
-using System;
 using System.Drawing;
 using System.Windows.Forms;
-using WinFrmTalk.Help;
 using WinFrmTalk.Model;
-using WinFrmTalk.Properties;
 
 namespace WinFrmTalk.BubbleLayout
 {

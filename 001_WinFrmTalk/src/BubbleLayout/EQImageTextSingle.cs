@@ -25,6 +25,7 @@ namespace WinFrmTalk.BubbleLayout
     public override Control ContentControl()
     {
       ImageTextData imageTextData = JsonConvert.DeserializeObject<ImageTextData>(this.messageObject.content);
+      this.url = imageTextData.url;
       int bubbleHeight = this.messageObject.BubbleHeight;
       int num1 = 110;
       ImageViewxVideo imageViewxVideo = new ImageViewxVideo();

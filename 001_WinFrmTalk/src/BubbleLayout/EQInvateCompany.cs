@@ -68,7 +68,7 @@ namespace WinFrmTalk.BubbleLayout
     public void HttpJoinCompany(MessageObject message)
     {
       // objectId carries the company id and fileName carries the department id.
-      HttpUtils.Instance.Get().Url(Applicate.URLDATA.data.apiUrl + "org/company/user/confirm/join").AddParams("companyId", (object) message.objectId).AddParams("departmentId", (object) message.fileName).Build(false).Execute((Action<bool, Dictionary<string, object>>) ((suss, data) =>
+      HttpUtils.Instance.Get().Url(Applicate.URLDATA.data.apiUrl + "org/company/user/confirm/join").AddParams("companyId", message.objectId).AddParams("departmentId", message.fileName).Build(false).Execute((Action<bool, Dictionary<string, object>>) ((suss, data) =>
       {
         if (suss)
         {
@@ -93,7 +93,7 @@ namespace WinFrmTalk.BubbleLayout
 
     private void HttpRequestCompanyData()
     {
-      HttpUtils.Instance.Get().Url(Applicate.URLDATA.data.apiUrl + "org/company/get").AddParams("companyId", (object) this.messageObject.objectId).Build(false).Execute((Action<bool, Dictionary<string, object>>) ((suss, data) => {}));
+      HttpUtils.Instance.Get().Url(Applicate.URLDATA.data.apiUrl + "org/company/get").AddParams("companyId", this.messageObject.objectId).Build(false).Execute((Action<bool, Dictionary<string, object>>) ((suss, data) => {}));
     }
   }
 }

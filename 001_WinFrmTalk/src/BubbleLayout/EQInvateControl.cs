@@ -1,12 +1,9 @@
 using System;
 using System.Drawing;
-using System.Net.WebSockets;
 using System.Windows.Forms;
 using WinFrmTalk.BubbleControl;
-using WinFrmTalk.Helper;
 using WinFrmTalk.Meeting;
 using WinFrmTalk.Model;
-using WinFrmTalk.Properties;
 using WinFrmTalk.View;
 
 namespace WinFrmTalk.BubbleLayout
@@ -82,7 +79,7 @@ namespace WinFrmTalk.BubbleLayout
                 return true;
             // The read receipt goes out before the type switch, so every live click sends it, even
             // when a record view blocks the action.
-            SendReadMessage();
+            SendReadMessage(true);
             switch (messageObject.type)
             {
                 case kWCMessageType.MeetingGroupShare:
@@ -156,7 +153,7 @@ namespace WinFrmTalk.BubbleLayout
                              // The server's meeting type code is mapped to the local enum before
                              // the meeting window opens.
                              MeetType type = MeetingManager.HttpTypeToMeet(result.type);
-                             MeetingManager.Instance.ShowMeetingMain(null, type, meetId);
+                             MeetingManager.Instance.ShowMeetingMain((Friend)null, type, meetId, true);
                          }
                      }
                  });

@@ -1,10 +1,7 @@
 using System;
 using System.Drawing;
 using System.Windows.Forms;
-using WinFrmTalk.BubbleControl;
-using WinFrmTalk.Helper;
 using WinFrmTalk.Model;
-using WinFrmTalk.Properties;
 
 namespace WinFrmTalk.BubbleLayout
 {

@@ -1,11 +1,7 @@
-using JR.Utils.GUI.Forms;
 using System.Drawing;
-using System.Net.WebSockets;
 using System.Windows.Forms;
 using WinFrmTalk.BubbleControl;
-using WinFrmTalk.Helper;
 using WinFrmTalk.Model;
-using WinFrmTalk.Properties;
 using WinFrmTalk.View;
 
 namespace WinFrmTalk.BubbleLayout
@@ -58,7 +54,7 @@ namespace WinFrmTalk.BubbleLayout
         {
             // The read receipt goes out before the checks, so it is sent even when the map cannot
             // open.
-            SendReadMessage();
+            SendReadMessage(true);
             // Checks a literal key string, not a configured value; the map opens only when this
             // check passes.
             if (UIUtils.IsNull("YOUR_BAIDU_API_KEY"))

@@ -1,12 +1,8 @@
-using System.ComponentModel.DataAnnotations;
 using System.Drawing;
 using System.Windows.Forms;
 using WinFrmTalk.BubbleControl;
-using WinFrmTalk.Helper;
 using WinFrmTalk.Meeting;
 using WinFrmTalk.Model;
-using WinFrmTalk.Properties;
-using WinFrmTalk.View;
 
 namespace WinFrmTalk.BubbleLayout
 {
@@ -128,7 +124,7 @@ namespace WinFrmTalk.BubbleLayout
                             if (Applicate.GetWindow<FrmMeetMain>() == null)
                             {
                                 FrmMeetMain frmMeet = new FrmMeetMain();
-                                frmMeet.SetContentData(meetId, "");
+                                frmMeet.SetContentData(meetId, "", false, false);
                                 frmMeet.Show();
                             }
                         }
@@ -161,7 +157,7 @@ namespace WinFrmTalk.BubbleLayout
                         if (Applicate.GetWindow<FrmMeetMain>() == null)
                         {
                             FrmMeetMain frmMeet = new FrmMeetMain();
-                            frmMeet.SetContentData(meetId, "");
+                            frmMeet.SetContentData(meetId, "", false, false);
                             frmMeet.Show();
                         }
                     }

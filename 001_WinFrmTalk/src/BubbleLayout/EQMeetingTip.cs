@@ -1,11 +1,8 @@
 using System.Drawing;
-using System.Drawing.Drawing2D;
 using System.Windows.Forms;
-using WinFrmTalk.BubbleControl;
 using WinFrmTalk.Helper;
 using WinFrmTalk.Meeting;
 using WinFrmTalk.Model;
-using WinFrmTalk.View;
 using WinFrmTalk.Properties;
 namespace WinFrmTalk.BubbleLayout
 {

@@ -1,7 +1,6 @@
 using System.Drawing;
 using System.Windows.Forms;
 using WinFrmTalk.BubbleControl;
-using WinFrmTalk.Helper;
 using WinFrmTalk.Model;
 using WinFrmTalk.View;
 
@@ -167,8 +166,14 @@ namespace WinFrmTalk.BubbleLayout
         private void RedpackageStatusChanged(int state)
         {
             messageObject.isDownload = 1;
-            // Always redraws as a red packet, even when the card is a transfer.
-            layout.SetRedPackageData(messageObject.content, messageObject.fileName, messageObject.isMySend2, true);
+            if (messageObject.type == kWCMessageType.RedPacket)
+            {
+                layout.SetRedPackageData(messageObject.content, messageObject.fileName, messageObject.isMySend2, true);
+            }
+            else
+            {
+                layout.SetTransferData(messageObject.content, messageObject.fileName, messageObject.isMySend2, true);
+            }
         }
 
         public void UpdatePacketState()

@@ -1,12 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
-using System.Linq;
 using System.Windows.Forms;
 using WinFrmTalk.Helper;
-using WinFrmTalk;
 using WinFrmTalk.Model;
-using System.Web;
 using Newtonsoft.Json;
 using RichTextBoxLinks;
 using WinFrmTalk.Controls;

@@ -1,11 +1,7 @@
 using System.Drawing;
 using System.Windows.Forms;
 using WinFrmTalk.BubbleControl;
-using WinFrmTalk;
-using WinFrmTalk.Helper;
 using WinFrmTalk.Model;
-using System.Web;
-using WinFrmTalk.View;
 using Newtonsoft.Json;
 
 namespace WinFrmTalk.BubbleLayout

@@ -1,23 +1,10 @@
 using System;
-using System.Collections.Generic;
 using System.Drawing;
-using System.Data;
-using System.Linq;
 using System.Windows.Forms;
-using CSDK.HandlerSpace;
 using WinFrmTalk.Helper;
-using WinFrmTalk.Controls;
-using WinFrmTalk.Extends;
-using WinFrmTalk.DB;
-using WinFrmTalk.Properties;
 using WinFrmTalk.View;
-using SqlSugar;
-using AipSdk;
 using WinFrmTalk.Model;
-using WinFrmTalk.Manager;
 using RichTextBoxLinks;
-using static WinFrmTalk.View.FrmSpeechToText;
-using WinFrmTalk.Comm;
 
 namespace WinFrmTalk.BubbleLayout
 {
@@ -262,7 +249,8 @@ namespace WinFrmTalk.BubbleLayout
         }
         protected override void Dispose(bool disposing)
         {
-            if (richTextBox != null)
+            // Only on Dispose(): from the finalizer the text box may be gone already.
+            if (disposing && richTextBox != null)
             {
                 richTextBox.FreeCache();
                 richTextBox.Dispose();

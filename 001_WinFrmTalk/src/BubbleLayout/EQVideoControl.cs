@@ -1,8 +1,5 @@
 using System.Drawing;
 using System.Windows.Forms;
-using ThoughtWorks.QRCode.Codec;
-using WinFrmTalk.Helper;
-using WinFrmTalk.Manager;
 using WinFrmTalk.Model;
 
 namespace WinFrmTalk.BubbleLayout
@@ -77,8 +74,7 @@ namespace WinFrmTalk.BubbleLayout
                 messageObject.isSend = 0;
                 messageObject.reSendCount = 3;
                 messageObject.timeSend = TimeUtils.CurrentTimeDouble();
-                Bitmap icon = new Bitmap(Image.FromFile(@"Res\bubble_image\msg_state_load.png"), tv_read.Size);
-                tv_read.Image = icon;
+                tv_read.Image = BubbleUtils.StateImage("msg_state_load", tv_read.Size);
                 RestartUpLoad();
                 return;
             }
@@ -122,7 +118,7 @@ namespace WinFrmTalk.BubbleLayout
                         msg.UpdateIsSend(msg.isSend);
                         if (this.messageObject != null && this.pic_image!=null)
                         {
-                            SetDataReadSatate(msg.isSend, msg.isSend, msg.readPersons);
+                            SetDataReadSatate(msg.isSend, msg.isRead, msg.readPersons);
                         }
                     }
                 }, msg.GetFriend(), true);
@@ -134,7 +130,7 @@ namespace WinFrmTalk.BubbleLayout
         internal override bool OnClickInterceptEvent()
         {
             SendReadMessage(true);
-            Helper.Mediax.OpenVideoPlay(this.messageObject, true);
+            Mediax.OpenVideoPlay(this.messageObject, true);
             //阅后即焚
             if (messageObject.isReadDel == 1 && messageObject.fromUserId != Applicate.MyAccount.userId)
             {

@@ -1,18 +1,8 @@
 using System;
-using System.Collections.Generic;
 using System.Drawing;
-using System.Linq;
-using System.Timers;
-using SysTimer = System.Timers.Timer;
-using System.Threading;
 using System.Windows.Forms;
 using WinFrmTalk.Helper;
 using WinFrmTalk.Model;
-using WinFrmTalk.View;
-using WinFrmTalk.Manager;
-using WinFrmTalk.Extends;
-using WinFrmTalk.DB;
-using WinFrmTalk.Comm;
 
 namespace WinFrmTalk.BubbleLayout
 {
@@ -50,15 +40,13 @@ namespace WinFrmTalk.BubbleLayout
             {
                 panel_voice.TextAlign = ContentAlignment.MiddleRight;
                 panel_voice.ImageAlign = ContentAlignment.MiddleLeft;
-                string path = AppDirectory.AppCurrentDirectory + "Res\\VoiceBg\\voice_paly_left_3.png";
-                panel_voice.Image = new Bitmap(Image.FromFile(path), 22, 22);
+                panel_voice.Image = ResArt.VoiceFrame(true, 3);
             }
             else
             {
                 panel_voice.TextAlign = ContentAlignment.MiddleLeft;
                 panel_voice.ImageAlign = ContentAlignment.MiddleRight;
-                string path = AppDirectory.AppCurrentDirectory + "Res\\VoiceBg\\voice_paly_right_3.png";
-                panel_voice.Image = new Bitmap(Image.FromFile(path), 22, 22);
+                panel_voice.Image = ResArt.VoiceFrame(false, 3);
             }
             return panel_voice;
         }
@@ -94,7 +82,7 @@ namespace WinFrmTalk.BubbleLayout
                 }
                 else
                 {
-                    string audioName = Helper.FileUtils.GetFileName(messageObject.content);
+                    string audioName = FileUtils.GetFileName(messageObject.content);
                     audioPath = AppDirectory.AudioFolderPath + audioName;
                     //在语音目录中不存在
                     if (System.IO.File.Exists(audioPath))
@@ -131,8 +119,7 @@ namespace WinFrmTalk.BubbleLayout
                 messageObject.isSend = 0;
                 messageObject.reSendCount = 3;
                 messageObject.timeSend = TimeUtils.CurrentTimeDouble();
-                Bitmap icon = new Bitmap(Image.FromFile(@"Res\bubble_image\msg_state_load.png"), tv_read.Size);
-                tv_read.Image = icon;
+                tv_read.Image = BubbleUtils.StateImage("msg_state_load", tv_read.Size);
                 RestartUpLoad();
                 return;
             }
@@ -172,7 +159,7 @@ namespace WinFrmTalk.BubbleLayout
                         msg.UpdateIsSend(msg.isSend);
                         if (this.messageObject != null && this.panel_voice != null)
                         {
-                            SetDataReadSatate(msg.isSend, msg.isSend, msg.readPersons);
+                            SetDataReadSatate(msg.isSend, msg.isRead, msg.readPersons);
                         }
                     }
                 }, null, true);
@@ -242,7 +229,7 @@ namespace WinFrmTalk.BubbleLayout
         }
         public void BeginRecognition()
         {
-            string audioName = Helper.FileUtils.GetFileName(messageObject.content);
+            string audioName = FileUtils.GetFileName(messageObject.content);
             // Recognition reads a .wav file next to the cached audio. If it is missing, only a tip
             // is shown.
             string wavPath = AppDirectory.AudioFolderPath + audioName + ".wav";

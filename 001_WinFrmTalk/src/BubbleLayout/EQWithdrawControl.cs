@@ -1,14 +1,7 @@
-using System;
 using System.Drawing;
-using System.Linq;
 using System.Windows.Forms;
 using BaseControls;
-using CSDK.HandlerSpace;
-using WinFrmTalk.Controls;
-using WinFrmTalk.Helper;
-using WinFrmTalk.Manager;
 using WinFrmTalk.Model;
-using WinFrmTalk.View;
 using RichTextBoxLinks;
 
 namespace WinFrmTalk.BubbleLayout

@@ -1,14 +1,6 @@
-using EQSkin.Control;
-using License.Properties;
-using org.pb.ascii;
-using PBEmotion;
-using PBMessage.ProtocolBuf;
-using PBMessage.ProtocolBuf.ALromVoice;
-using SpeechUtilLib;
 using System.Windows.Forms;
-using SocketMethod;
-using JxImPacket.JxMessage;
 using CCWin.SkinControl;
+using WinFrmTalk.Model;
 
 namespace WinFrmTalk.BubbleLayout
 {

@@ -5,10 +5,7 @@ using System.Text;
 using System.Windows.Forms;
 using System.Drawing;
 using TestListView;
-using WinFrmTalk.BubbleLayout;
 using WinFrmTalk.Model;
-using WinFrmTalk.EQControl;
-using WinFrmTalk.Controls;
 
 namespace WinFrmTalk.BubbleLayout
 {
@@ -94,6 +91,8 @@ namespace WinFrmTalk.BubbleLayout
         internal void BindListView(SuperListView xListview)
         {
             this.xListview = xListview;
+            // The base adapter's own list (its Notify and Delete calls) is this view as well.
+            BindListView(xListview, 0);
             xListview.SetAdapter(this);
             UpdateListWidth();
         }
@@ -271,8 +270,8 @@ namespace WinFrmTalk.BubbleLayout
             // Size changes from the bubble feed back into the list so the row height follows
             // content that grows after layout.
             control.ItemSizeChanged = control.ItemSizeChanged + ItemSizeChanged;
-            //发送已读处理
-            if (control.IsCreatedSendRead())
+            //发送已读处理 (a receipt is only for a message received)
+            if (control.IsCreatedSendRead() && !data.isMySend2)
             {
                 // Read receipts go out at once only when this chat is the active one; otherwise
                 // the message is queued and sent later by ActivatedSendRead.
@@ -370,6 +369,7 @@ namespace WinFrmTalk.BubbleLayout
                     temp_height = temp_height + 85;
                     break;
                 case kWCMessageType.ShareNormal:
+                case kWCMessageType.ShareNormal_Work:
                     temp_height = temp_height + BubbleUtils.CalculateWidthAndHeight_ShareNormal(data);
                     break;
                 case kWCMessageType.Card:

@@ -6,7 +6,6 @@ using System.Drawing;
 using System.IO;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;
-using CCWin;
 using Newtonsoft.Json;
 using TestListView;
 using WinFrmTalk.Helper;

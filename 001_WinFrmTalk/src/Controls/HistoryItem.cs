@@ -1,13 +1,8 @@
-using CCWin.SkinControl;
-using MediaLibrary;
 using Newtonsoft.Json;
-using Newtonsoft.Json.Linq;
 using System;
 using System.Collections.Generic;
-using System.Data;
 using System.Drawing;
 using System.IO;
-using System.Linq;
 using System.Windows.Forms;
 using WinFrmTalk.BubbleControl;
 using WinFrmTalk.BubbleLayout;
@@ -16,7 +11,6 @@ using WinFrmTalk.Extension;
 using WinFrmTalk.Help;
 using WinFrmTalk.Helper;
 using WinFrmTalk.Model;
-using WinFrmTalk.Properties;
 using WinFrmTalk.View;
 
 namespace WinFrmTalk.Controls

@@ -2,20 +2,14 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using WinFrmTalk.Model;
-using WinFrmTalk.Cache;
-using WinFrmTalk.DBHelper;
 using Newtonsoft.Json;
 using System.Drawing;
 using WinFrmTalk.Controls.CustomControls;
 using CefSharp;
 using WinFrmTalk.Properties;
-using JxSocketEngine.Model;
-using WinFrmTalk.View.Controls;
-using static WinFrmTalk.Converters.ConvertersToImage;
 using System.Threading;
 using WinFrmTalk.View;
 using System.Net.Sockets;
-using WinFrmTalk.Helpers;
 
 namespace WinFrmTalk.Controls
 {
@@ -252,6 +246,10 @@ namespace WinFrmTalk.Controls
             {
                 this.roomMeeting.Visible = false;
                 this.roomMeeting.ClearData();
+                if (mfriend != null)
+                {
+                    mfriend.meetingStatus = 0;
+                }
                 this.RefreshLayout();
             }
         }
@@ -268,6 +266,12 @@ namespace WinFrmTalk.Controls
             this.Visible = true;
             this.roomMeeting.Visible = true;
             this.roomMeeting.SetMeetingData(mOpenUrl, room, meetType);
+            // the toolbar's meeting buttons send the user to this banner while it shows
+            room.meetingStatus = Math.Max(1, meetType);
+            if (mfriend != null && mfriend.UserId == room.UserId)
+            {
+                mfriend.meetingStatus = room.meetingStatus;
+            }
             this.RefreshLayout();
         }
         /// <summary>

@@ -2,14 +2,12 @@ using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;
 using System.Collections.Specialized;
-using System.ComponentModel;
 using System.Diagnostics;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
 using System.Windows.Forms;
 using WinFrmTalk.BubbleLayout;
-using WinFrmTalk.Controls.CustomControls;
 using WinFrmTalk.Dictionarys;
 using WinFrmTalk.Helper;
 using WinFrmTalk.Model;
@@ -25,7 +23,7 @@ namespace WinFrmTalk.Controls
 
 		private RichTextBoxLinks.RichTextBoxEx richText = new RichTextBoxLinks.RichTextBoxEx();
 		public PictureBoxEx pictureBoxImage = new PictureBoxEx();
-		private FilePanelLeft panel_file = new FilePanelLeft();
+		private UserFileLeft panel_file = new UserFileLeft();
 		private Panel pnlReplay = new Panel();
 
 		public ContextMenu cm;
@@ -109,7 +107,7 @@ namespace WinFrmTalk.Controls
 							newMessage.content = e.LinkText;
 
 							FrmBrowser browser = new FrmBrowser() { Text = "浏览器" };
-							browser.OpenUrl(newMessage, false);
+							browser.OpenUrl(newMessage.content, false);
 
 						});
 
@@ -573,7 +571,6 @@ namespace WinFrmTalk.Controls
 
 						useaccounts.money = "￥" + message.content;
 						useaccounts.titletext = "来自" + message.fromUserName + "的转账";
-						useaccounts.titletext = message.content;
 						useaccounts.panel_file.BackgroundImage = Resources.oronge;
 
 						useaccounts.Location = new Point(this.lblName.Location.X, this.lblName.Location.Y + this.lblName.Height + 5);
@@ -936,7 +933,7 @@ namespace WinFrmTalk.Controls
 					this.pictureBoxVideo = sender as ImageViewxVideo;
 					break;
 				case kWCMessageType.File:
-					this.panel_file = sender as FilePanelLeft;
+					this.panel_file = sender as UserFileLeft;
 					break;
 				case kWCMessageType.Reply:
 					this.richText = sender as RichTextBoxLinks.RichTextBoxEx;

@@ -39,6 +39,13 @@ namespace WinFrmTalk.Dictionarys
 
         public System.Drawing.Font Font { private get; set; }
 
+        /// <summary>
+        /// The rich text box here (Mono's) shows no pictures and loses them from its RTF: emoji then
+        /// stay "[name]" text, text goes as \uN escapes, and the input box keeps its attachments
+        /// as text marks (ChatxTextBox).
+        /// </summary>
+        internal static readonly bool PicturesUnsupported = Type.GetType("Mono.Runtime") != null;
+
         private const int MM_ISOTROPIC = 7;
         private const int MM_ANISOTROPIC = 8;
         [DllImport("gdiplus.dll", EntryPoint = "GdipEmfToWmfBits")]
@@ -134,6 +141,11 @@ namespace WinFrmTalk.Dictionarys
         #region 获取bitmap
         private Bitmap GetBitmap(string path, int width, int height)
         {
+            // Emoji art that is not shipped is a blank picture of the emoji's size.
+            if (!File.Exists(path))
+            {
+                return new Bitmap(width, height);
+            }
             using (System.Drawing.Bitmap bitmap = new Bitmap(path))
             {
                 return (Bitmap)(new Bitmap(bitmap, width, height));
@@ -147,7 +159,7 @@ namespace WinFrmTalk.Dictionarys
         {
             if (RtfEmojiDictionary.Instance.IsEmojiCode(emojiCode))
             {
-                return String.Format(@"Res\Emoji\{0}.png", emojiCode);
+                return Path.Combine(AppDirectory.AppCurrentDirectory, "Res", "Emoji", emojiCode + ".png");
             }
             return "";
         }
@@ -162,6 +174,10 @@ namespace WinFrmTalk.Dictionarys
         public String GetEmojiImageRtf(String emojiCode)
         {
             string emojiPath;
+            if (PicturesUnsupported)
+            {
+                return this.UTF82GBK("[" + emojiCode + "]");
+            }
 
             #region 常规模式
             if (this.BackColor == Color.White)
@@ -434,6 +450,27 @@ namespace WinFrmTalk.Dictionarys
         /// <returns></returns>
         private string UTF82GBK(string key)
         {
+            if (PicturesUnsupported)
+            {
+                // Mono's RTF reader takes neither GBK nor raw characters: \uN for all but ASCII.
+                StringBuilder escaped = new StringBuilder();
+                foreach (char c in key)
+                {
+                    if (c == '\n')
+                    {
+                        escaped.Append(@"\par ");
+                    }
+                    else if (c < 128 && c != '\r')
+                    {
+                        escaped.Append(string.Format(@"\'{0:x2}", (int)c));
+                    }
+                    else if (c != '\r')
+                    {
+                        escaped.Append(@"\u").Append((short)c).Append('?');
+                    }
+                }
+                return escaped.ToString();
+            }
             Byte[] UTF8Bytes = System.Text.Encoding.GetEncoding("GBK").GetBytes(key);
             StringBuilder strGBK = new StringBuilder();
             foreach (Byte b in UTF8Bytes)

@@ -6,6 +6,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using System.Text.RegularExpressions;
 using System.IO;
+using System.Linq;
 
 namespace WinFrmTalk.Dictionarys
 {
@@ -15,6 +16,20 @@ namespace WinFrmTalk.Dictionarys
         private Dictionary<Int32, String> rtf_file = new Dictionary<int, string>();
         private Dictionary<Int32, String> sort = new Dictionary<int, string>();
         private Dictionary<String, EmojiRtf> cache = new Dictionary<string, EmojiRtf>();
+        private bool listLoaded;
+
+        /// <summary>
+        /// The emoji set, in the panel's order (Sort 1, 2, ...): the rows the EmojiRtf table starts
+        /// with. Their art is Res/Emoji/&lt;name&gt;.png beside the program (blank where missing).
+        /// </summary>
+        private static readonly string[] EmojiNames =
+        {
+            "微笑", "撇嘴", "色", "发呆", "得意", "流泪", "害羞", "闭嘴", "睡", "大哭",
+            "尴尬", "发怒", "调皮", "呲牙", "惊讶", "难过", "酷", "冷汗", "抓狂", "吐",
+            "偷笑", "愉快", "白眼", "傲慢", "困", "惊恐", "流汗", "憨笑", "奋斗", "疑问",
+            "嘘", "晕", "再见", "擦汗", "鼓掌", "坏笑", "委屈", "亲亲", "可怜", "玫瑰",
+            "爱心", "心碎", "蛋糕", "强", "弱", "握手", "胜利", "抱拳", "拥抱", "OK"
+        };
 
         static RtfEmojiDictionary()
         {
@@ -72,6 +87,7 @@ namespace WinFrmTalk.Dictionarys
 
         public bool IsEmojiCode(String name)
         {
+            LoadList();
             return cache.ContainsKey(name);
         }
 
@@ -95,6 +111,7 @@ namespace WinFrmTalk.Dictionarys
 
         public string GetEmojiNameBySort(string _sort)
         {
+            LoadList();
             int item_sort = Convert.ToInt32(_sort);
             if (sort.ContainsKey(item_sort))
             {
@@ -241,16 +258,32 @@ namespace WinFrmTalk.Dictionarys
         {
             if (this.CreateTable())
             {
-                return SystemDBContext.Queryable<EmojiRtf>().Where(emoji => emoji.Name == name).Single();
+                return ConstantDBContext.Queryable<EmojiRtf>().Where(emoji => emoji.Name == name).Single();
             }
             return null;
+        }
+
+        /// <summary>The name and sort caches are filled from the table the first time a lookup needs them.</summary>
+        private void LoadList()
+        {
+            if (!listLoaded)
+            {
+                listLoaded = true;
+                InitEmojiRtfList();
+            }
         }
 
         public void InitEmojiRtfList()
         {
             if (this.CreateTable())
             {
-                List<EmojiRtf> emojis = SystemDBContext.Queryable<EmojiRtf>().OrderBy(it => it.Sort).ToList();
+                List<EmojiRtf> emojis = ConstantDBContext.Queryable<EmojiRtf>().OrderBy(it => it.Sort).ToList();
+                if (emojis.Count == 0)
+                {
+                    // A new table gets the emoji set; the pictures' RTF is made from the art when first shown.
+                    emojis = EmojiNames.Select((name, i) => new EmojiRtf { Name = name, Sort = i + 1 }).ToList();
+                    InsertData(emojis);
+                }
                 foreach (var emoji in emojis)
                 {
                     this.CacheData(emoji);
@@ -302,7 +335,7 @@ namespace WinFrmTalk.Dictionarys
 
         internal void UpdateRtf(String aa)
         {
-            SystemDBContext.Updateable<EmojiRtf>()
+            ConstantDBContext.Updateable<EmojiRtf>()
               .UpdateColumns(it => new EmojiRtf(){ Rtf = aa })
               .Where(emo => emo.Name == this.Name)
               .ExecuteCommand();
@@ -310,7 +343,7 @@ namespace WinFrmTalk.Dictionarys
 
         internal void UpdateRtf1(String bb)
         {
-            SystemDBContext.Updateable<EmojiRtf>()
+            ConstantDBContext.Updateable<EmojiRtf>()
                 .UpdateColumns(it => new EmojiRtf() { Rtf1 = bb})
                 .Where(emo => emo.Name == this.Name)
                 .ExecuteCommand();     
@@ -318,7 +351,7 @@ namespace WinFrmTalk.Dictionarys
 
         internal void UpdateRtf2(String cc)
         {
-            SystemDBContext.Updateable<EmojiRtf>()
+            ConstantDBContext.Updateable<EmojiRtf>()
               .UpdateColumns(it => new EmojiRtf() { Rtf2 = cc })
               .Where(emo => emo.Name == this.Name)
               .ExecuteCommand();       

@@ -46,14 +46,9 @@ namespace WinFrmTalk.Help
                 {
                     return "";
                 }
-                string file_name = FileUtils.GetFileName(msg.fileName);
-                int ss = Math.Abs(msg.messageId.GetHashCode()) % 16;
-                string des_dir = string.Format(@"{0}{1}\", AppDirectory.FileFolderPath, ss);
-                if (!Directory.Exists(des_dir))
-                {
-                    Directory.CreateDirectory(des_dir);
-                }
-                return string.Format("{0}{1}", des_dir, file_name);
+                // where the chat's other readers (save as, copy) look for a downloaded file
+                string file_name = FileUtils.GetFileName(UIUtils.IsNull(msg.fileName) ? msg.content : msg.fileName);
+                return AppDirectory.FileFolderPath + file_name;
             }
         }
 
@@ -104,7 +99,15 @@ namespace WinFrmTalk.Help
                     {
                         DownloadResult(layout, path, state);
                     }
-                    OpenFile(path);
+                    // a failed download has nothing to open
+                    if (state && File.Exists(path))
+                    {
+                        try
+                        {
+                            OpenFile(path);
+                        }
+                        catch (Exception) { }
+                    }
                 });
             }
         }
@@ -141,7 +144,15 @@ namespace WinFrmTalk.Help
         {
             if (IsExeFile(filePath))
             {
-                Process.Start("explorer.exe", "/select,\"" + filePath.Replace("\"", "") + "\"");
+                // a program is shown in its folder, not run (Explorer only on Windows)
+                if (Environment.OSVersion.Platform == PlatformID.Win32NT)
+                {
+                    Process.Start("explorer.exe", "/select,\"" + filePath.Replace("\"", "") + "\"");
+                }
+                else
+                {
+                    Process.Start(Path.GetDirectoryName(Path.GetFullPath(filePath)));
+                }
             }
             else
             {

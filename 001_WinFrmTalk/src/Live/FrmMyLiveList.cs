@@ -79,7 +79,7 @@ namespace WinFrmTalk.Live {
                             lvMyLives.SetAdapter(lhAdapter);
                         }
                         else {
-                            lvMyLives.InsertRange(lhAdapter.data.Count - 1);
+                            lvMyLives.InsertRange(lhAdapter.data.Count - dataList.Count);
                         }
                         // Advanced only after a page is fully added, so a failed or unparsable
                         // reply retries the same page next time.

@@ -1,5 +1,4 @@
 using BaseControls;
-using System.Windows.Controls;
 using System.Windows.Forms;
 
 namespace WinFrmTalk.Live {

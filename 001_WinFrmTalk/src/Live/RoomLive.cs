@@ -2,11 +2,7 @@ using System;
 using System.Linq;
 using System.Windows.Forms;
 using WinFrmTalk.Controls;
-using WinFrmTalk.Executors;
-using WinFrmTalk.Folat;
 using WinFrmTalk.Model;
-using WinFrmTalk.Serizlizes;
-using WinFrmTalk.Services;
 
 namespace WinFrmTalk.Live
 { 

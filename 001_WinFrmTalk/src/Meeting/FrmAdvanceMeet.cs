@@ -1,14 +1,10 @@
 using BaseControls;
-using JxBackstageRolesModule;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using WinFrmTalk.BackstageRolesModule;
-using WinFrmTalk.Meeting.HttpBack;
 using WinFrmTalk.Model;
-using MsgManage = WinFrmTalk.Meeting.HttpBack.MsgManage;
 
 namespace WinFrmTalk.Meeting
 {

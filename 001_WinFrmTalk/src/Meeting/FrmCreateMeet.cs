@@ -181,7 +181,7 @@ namespace WinFrmTalk.Meeting
                         if (MeetType.tell == meetType)
                         {
                             var FrmTell = new FrmMeetingSpeech1();
-                            FrmTell.SetContentData(meetId, roomid);
+                            FrmTell.SetContentData(meetId, roomid, UIUtils.DecodeLong(result, "startTime"));
                             FrmTell.Show();
                         }
                         else if (null == Applicate.GetWindow<FrmMeetMain>())
@@ -198,7 +198,7 @@ namespace WinFrmTalk.Meeting
                             {
                                 HttpUtils.Instance.Get()
                                    .Url(Applicate.URLDATA.data.apiUrl + "conference/call/out")
-                                   .AddParams("conferenceId", meetId)
+                                   .AddParams("conferenceID", meetId)
                                    .AddParams("toUserId", item.UserId)
                                    .Build(false).Execute();
                                 ChatMessageManager.SendInvateGroupMeeting(item, meetType, roomid, meetId);

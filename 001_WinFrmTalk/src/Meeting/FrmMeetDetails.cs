@@ -1,4 +1,3 @@
-using CSkin;
 using System.Drawing;
 using System;
 using System.Windows.Forms;
@@ -264,10 +263,8 @@ namespace WinFrmTalk.Meeting
                             CreateSubtitleText(str);
                         }
 
-                        // Newest call first: the comparison is y.callTime minus x.callTime, cast
-                        // to int. Both are millisecond timestamps, so the difference always fits
-                        // in an int unless the two calls are about 24.8 days apart.
-                        list.Sort((x, y) => { return (int)(-x.callTime + y.callTime); });
+                        // Newest call first.
+                        list.Sort((x, y) => { return y.callTime.CompareTo(x.callTime); });
                         foreach (CallRecord recors in list)
                         {
                             Control recordLayout = CreateRecordLayout(recors);
@@ -507,7 +504,7 @@ namespace WinFrmTalk.Meeting
 
         private void HttpJoinMeet(string meetId)
         {
-            MeetingManager.Instance.ShowMeetingMain(null, meetType, meetId, true);
+            MeetingManager.Instance.ShowMeetingMain((Model.Friend)null, meetType, meetId, true);
         }
         #region 鼠标上下左右滚动
 

@@ -5,7 +5,6 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
 using WinFrmTalk.Model;
-using WinFrmTalk.Utils;
 using WinFrmTalk.View;
 
 namespace WinFrmTalk.Meeting
@@ -586,7 +585,7 @@ namespace WinFrmTalk.Meeting
 
         private void MemberInvate(Friend friend)
         {
-            HttpUtils.Instance.Get().Url(Applicate.URLDATA.data.apiUrl + "conference/call/out").AddParams("conferenceId", this.MeetId).AddParams("toUserId", friend.UserId).Build(false).Execute(null);
+            HttpUtils.Instance.Get().Url(Applicate.URLDATA.data.apiUrl + "conference/call/out").AddParams("conferenceID", this.MeetId).AddParams("toUserId", friend.UserId).Build(false).Execute(null);
 
             ChatMessageManager.SendInvateGroupMeeting(friend, this.meetType, this.RoomId, this.MeetId);
             Applicate.GetWindow<FrmMeetMain>().ShowTip("已发送会议邀请...", true);

@@ -6,7 +6,6 @@ using System.Windows.Forms;
 using WinFrmTalk.Controls;
 using WinFrmTalk.Model;
 using WinFrmTalk.Properties;
-using WinFrmTalk.Utils;
 using WinFrmTalk.View;
 
 namespace WinFrmTalk.Meeting
@@ -409,9 +408,9 @@ namespace WinFrmTalk.Meeting
                     {
                         long nowTime = UIUtils.CurrentTimeLong();
                         SpeechInfo mSpeech = memList[AudioUserId];
-                        // This overwrites totalCount with the length of the last turn, in
-                        // UIUtils.CurrentTimeLong units.
-                        mSpeech.totalCount = (nowTime - mSpeech.lastTime);
+                        // Adds the finished turn to the member's total, in UIUtils.CurrentTimeLong
+                        // units.
+                        mSpeech.totalCount += (nowTime - mSpeech.lastTime);
                     }
                 }
             }

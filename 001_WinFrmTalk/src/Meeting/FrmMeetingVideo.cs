@@ -366,14 +366,15 @@ namespace WinFrmTalk.Meeting
 
 		private void MeetCoreLayout_UserChange(string tag, string userId, string name)
 		{
+			// The member the page reports (a call opened by meeting id has no mFriend).
 			if (string.Equals("user_exit", tag))
 			{
-				this.MemberListLayout.ExitMember(this.mFriend.UserId);
+				this.MemberListLayout.ExitMember(userId);
 				return;
 			}
 			if (string.Equals("user_join", tag))
 			{
-				this.MemberListLayout.AddMember(this.mFriend.UserId, this.mFriend.NickName, false, false);
+				this.MemberListLayout.AddMember(userId, name, false, false);
 			}
 		}
 
@@ -440,9 +441,10 @@ namespace WinFrmTalk.Meeting
 			// Each tick sends a ping and then checks when a PhoneCalling message was last
 			// received. If more than 30 units of TimeUtils.CurrentTime have passed, the call is
 			// treated as dead and ended with an end message.
+			// The loop runs on its own thread: the window is closed on the UI thread.
 			if (TimeUtils.CurrentTime() - this.mLoopMeet.LastReceTime > 30L)
 			{
-				this.ExitMeet(true);
+				base.BeginInvoke(new Action<bool>(this.ExitMeet), true);
 			}
 		}
 

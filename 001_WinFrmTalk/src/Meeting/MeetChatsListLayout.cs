@@ -1,10 +1,6 @@
-using PBMessage.ProtoBuf.Model;
 using System;
 using System.ComponentModel;
 using System.Windows.Forms;
-using WinFrmTalk.Chat.contact;
-using WinFrmTalk.Model.MeetingBean;
-using WinFrmTalk.Utils;
 
 namespace WinFrmTalk.Meeting
 {

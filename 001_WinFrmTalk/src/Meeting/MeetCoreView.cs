@@ -91,19 +91,20 @@ namespace WinFrmTalk.Meeting
         }
         /// <summary>
         /// The page only offers toggles, so a script is sent only when the requested state differs.
-        /// Otherwise the stored flags and the page would drift apart.
+        /// Otherwise the stored flags and the page would drift apart. Without a page (not loaded
+        /// yet, or closed) only the flags change.
         /// </summary>
         public void ChangeDevice(bool audio, bool camera)
         {
             if (isOpenAudio != audio)
             {
                 isOpenAudio = audio;
-                CWebBrowser.ExecuteScriptAsync("toggleAudio()");
+                CWebBrowser?.ExecuteScriptAsync("toggleAudio()");
             }
             if (isOpenCamera != camera)
             {
                 isOpenCamera = camera;
-                CWebBrowser.ExecuteScriptAsync("toggleCamera()");
+                CWebBrowser?.ExecuteScriptAsync("toggleCamera()");
             }
         }
         public void SetVideoDevice(string name)
@@ -111,13 +112,13 @@ namespace WinFrmTalk.Meeting
             // SerializeObject turns the name into a quoted, escaped JavaScript string literal, and
             // null into null.
             string script = string.Format("setVideoDevice({0})", JsonConvert.SerializeObject(name));
-            CWebBrowser.ExecuteScriptAsync(script);
+            CWebBrowser?.ExecuteScriptAsync(script);
 
         }
         public void SetAudioDevice(String name)
         {
             string script = string.Format("setAudioDevice({0})", JsonConvert.SerializeObject(name));
-            CWebBrowser.ExecuteScriptAsync(script);
+            CWebBrowser?.ExecuteScriptAsync(script);
         }
         void OnWebLoaded(object sender, FrameLoadEndEventArgs e)
         {

@@ -1,4 +1,3 @@
-using SqlSugar;
 using System.Collections.Generic;
 
 namespace WinFrmTalk.Meeting

@@ -1,8 +1,5 @@
-using CefSharp;
-using CefSharp.WinForms;
 using System.Windows.Forms;
 using WinFrmTalk.Model;
-using WinFrmTalk.View.Multilang;
 
 namespace WinFrmTalk.Meeting
 {

@@ -7,7 +7,6 @@ using System.Text;
 using System.Windows.Forms;
 using WinFrmTalk.Controls;
 using WinFrmTalk.Controls.SystemControls;
-using WinFrmTalk.reception.views;
 
 namespace WinFrmTalk.Meeting
 {

@@ -79,6 +79,9 @@ namespace WinFrmTalk.Model
 
         [SugarColumn(IsIgnore = true)]
         public int IsOnLine { get; set; }
+        /// <summary>A meeting of this chat is running (its kind; 0 none): set while the chat's meeting banner shows.</summary>
+        [SugarColumn(IsIgnore = true)]
+        public int meetingStatus { get; set; }
         /// <summary>Whether read receipts are sent in the open chat.</summary>
         [SugarColumn(IsIgnore = true)]
         public int isSendRead { get; set; }

@@ -132,5 +132,10 @@ namespace WinFrmTalk.Model
 
         // sign-in: a new device asks the signed-in client for approval (content = authKey)
         DeviceAuth = 273,
+
+        // friend signals: became friends, a friend request's greeting, blacklisted
+        BecomeFriend = 280,
+        HelloFriend = 281,
+        BlockFriend = 282,
     }
 }

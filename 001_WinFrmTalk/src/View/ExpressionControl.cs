@@ -1,14 +1,8 @@
-using CSkin;
 using System.Drawing;
 using System.Windows.Forms;
-using WinFrmTalk.Common;
-using WinFrmTalk.Common.Extension;
 using WinFrmTalk.Controls;
-using WinFrmTalk.DBHelper;
-using WinFrmTalk.Gloabls;
 using WinFrmTalk.Helper;
 using WinFrmTalk.Model;
-using WinFrmTalk.View.Multilang;
 
 namespace WinFrmTalk.View
 {

@@ -1,14 +1,10 @@
 namespace WinFrmTalk.View
 {
-    using Newtonsoft.Json.Linq;
-    using Newtonsoft.Json;
     using System;
     using System.Collections.Generic;
     using System.Windows.Forms;
     using System.Drawing;
     using System.Text;
-    using WinFrmTalk.SDK;
-    using XTalk.FrmHelper;
 
 
     public partial class FrmCreateVote : FrmBase
@@ -46,6 +42,7 @@ namespace WinFrmTalk.View
             LoadLanguageText();
             this.Load += new EventHandler(FrmCreateVote_Load);
             scroll_bar.ScrollChangeListener += new TestListView.XScrollBar.EventProgressHandler(Scroll_bar_ScrollChangeListener);
+            buttonEx1.Click += (sender, e) => Close();
             AddCrlMouseWheel(this);
         }
 

@@ -26,7 +26,7 @@ namespace WinFrmTalk.View
         private void FrmDevicesChoose_Load(object sender, EventArgs e)
         {
             List<DeviceInfo> cameras = MediaHelper.GetInputCamera();
-            if (cameras.Count > 0)
+            if (cameras != null && cameras.Count > 0)
             {
                 bool first = true;
                 foreach (DeviceInfo dev in cameras)
@@ -50,7 +50,7 @@ namespace WinFrmTalk.View
                 }
             }
             List<DeviceInfo> audios = MediaHelper.GetInputAudio();
-            if (audios.Count > 0)
+            if (audios != null && audios.Count > 0)
             {
                 bool first = true;
                 foreach (DeviceInfo dev in audios)
@@ -75,7 +75,7 @@ namespace WinFrmTalk.View
         {
             if (sender is DeviceItem item)
             {
-                if (!item.Equals(audio_name))
+                if (item.device_name != audio_name)
                 {
                     if (LastAItem != null)
                     {
@@ -93,7 +93,7 @@ namespace WinFrmTalk.View
         {
             if (sender is DeviceItem item)
             {
-                if (!item.Equals(video_name))
+                if (item.device_name != video_name)
                 {
                     if (LastVItem != null)
                     {

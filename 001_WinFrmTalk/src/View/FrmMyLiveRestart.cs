@@ -51,7 +51,7 @@ namespace WinFrmTalk.View
                 System.Collections.Generic.List<MediaLibrary.Utils.DeviceInfo> inputAudio = MediaLibrary.MediaHelper.GetInputAudio();
                 // A restart needs at least one camera and one microphone. If either list is empty,
                 // the user gets a tip instead.
-                if (WinFrmTalk.Helper.UIUtils.IsNull<MediaLibrary.Utils.DeviceInfo>(inputCamera) || WinFrmTalk.Helper.UIUtils.IsNull<MediaLibrary.Utils.DeviceInfo>(inputAudio))
+                if (UIUtils.IsNull<MediaLibrary.Utils.DeviceInfo>(inputCamera) || UIUtils.IsNull<MediaLibrary.Utils.DeviceInfo>(inputAudio))
                 {
                     HttpUtils.Instance.ShowTip(LanguageXmlUtils.GetValue("missing_audio_and_video_devices", "缺少音视频设备", false), false);
                     return;
@@ -236,15 +236,15 @@ namespace WinFrmTalk.View
         }
 
         /// <summary>
-        /// Status 0 means ended; any other value shows as running. The cover uses the passed image
+        /// Status 1 shows as running; 2 (ended) and -1 (disabled) show as ended. The cover uses the passed image
         /// first, then the placeholder when there is no image url, and otherwise loads from the
         /// url.
         /// </summary>
         public void SetData(LiveHistory lh, System.Drawing.Image img)
         {
             this.lh = lh;
-            this.lblStatus.Text = (lh.status == 0) ? "直播已结束" : "直播进行中";
-            this.lblStatus.ForeColor = (lh.status == 0) ? System.Drawing.Color.FromArgb(0xff, 0x6a, 0x6a) : System.Drawing.Color.FromArgb(0x79, 0xd4, 0x59);
+            this.lblStatus.Text = (lh.status != 1) ? "直播已结束" : "直播进行中";
+            this.lblStatus.ForeColor = (lh.status != 1) ? System.Drawing.Color.FromArgb(0xff, 0x6a, 0x6a) : System.Drawing.Color.FromArgb(0x79, 0xd4, 0x59);
             this.lblAudience.Text = $"{lh.audienceCount}\r\n\r\n观看人数";
             this.lblShare.Text = $"{lh.shareCount}\r\n\r\n分享次数";
             this.lblReward.Text = $"{lh.rewardCount}\r\n\r\n礼物总额";

@@ -1,6 +1,5 @@
 using System;
 using System.Drawing;
-using System.Windows.Forms;
 using WinFrmTalk.Model;
 using WinFrmTalk.Properties;
 using System.Collections.Generic;

@@ -1,6 +1,5 @@
 using System;
 using System.Drawing;
-using System.Data;
 using System.Windows.Forms;
 using WinFrmTalk.Dictionarys;
 using WinFrmTalk.Model;

@@ -51,6 +51,7 @@ namespace WinFrmTalk.WeGame
                 }
             }
             FrmWeProgram frm = new FrmWeProgram();
+            frm.FormClosed += (sender, e) => openId.Remove(game.id);
             frm.OpenWeGame(game);
             openId.Add(game.id);
         }

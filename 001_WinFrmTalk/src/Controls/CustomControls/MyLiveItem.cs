@@ -64,9 +64,9 @@ namespace WinFrmTalk.Controls.CustomControls
             // The tooltip carries the full name because the title is cut with an ellipsis past 125
             // px.
             this.toolTip1.SetToolTip(this.lblTitle, lh.name);
-            // Status 0 means ended; any other value shows as live.
-            lblStatus.Text = lh.status == 0 ? "（已结束）" : "（直播中）";
-            lblStatus.ForeColor = lh.status == 0 ? Color.FromArgb(255, 106, 106) : Color.FromArgb(121, 212, 89);
+            // Status 1 shows as live; 2 (ended) and -1 (disabled) show as ended (LiveHistory.status).
+            lblStatus.Text = lh.status != 1 ? "（已结束）" : "（直播中）";
+            lblStatus.ForeColor = lh.status != 1 ? Color.FromArgb(255, 106, 106) : Color.FromArgb(121, 212, 89);
             lblTimeEnd.Text = $"开播  {timeStart}";
             lblDetail.Text = $"观看 {lh.audienceCount}  |  分享 {lh.shareCount}  |  礼物总额 {lh.rewardCount}";
 

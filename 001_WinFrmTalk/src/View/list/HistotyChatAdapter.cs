@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
-using TestListView;
 using WinFrmTalk.BubbleLayout;
 using WinFrmTalk.Controls;
 using WinFrmTalk.Helper;
