@@ -239,6 +239,12 @@ namespace WinFrmTalk
         }
 
         /// <summary>A chat message from the socket (on its reading thread).</summary>
+        static partial void OnFriendMessage(MessageObject msg, ref bool handled);
+        static partial void OnGroupMessage(MessageObject msg, ref bool handled);
+        static partial void OnMeetMessage(MessageObject msg, ref bool handled);
+        static partial void OnLiveMessage(MessageObject msg, ref bool handled);
+        static partial void OnCompanyMessage(MessageObject msg, ref bool handled);
+
         private static void OnMessage(ChatMessage chat)
         {
             MessageObject msg = ToMessageObject(chat);
@@ -272,7 +278,17 @@ namespace WinFrmTalk
                     Applicate.SyncMainContext.Post(_ => new FrmDeviceAuth { message = msg }.Show(), null);
                     return;
             }
-            // the signals of meetings, live rooms and groups are handled by their areas
+            // each area handles its own kinds in its ChatMessageManager.<Area>.cs; handled = not stored here
+            bool handled = false;
+            OnFriendMessage(msg, ref handled);
+            OnGroupMessage(msg, ref handled);
+            OnMeetMessage(msg, ref handled);
+            OnLiveMessage(msg, ref handled);
+            OnCompanyMessage(msg, ref handled);
+            if (handled)
+            {
+                return;
+            }
             if (msg.IsVisibleMsg() && msg.InsertData() > 0)
             {
                 UpdateLastMessage(msg, !msg.isMySend2 && !Applicate.IsChatFriend(jid));

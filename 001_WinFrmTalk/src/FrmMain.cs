@@ -13,7 +13,7 @@ namespace WinFrmTalk
     /// opened by "START_NEW_CHAT" (a Friend, from the cards and searches) and "show_single_message"
     /// (a message: its chat is opened and scrolled to it). Closing it ends the program.
     /// </summary>
-    public class FrmMain : FrmBase
+    public partial class FrmMain : FrmBase
     {
         private readonly AvatarViewx picHead = new AvatarViewx();
         private readonly Label lblName = new Label();
@@ -21,6 +21,9 @@ namespace WinFrmTalk
         private readonly RecentListLayout recentList = new RecentListLayout();
         private readonly Panel pnlChat = new Panel();
         private readonly ShowMsgPanel chatPanel = new ShowMsgPanel { Dock = DockStyle.Fill, Visible = false };
+        // The navigation strip: 消息 (the recent chats) and one entry for each area that adds its panel.
+        private readonly FlowLayoutPanel nav = new FlowLayoutPanel { Dock = DockStyle.Left, Width = 64, FlowDirection = FlowDirection.TopDown, BackColor = Color.FromArgb(46, 50, 56) };
+        private readonly Panel leftContent = new Panel { Dock = DockStyle.Fill };
 
         /// <summary>Today's daily sign-in is done (the left menu's sign-in item sets and reads it).</summary>
         public bool IsSignIn { get; set; }
@@ -42,9 +45,11 @@ namespace WinFrmTalk
             lblState.ForeColor = Color.Gray;
             header.Controls.AddRange(new Control[] { picHead, lblName, lblState });
             recentList.Dock = DockStyle.Fill;
+            leftContent.Controls.Add(recentList);
             // Docking lays out the last added first: the header takes the top, the list the rest.
-            left.Controls.Add(recentList);
+            left.Controls.Add(leftContent);
             left.Controls.Add(header);
+            AddNavItem(LanguageXmlUtils.GetValue("message", "消息"), recentList);
             pnlChat.Dock = DockStyle.Fill;
             pnlChat.Controls.Add(chatPanel);
             recentList.ChatSelected += chatPanel.SwitchFriend;
@@ -52,6 +57,59 @@ namespace WinFrmTalk
             Controls.Add(pnlChat);
             Controls.Add(line);
             Controls.Add(left);
+            Controls.Add(nav);
+            InitContacts();
+            InitCompany();
+            InitMeetings();
+            InitNetDisk();
+            InitLeftMenu();
+        }
+
+        // Each area adds its entries in its own FrmMain.<Area>.cs.
+        partial void InitContacts();
+        partial void InitCompany();
+        partial void InitMeetings();
+        partial void InitNetDisk();
+        partial void InitLeftMenu();
+
+        /// <summary>
+        /// Adds an entry to the navigation strip; choosing it shows panel in the left column in place
+        /// of the recent chats.
+        /// </summary>
+        public Label AddNavItem(string text, Control panel)
+        {
+            var item = new Label
+            {
+                Text = text,
+                Size = new Size(64, 48),
+                Margin = Padding.Empty,
+                TextAlign = ContentAlignment.MiddleCenter,
+                ForeColor = Color.FromArgb(200, 200, 200),
+                Cursor = Cursors.Hand,
+                Tag = panel
+            };
+            panel.Dock = DockStyle.Fill;
+            if (!leftContent.Controls.Contains(panel))
+            {
+                panel.Visible = false;
+                leftContent.Controls.Add(panel);
+            }
+            item.Click += (sender, e) => ShowNavPanel(panel);
+            nav.Controls.Add(item);
+            return item;
+        }
+
+        /// <summary>Shows one area's panel in the left column.</summary>
+        public void ShowNavPanel(Control panel)
+        {
+            foreach (Control c in leftContent.Controls)
+            {
+                c.Visible = c == panel;
+            }
+            foreach (Control c in nav.Controls)
+            {
+                c.ForeColor = c.Tag == panel ? Color.White : Color.FromArgb(200, 200, 200);
+            }
         }
 
         protected override void OnLoad(EventArgs e)
@@ -64,6 +122,7 @@ namespace WinFrmTalk
             Messenger.Default.Register<Friend>(this, "START_NEW_CHAT", friend => RunOnUi(() =>
             {
                 MainShow();
+                ShowNavPanel(recentList);
                 recentList.OpenChat(friend);
             }));
             Messenger.Default.Register<MessageObject>(this, "show_single_message", msg => RunOnUi(() =>
@@ -71,11 +130,13 @@ namespace WinFrmTalk
                 Friend chat = FriendDao.Instance.GetByUserId(msg.ChatJid);
                 if (chat != null)
                 {
+                    ShowNavPanel(recentList);
                     recentList.OpenChat(chat);
                     chatPanel.ShowMessage(msg);
                 }
             }));
             recentList.LoadData();
+            ShowNavPanel(recentList);
         }
 
         /// <summary>Shows the main window again: restored, in front and active.</summary>

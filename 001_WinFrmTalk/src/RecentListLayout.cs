@@ -15,7 +15,7 @@ namespace WinFrmTalk
     /// failed ("msg_receipt": a picture's or file's preview comes once it is uploaded). A click
     /// selects a chat: its row is marked, its unread count cleared, and ChatSelected opens it.
     /// </summary>
-    public class RecentListLayout : UserControl
+    public partial class RecentListLayout : UserControl
     {
         private readonly SuperListView listView = new SuperListView();
         private readonly RecentListAdapter adapter = new RecentListAdapter();

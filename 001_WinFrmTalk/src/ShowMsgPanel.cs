@@ -31,7 +31,7 @@ namespace WinFrmTalk
     /// window is not active no chat counts as shown (Applicate.OpenChatJid), so read receipts wait
     /// in the list until it is active again.
     /// </summary>
-    public class ShowMsgPanel : UserControl, IShowMsgPanel, IChatSendEvent
+    public partial class ShowMsgPanel : UserControl, IShowMsgPanel, IChatSendEvent
     {
         private const int PageSize = 20;
         private static readonly HashSet<string> membersLoaded = new HashSet<string>();
