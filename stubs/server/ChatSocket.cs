@@ -229,15 +229,26 @@ namespace ImServer
             {
                 message.timeSend = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds();
             }
-            server.Store.Record(message, to, isGroup);
             string id = message.messageHead.messageId;
+            string relayed = Deliver(message, to, isGroup, c.UserId);
             c.Send(Receipt, new MessageReceiptStatusProBuf
             {
                 messageHead = new MessageHead { from = "server", to = c.Jid, messageId = id, chatType = message.messageHead.chatType },
                 status = 1,
                 messageId = id
             });
-            List<string> users = isGroup ? server.Store.MembersOf(to).Where(u => u != c.UserId).ToList() : new List<string> { to };
+            return "Chat " + id + " type " + message.type + " -> " + to + " seqNo " + message.seqNo + ", " + relayed;
+        }
+
+        /// <summary>
+        /// Stamps and stores a chat message (from a user, or made by the server's own paths), then
+        /// relays it to the peer or to the room's members other than sender, keeping it for those
+        /// who are offline.
+        /// </summary>
+        public string Deliver(ChatMessage message, string to, bool isGroup, string sender)
+        {
+            server.Store.Record(message, to, isGroup);
+            List<string> users = isGroup ? server.Store.MembersOf(to).Where(u => u != sender).ToList() : new List<string> { to };
             var targets = new HashSet<Connection>();
             var queued = new List<string>();
             lock (sync)
@@ -256,12 +267,11 @@ namespace ImServer
                 }
                 if (isGroup && joined.TryGetValue(to, out HashSet<Connection> listeners))
                 {
-                    targets.UnionWith(listeners.Where(l => l.UserId != c.UserId));
+                    targets.UnionWith(listeners.Where(l => l.UserId != sender));
                 }
             }
             int sent = targets.Count(t => t.Send(Chat, message));
-            return "Chat " + id + " type " + message.type + " -> " + to + " seqNo " + message.seqNo + ", relayed to " + sent
-                + " connection(s)" + (queued.Count > 0 ? ", kept for " + string.Join(",", queued) : "");
+            return "relayed to " + sent + " connection(s)" + (queued.Count > 0 ? ", kept for " + string.Join(",", queued) : "");
         }
 
         private void Drop(Connection c)
