@@ -169,7 +169,8 @@ namespace ImServer
                 {
                     return; // stopped
                 }
-                ThreadPool.QueueUserWorkItem(_ => Handle(context));
+                // a thread of its own: the app in the same process (tests) may hold the thread pool
+                new Thread(() => Handle(context)) { IsBackground = true, Name = "http request" }.Start();
             }
         }
 
