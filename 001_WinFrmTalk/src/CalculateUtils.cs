@@ -31,8 +31,23 @@ namespace WinFrmTalk
         /// </summary>
         public static string ChangeContentByType(MessageObject msg)
         {
+            // a received burn-after-reading message shows nothing of itself before it is opened
+            if (msg.isReadDel == 1 && !msg.isMySend2)
+            {
+                return "[阅后即焚]";
+            }
             switch (msg.type)
             {
+                case kWCMessageType.Link:
+                    return "[链接]";
+                case kWCMessageType.ImageText:
+                case kWCMessageType.ImageTextSingle:
+                case kWCMessageType.ImageTextMany:
+                    return "[图文]";
+                case kWCMessageType.RoomFileUpload:
+                    return "[群文件]";
+                case kWCMessageType.LocationShare:
+                    return "[位置共享]";
                 case kWCMessageType.Image:
                     return "[图片]";
                 case kWCMessageType.Voice:
@@ -49,6 +64,8 @@ namespace WinFrmTalk
                     return "[动画表情]";
                 case kWCMessageType.History:
                     return "[聊天记录]";
+                case kWCMessageType.WeGameShare:
+                    return "[小程序]";
                 case kWCMessageType.RedEnvelope:
                     return "[红包]";
                 case kWCMessageType.Transfer:

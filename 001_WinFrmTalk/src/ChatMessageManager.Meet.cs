@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using WinFrmTalk.Meeting;
 using WinFrmTalk.Model;
 
@@ -10,9 +11,154 @@ namespace WinFrmTalk
     /// Field use: objectId the meeting id (busy line: the server's meeting type code),
     /// fileName the meeting's room id, fileSize the MeetType of a share bubble, timeLen a call's
     /// length in seconds (cancel: 1 rejected, -1 no answer in time, 0 cancelled).
+    /// Received, they are routed (OnMeetMessage): asks and invitations to MeetingManager.ReceiveMessage,
+    /// the server's receipt of this user's own ask to MeetingManager.ReceiptMessage (both on the UI
+    /// thread); Messenger tokens: "update_meeting_message" (a call's keep-alive, cancel, busy line
+    /// and end, and the walkie-talkie's signals, this user's own included), "meet_control_msg" (the
+    /// meeting room's member and host signals), "meet_normal_chat_msg" (a text in the meeting room
+    /// Applicate.MeetId), "room_meeting" (the jid of a group whose meeting started or ended).
     /// </summary>
     public static partial class ChatMessageManager
     {
+        /// <summary>An ask or invitation older than this (kept while offline) no longer rings.</summary>
+        private const double AskLifetime = 60;
+
+        /// <summary>The running meeting of each group (its open signal: objectId the meeting, type its kind), by the group's jid.</summary>
+        private static readonly Dictionary<string, MessageObject> roomMeetings = new Dictionary<string, MessageObject>();
+
+        /// <summary>
+        /// The running meeting of a group for its banner: the meeting id and the banner's kind
+        /// (1 voice, 2 video, 4 walkie-talkie); null when none runs.
+        /// </summary>
+        internal static (string MeetId, int Kind)? GetRoomMeeting(string jid)
+        {
+            lock (roomMeetings)
+            {
+                if (jid == null || !roomMeetings.TryGetValue(jid, out MessageObject open))
+                {
+                    return null;
+                }
+                int kind = open.type == kWCMessageType.AudioMeetingGroupOpen ? 1 : open.type == kWCMessageType.TalkMeetingGroupOpen ? 4 : 2;
+                return (open.objectId, kind);
+            }
+        }
+
+        static partial void OnMeetMessage(MessageObject msg, ref bool handled)
+        {
+            string jid = msg.ChatJid;
+            switch (msg.type)
+            {
+                case kWCMessageType.Text:
+                    if (msg.isGroup == 1 && !UIUtils.IsNull(Applicate.MeetId) && jid == Applicate.MeetId)
+                    {
+                        handled = true;
+                        Announce(msg, "meet_normal_chat_msg");
+                    }
+                    return;
+                case kWCMessageType.MeetMemberJoin:
+                case kWCMessageType.MeetMemberExit:
+                case kWCMessageType.MeetMemberRole:
+                case kWCMessageType.MeetMemberAudio:
+                case kWCMessageType.MeetMemberCamera:
+                case kWCMessageType.MeetMemberListAudio:
+                case kWCMessageType.MeetRequestAudio:
+                case kWCMessageType.MeetRequestCamera:
+                case kWCMessageType.MeetClose:
+                    handled = true;
+                    Announce(msg, "meet_control_msg");
+                    return;
+                case kWCMessageType.AudioMeetingGroupOpen:
+                case kWCMessageType.VideoMeetingGroupOpen:
+                case kWCMessageType.TalkMeetingGroupOpen:
+                    handled = true;
+                    lock (roomMeetings)
+                    {
+                        roomMeetings[jid] = msg;
+                    }
+                    Announce(jid, "room_meeting");
+                    return;
+                case kWCMessageType.MeetAdvance:
+                case kWCMessageType.MeetAdvanceTip:
+                case kWCMessageType.MeetAdvanceCancel:
+                    // a scheduled meeting's notice: the notice account's chat is one of the recent chats
+                    if (msg.GetFriend()?.Status != (int)FriendStatus.FRIEND_STATUS_NORMAL)
+                    {
+                        new Friend { UserId = jid, NickName = msg.fromUserName, Status = (int)FriendStatus.FRIEND_STATUS_NORMAL }.InsertData();
+                    }
+                    return;
+                case kWCMessageType.AudioChatAsk:
+                case kWCMessageType.VideoChatAsk:
+                case kWCMessageType.ScreenMeetAsk:
+                case kWCMessageType.AudioMeetingInvite:
+                case kWCMessageType.VideoMeetingInvite:
+                case kWCMessageType.TalkMeetingInvite:
+                case kWCMessageType.ScreenMeetOpen:
+                case kWCMessageType.TYPE_IS_MU_CONNECT_LIVE:
+                    handled = true;
+                    if (TimeUtils.CurrentTimeDouble() - msg.timeSend < AskLifetime)
+                    {
+                        Applicate.SyncMainContext.Post(_ => MeetingManager.Instance.ReceiveMessage(msg), null);
+                    }
+                    return;
+                case kWCMessageType.PhoneCalling:
+                case kWCMessageType.TYPE_TALK_JOIN:
+                case kWCMessageType.TYPE_TALK_LEFT:
+                case kWCMessageType.TYPE_TALK_REQUEST:
+                case kWCMessageType.TYPE_TALK_RELEASE:
+                case kWCMessageType.TYPE_TALK_ONLINE:
+                    handled = true;
+                    Announce(msg, "update_meeting_message");
+                    return;
+                case kWCMessageType.AudioChatCancel:
+                case kWCMessageType.VideoChatCancel:
+                case kWCMessageType.ScreenMeetCancel:
+                case kWCMessageType.AudioChatEnd:
+                case kWCMessageType.VideoChatEnd:
+                case kWCMessageType.ScreenMeetEnd:
+                case kWCMessageType.AudioMeetingSetSpeaker:
+                case kWCMessageType.TYPE_TALK_END:
+                    if (msg.isGroup == 0)
+                    {
+                        // a call's record: kept in the chat, and told to the call's windows
+                        Announce(msg, "update_meeting_message");
+                    }
+                    else if (msg.GetFriend() == null)
+                    {
+                        // the walkie-talkie's room ended
+                        handled = true;
+                        Announce(msg, "update_meeting_message");
+                    }
+                    else
+                    {
+                        // a group's meeting ended: kept in the group's chat, its banner goes
+                        lock (roomMeetings)
+                        {
+                            if (roomMeetings.TryGetValue(jid, out MessageObject open) && open.objectId == msg.objectId)
+                            {
+                                roomMeetings.Remove(jid);
+                            }
+                        }
+                        Announce(jid, "room_meeting");
+                    }
+                    return;
+            }
+        }
+
+        /// <summary>The server took this user's ask: the call's window opens (MeetingManager.ReceiptMessage).</summary>
+        static partial void OnMeetReceipt(MessageObject msg)
+        {
+            switch (msg.type)
+            {
+                case kWCMessageType.AudioChatAsk:
+                case kWCMessageType.VideoChatAsk:
+                case kWCMessageType.AudioMeetingGroupOpen:
+                case kWCMessageType.VideoMeetingGroupOpen:
+                case kWCMessageType.TalkMeetingGroupOpen:
+                    Applicate.SyncMainContext.Post(_ => MeetingManager.Instance.ReceiptMessage(msg), null);
+                    break;
+            }
+        }
+
         /// <summary>Asks friend for a one-to-one call (AudioChatAsk, VideoChatAsk or ScreenMeetAsk).</summary>
         public static MessageObject SendAskMeetMessage(Friend friend, MeetType type)
         {
@@ -170,11 +316,19 @@ namespace WinFrmTalk
             return msg;
         }
 
-        /// <summary>Sends a meeting message; the chat keeps it only when it is a kind the chat shows.</summary>
+        /// <summary>
+        /// Sends a meeting message; the chat keeps it only when it is a kind the chat shows. The
+        /// walkie-talkie's own signals are also told to its window, as the room's other members get
+        /// them (the window counts itself in, and keeps its own turn alive).
+        /// </summary>
         private static MessageObject SendMeetMessage(Friend friend, kWCMessageType type, string content, string objectId)
         {
             MessageObject msg = BuildMeetMessage(friend, type, content, objectId);
             Deliver(msg, true, msg.IsVisibleMsg());
+            if (type >= kWCMessageType.TYPE_TALK_JOIN && type <= kWCMessageType.TYPE_TALK_ONLINE)
+            {
+                Announce(msg, "update_meeting_message");
+            }
             return msg;
         }
     }

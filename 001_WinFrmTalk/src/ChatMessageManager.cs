@@ -203,6 +203,7 @@ namespace WinFrmTalk
             }
             msg.UpdateIsSend(1);
             Announce(msg, "msg_receipt");
+            OnMeetReceipt(msg);
         }
 
         /// <summary>Unanswered messages: sent again while reSendCount lasts, else failed.</summary>
@@ -244,6 +245,9 @@ namespace WinFrmTalk
         static partial void OnMeetMessage(MessageObject msg, ref bool handled);
         static partial void OnLiveMessage(MessageObject msg, ref bool handled);
         static partial void OnCompanyMessage(MessageObject msg, ref bool handled);
+        static partial void OnFileSendMessage(MessageObject msg, ref bool handled);
+        /// <summary>The server's receipt of a message this user sent.</summary>
+        static partial void OnMeetReceipt(MessageObject msg);
 
         private static void OnMessage(ChatMessage chat)
         {
@@ -285,6 +289,7 @@ namespace WinFrmTalk
             OnMeetMessage(msg, ref handled);
             OnLiveMessage(msg, ref handled);
             OnCompanyMessage(msg, ref handled);
+            OnFileSendMessage(msg, ref handled);
             if (handled)
             {
                 return;
@@ -338,6 +343,12 @@ namespace WinFrmTalk
             msg.BubbleWidth = 0;
             msg.BubbleHeight = 0;
             msg.UpdateData();
+            // the chat's preview, when it showed this message, shows the tip instead
+            Friend chat = msg.GetFriend();
+            if (chat != null && chat.LastMsgTime <= msg.timeSend)
+            {
+                UpdateLastMessage(msg, false);
+            }
             Announce(msg, "msg_recall");
         }
 

@@ -84,8 +84,9 @@ namespace WinFrmTalk
                         if (!File.Exists(filePath))
                         {
                             // Unlike files, the local name here is taken from content, not
-                            // fileName.
-                            filePath = AppDirectory.FileFolderPath + FileUtils.GetFileName(msg.content);
+                            // fileName; videos are kept in the video folder (as the player and
+                            // "save as" keep them).
+                            filePath = AppDirectory.VideoFolderPath + FileUtils.GetFileName(msg.content);
                             if (!File.Exists(filePath))
                             {
                                 // No local copy, so the video is downloaded from content. The

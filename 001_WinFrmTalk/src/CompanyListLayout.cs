@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using WinFrmTalk.Controls.CustomControls;
 using WinFrmTalk.Model;
 using WinFrmTalk.Model.dao;
-using WinFrmTalk.Utils;
 using System.ComponentModel;
 using System.Drawing.Imaging;
 using System.Drawing;
@@ -130,6 +129,9 @@ namespace WinFrmTalk {
                 // other value gives 0.
                 rootData.verify_check = (comdata.isChecked == 0) ? 1 : 0; // 审核消息更新
                 foreach (DepartmentData data in departments) {
+                    // Every node, the company's own too, carries the company's invitation setting,
+                    // so a department added later under it takes the setting over.
+                    data.invate_comfirm = comdata.inviteJoinCompanyIsNeedUserConfirm;
                     // Nodes of type 1 hang directly under the invisible root. Every other node is
                     // attached to its parent by a full scan of the same list, which is quadratic
                     // in the number of departments per company.
@@ -137,7 +139,6 @@ namespace WinFrmTalk {
                         this.InsertItemData(mRootData, data);
                         continue;
                     }
-                    data.invate_comfirm = comdata.inviteJoinCompanyIsNeedUserConfirm;
                     if (rootData.id == data.parentId) {
                         this.InsertItemData(rootData, data);
                     }
@@ -213,7 +214,7 @@ namespace WinFrmTalk {
                     // bugfix:剪办法规避掉新增子部门时滚动条位置发生变化
                     int wasFirstIndex = this.xListView.FristIndex;
                     this.xListView.SetAdapter(mAdapter);
-                    this.xListView.ShowRangeStart(wasFirstIndex);
+                    this.xListView.ShowRangeStart(wasFirstIndex, 0);
                     // After SetAdapter the old item controls may be replaced, so selection is
                     // looked up again by data instead of reusing the clicked control.
                     this.UpdateSelectItem(item, true);
@@ -276,8 +277,8 @@ namespace WinFrmTalk {
             // Department names are limited to 20 characters; company names at creation are limited
             // to 12.
             pcName.maxLength = 20;
-            string title = LanguageXmlUtils.GetValue("title_create_company", "创建部门", false);
-            string label = LanguageXmlUtils.GetValue("name_company_name", "部门名称", true);
+            string title = LanguageXmlUtils.GetValue("title_create_department", "创建部门", false);
+            string label = LanguageXmlUtils.GetValue("name_department_name", "部门名称", true);
             pcName.ShowThis(title, label, true);
         }
 
@@ -295,24 +296,38 @@ namespace WinFrmTalk {
                     if (suss) {
                         // The new department is inserted under the current node and only its row
                         // is added, so the rest of the list keeps its state without a reload.
-                        InsertItemData(mCurrentItem.ItemData, departments);
-                        int indexDepart = mAdapter.GetIndexByNodex(departments);
-                        this.xListView.InsertItem(indexDepart);
+                        this.ShowNewDepartment(departments);
                     }
                 });
+        }
+
+        /// <summary>
+        /// Inserts the new department under the current node and adds its row. A closed node is
+        /// opened first (its rows laid out again), since a row under a closed node is not shown.
+        /// </summary>
+        private void ShowNewDepartment(DepartmentData departments) {
+            departments.invate_comfirm = mCurrentItem.ItemData.invate_comfirm;
+            InsertItemData(mCurrentItem.ItemData, departments);
+            if (!mCurrentItem.ItemData.IsExpand) {
+                mCurrentItem.ExpendToggle();
+                int wasFirstIndex = this.xListView.FristIndex;
+                this.xListView.SetAdapter(mAdapter);
+                this.xListView.ShowRangeStart(wasFirstIndex, 0);
+                return;
+            }
+            int indexDepart = mAdapter.GetIndexByNodex(departments);
+            this.xListView.InsertItem(indexDepart);
         }
 
         //添加子部门
         private void AddSubdivisions_Click(object sender, EventArgs e) {
             FrmMyColleagueEidt pcName = Applicate.GetWindow<FrmMyColleagueEidt>();
-            if (pcName == null) {
-                pcName = new FrmMyColleagueEidt();
-                pcName.maxLength = 20;
-                pcName.Location = new Point(this.Location.X + (this.Width - pcName.Width) / 2, this.Location.Y + (this.Height - pcName.Height) / 2);
-            }else{
+            if (pcName != null) {
                 pcName.Close();
-                pcName = new FrmMyColleagueEidt();
             }
+            pcName = new FrmMyColleagueEidt();
+            pcName.maxLength = 20;
+            pcName.Location = new Point(this.Location.X + (this.Width - pcName.Width) / 2, this.Location.Y + (this.Height - pcName.Height) / 2);
             pcName.ColleagueName((data) => {
                 HttpUtils.Instance.PopView(pcName);
                 pcName.Close();
@@ -333,9 +348,7 @@ namespace WinFrmTalk {
                 .AddParams("departName", name)
                 .AddParams("createUserId", Applicate.MyAccount.userId).Build().ExecuteJson<DepartmentData>((bool suss, DepartmentData departments) => {
                     if (suss) {
-                        InsertItemData(mCurrentItem.ItemData, departments);
-                        int indexDepart = mAdapter.GetIndexByNodex(departments);
-                        this.xListView.InsertItem(indexDepart);
+                        this.ShowNewDepartment(departments);
                         HttpUtils.Instance.ShowTip(LanguageXmlUtils.GetValue("created_successfully", "创建成功", false));
                     }
                 });
@@ -602,7 +615,7 @@ namespace WinFrmTalk {
             friend.AllowSpeakCourse = UIUtils.DecodeInt(keyValues, "allowSpeakCourse");
             friend.AllowOpenLive = UIUtils.DecodeInt(keyValues, "allowOpenLive");
             friend.IsNeedVerify = UIUtils.DecodeInt(keyValues, "isNeedVerify");
-            friend.AllowmodifyCard = UIUtils.DecodeInt(keyValues, "isNeedVerify");
+            friend.AllowmodifyCard = UIUtils.DecodeInt(keyValues, "allowModifyCard");
             friend.UserId = UIUtils.DecodeString(keyValues, "jid");
             friend.RoomId = UIUtils.DecodeString(keyValues, "id");
             friend.NickName = UIUtils.DecodeString(keyValues, "name");
@@ -807,10 +820,12 @@ namespace WinFrmTalk {
                 .AddParams("createUserId", Applicate.MyAccount.userId).Build().AddErrorListener((code, err) => {
                     HttpUtils.Instance.ShowTip(err);
                 }).Execute((bool suss, Dictionary<string, object> item) => {
-                    HttpUtils.Instance.ShowTip(LanguageXmlUtils.GetValue("created_successfully", "创建成功", false));
-                    // Reuses the join_company message registered in RegisterMessenger, so creating
-                    // a company reloads the list the same way joining does.
-                    Messenger.Default.Send("1", "join_company");
+                    if (suss) {
+                        HttpUtils.Instance.ShowTip(LanguageXmlUtils.GetValue("created_successfully", "创建成功", false));
+                        // Reuses the join_company message registered in RegisterMessenger, so creating
+                        // a company reloads the list the same way joining does.
+                        Messenger.Default.Send("1", "join_company");
+                    }
                 });
         }
 
@@ -987,6 +1002,8 @@ namespace WinFrmTalk {
                 // for the clicked node.
                 AddMember.Enabled = this.mCurrentItem.IsCreated;
                 LookCompanyEqcode.Enabled = this.mCurrentItem.IsCreated;
+                // The shared item names the action for this node (BindEvent leaves the last bound one's).
+                this.DeleteCompany.Text = this.mCurrentItem.IsCreated ? LanguageXmlUtils.GetValue("destory_company", "删除公司", false) : LanguageXmlUtils.GetValue("quit_company", "退出公司", false);
             }
         }
 

@@ -4,6 +4,7 @@ using System.Windows.Forms;
 using MediaLibrary;
 using WinFrmTalk.Controls;
 using WinFrmTalk.Model;
+using WinFrmTalk.View;
 
 namespace WinFrmTalk
 {
@@ -13,8 +14,12 @@ namespace WinFrmTalk
     /// Broadcasting (modes 0 and 2: the host's camera and microphone, or an OBS push) and playing a
     /// stream (modes 1 and 3) need a streaming library and a video renderer that can't be had here:
     /// the video area is a plain stand-in panel that names the stream and the devices.
-    /// Closing the window leaves the room, records Applicate.ColseLiveTime and frees the room's card;
-    /// "关闭直播" (the host, or an admin when usertitle.isShowCloseLive) also ends the live for the room.
+    /// The host's window starts the live on the server (liveRoom/start, in the card's group when it
+    /// has one) and ends it when it closes; a viewer's window counts as a viewer (liveRoom/enterInto,
+    /// liveRoom/quit). "关闭直播" (the host, or an admin when usertitle.isShowCloseLive) ends the live
+    /// for the room (liveRoom/stop); a live ended elsewhere closes the window ("room_live_state").
+    /// Closing the window leaves the room, records Applicate.ColseLiveTime and frees the room's card.
+    /// The title's avatar shows the room's card (FrmShowLiveInfo), "邀请" sends a live invitation.
     /// </summary>
     public class FrmLive : FrmBase
     {
@@ -29,6 +34,7 @@ namespace WinFrmTalk
         private LiveCardBean liveCard;
         private Friend liveRoom;
         private bool isAnchor;
+        private bool ended;
 
         public FrmLive()
         {
@@ -78,6 +84,13 @@ namespace WinFrmTalk
 
             usertitle.Dock = DockStyle.Top;
             usertitle.CloseLiveClick += (sender, e) => CloseLive();
+            usertitle.InfoClick += (sender, e) =>
+            {
+                var info = new FrmShowLiveInfo { StartPosition = FormStartPosition.CenterParent };
+                info.BindData(liveCard);
+                info.Show(this);
+            };
+            usertitle.InviteClick += (sender, e) => Invite();
             Controls.Add(lblVideo);
             Controls.Add(chatPanel);
             Controls.Add(usertitle);
@@ -105,6 +118,16 @@ namespace WinFrmTalk
             {
                 lblVideo.Text = "直播画面\r\n\r\n" + url;
             }
+            Messenger.Default.Register<MessageObject>(this, "room_live_state", msg =>
+            {
+                if (msg.type != kWCMessageType.RoomLiveStart && msg.objectId == liveCard.roomId && !IsDisposed)
+                {
+                    ended = true;
+                    HttpUtils.Instance.ShowTip(LanguageXmlUtils.GetValue("live_ended", "直播已结束"));
+                    Close();
+                }
+            });
+            LiveCall(isAnchor ? "liveRoom/start" : "liveRoom/enterInto", null);
             if (UIUtils.IsNull(card.jid))
             {
                 txtInput.Enabled = btnSend.Enabled = false;
@@ -138,27 +161,62 @@ namespace WinFrmTalk
             lstChat.TopIndex = lstChat.Items.Count - 1;
         }
 
-        /// <summary>Ends the live for the room (RoomLiveStop from the host, RoomLiveForceStop from an admin), then closes.</summary>
+        /// <summary>Ends the live for the room (the server tells the group and the room's chat), then closes.</summary>
         private void CloseLive()
         {
             if (!ShowPromptBox("确定要关闭直播吗？"))
             {
                 return;
             }
-            if (liveRoom != null)
+            LiveCall("liveRoom/stop", ok =>
             {
-                MessageObject stop = ChatMessageManager.GetMessageObject(liveRoom);
-                stop.type = isAnchor ? kWCMessageType.RoomLiveStop : kWCMessageType.RoomLiveForceStop;
-                stop.content = liveCard.liveRoomId;
-                stop.objectId = liveCard.roomId;
-                ChatMessageManager.SendMessage(stop);
-            }
-            Close();
+                ended = ok;
+                if (ok)
+                {
+                    Close();
+                }
+            });
+        }
+
+        /// <summary>Sends the chats picked a live invitation (LiveShare: objectId the live room, which the bubble opens).</summary>
+        private void Invite()
+        {
+            var select = new FrmTypeSelect { FilterTalk = true };
+            select.LoadFriendsData(true, true, true, false, false);
+            select.AddConfrmListener(picked =>
+            {
+                foreach (Friend friend in picked.Values)
+                {
+                    MessageObject invite = ChatMessageManager.GetMessageObject(friend);
+                    invite.type = kWCMessageType.LiveShare;
+                    invite.content = " 邀请你观看直播：" + liveCard.name;
+                    invite.objectId = liveCard.roomId;
+                    ChatMessageManager.SendMessage(invite);
+                    Messenger.Default.Send(invite, "update_normal_message");
+                }
+                ShowTip(LanguageXmlUtils.GetValue("invitation_sent", "邀请已发送"));
+            });
+            select.Show(this);
+        }
+
+        // A call on this live room; done (may be null) gets whether it went through.
+        private void LiveCall(string path, Action<bool> done)
+        {
+            HttpUtils.Instance.Get().Url(Applicate.URLDATA.data.apiUrl + path)
+                .AddParams("roomId", liveCard.roomId ?? "")
+                .AddParams("liveRoomId", liveCard.liveRoomId ?? "")
+                .Build()
+                .Execute((ok, result) => done?.Invoke(ok));
         }
 
         protected override void OnFormClosed(FormClosedEventArgs e)
         {
             Messenger.Default.Unregister(this);
+            if (liveCard != null && !ended)
+            {
+                // the host's stream stops with its window
+                LiveCall(isAnchor ? "liveRoom/stop" : "liveRoom/quit", null);
+            }
             if (liveRoom != null)
             {
                 ChatMessageManager.mSocketCore.ExitRoom(liveRoom.UserId);
@@ -176,17 +234,20 @@ namespace WinFrmTalk
             base.OnFormClosed(e);
         }
 
-        /// <summary>The room's title strip: avatar, name, host and notice; the close-live button on the right.</summary>
+        /// <summary>The room's title strip: avatar (a click: InfoClick), name, host and notice; the invite and close-live buttons on the right.</summary>
         public class LiveTitle : Panel
         {
             private readonly AvatarViewx picHead = new AvatarViewx();
             private readonly Label lblName = new Label();
             private readonly Label lblInfo = new Label();
             private readonly BaseControls.ButtonEx btnCloseLive = new BaseControls.ButtonEx();
+            private readonly BaseControls.ButtonEx btnInvite = new BaseControls.ButtonEx();
 
             private bool showCloseLive;
 
             public event EventHandler CloseLiveClick;
+            public event EventHandler InfoClick;
+            public event EventHandler InviteClick;
 
             public LiveTitle()
             {
@@ -208,7 +269,17 @@ namespace WinFrmTalk
                 btnCloseLive.Font = lblInfo.Font;
                 btnCloseLive.Visible = false;
                 btnCloseLive.MouseClick += (sender, e) => CloseLiveClick?.Invoke(this, EventArgs.Empty);
-                Controls.AddRange(new Control[] { picHead, lblName, lblInfo, btnCloseLive });
+                btnInvite.Anchor = AnchorStyles.Top | AnchorStyles.Right;
+                btnInvite.Bounds = new Rectangle(Width - 170, 14, 70, 28);
+                btnInvite.Text = "邀请";
+                btnInvite.ForeColor = Color.White;
+                btnInvite.FillColor = btnInvite.FrameColor = Applicate.BackColor;
+                btnInvite.EnterColor = Applicate.EnterColor;
+                btnInvite.Font = lblInfo.Font;
+                btnInvite.MouseClick += (sender, e) => InviteClick?.Invoke(this, EventArgs.Empty);
+                picHead.Cursor = Cursors.Hand;
+                picHead.MouseClick += (sender, e) => InfoClick?.Invoke(this, EventArgs.Empty);
+                Controls.AddRange(new Control[] { btnInvite, btnCloseLive, picHead, lblName, lblInfo });
             }
 
             /// <summary>Shows the close-live button (the host, or an admin of the group watching).</summary>

@@ -53,6 +53,9 @@ namespace WinFrmTalk
             {
                 APIUtils.HideCaret(lblAccount.Handle);
             };
+            // Once the card has been active, losing the focus closes it (Mono raises no
+            // deactivation while the card opens, which the first-Deactivate rule waited for).
+            Activated += (s, e) => isDeactivate = true;
         }
 
         public WinFrmTalk.View.FrmSMPGroupSet frmSMP {get;set;}
@@ -724,13 +727,12 @@ namespace WinFrmTalk
                     {
                         if (isSuccessed)
                         {
-                            // The local status is set to 2 before the result type is known. Result
-                            // types 2 and 4 mean an immediate friendship; other types wait for
-                            // verification.
-                            FriendData.Status = 2;
-                            FriendData.InsertAuto();
+                            // Result types 2 and 4 mean an immediate friendship; other types wait
+                            // for verification, and the user stays a stranger until then.
                             if (result.type == 2 || result.type == 4)
                             {
+                                FriendData.Status = 2;
+                                FriendData.InsertAuto();
                                 ChatMessageManager.SendBecomeFriendMsg(FriendData);
                                 RefreshButton(String.Empty, "eqcode", "sendcard", "sendmsg", String.Empty);
                             }
@@ -776,9 +778,9 @@ namespace WinFrmTalk
         }
 
         /// <summary>
-        /// The first Deactivate after the card opens only arms isDeactivate; the second one
-        /// disposes and closes the card. Setting distory before Dispose lets request callbacks that
-        /// arrive later skip writing to disposed controls.
+        /// The first Deactivate after the card opens only arms isDeactivate (as does the card's
+        /// activation); the next one disposes and closes the card. Setting distory before Dispose
+        /// lets request callbacks that arrive later skip writing to disposed controls.
         /// </summary>
         private void FrmFriendsBasic_Deactivate(object sender, EventArgs e)
         {

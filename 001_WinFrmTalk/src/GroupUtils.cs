@@ -187,6 +187,9 @@ namespace WinFrmTalk
                                     jarrGroup.Add(friend.RoomId);
                                 else
                                     jarr.Add(friend.UserId);
+                                // a group has no key of its own (its members join through roomIds), and only a secret group has a chatKey
+                                if (!secreted || friend.IsGroup == 1)
+                                    continue;
                                 //公钥加密的chatKey
                                 string encryCk = RSA.EncryptBase64Pk1(chatKey, friend.RsaPublicKey);
                                 // JObject.Add throws when the same UserId appears twice.
@@ -207,11 +210,7 @@ namespace WinFrmTalk
                         }
 
                     }
-                    else
-                    {
-                        // On failure the raw response is shown in a WPF MessageBox.
-                        MessageBox.Show(data.ToString());
-                    }
+                    // a failure has no data; HttpUtils shows the server's message as a tip
                 });
         }
     }

@@ -30,6 +30,8 @@ namespace WinFrmTalk
             SynchronizationContext.SetSynchronizationContext(context);
             Applicate.SyncMainContext = context;
             IsRuning = true;
+            // the embedded browser (its stand-in, stubs/lib/CefSharp) needs no set-up here
+            Applicate.BrowserEnabel = true;
             LogUtils.Log("server: " + Applicate.URLDATA.data.apiUrl + ", socket: " + Applicate.URLDATA.data.socketHost + ":" + Applicate.URLDATA.data.socketPort);
             new FrmLogin().Show();
             Application.Run();

@@ -33,15 +33,24 @@ namespace WinFrmTalk
             adapter.OnSelected = SelectChat;
             Messenger.Default.Register<MessageObject>(this, "update_normal_message", msg => RunOnUi(() => OnNewMessage(msg)));
             Messenger.Default.Register<MessageObject>(this, "msg_receipt", msg => RunOnUi(LoadData));
+            // a recalled message: its chat's preview is the tip now
+            Messenger.Default.Register<MessageObject>(this, "msg_recall", msg => RunOnUi(LoadData));
+            // the chats changed in bulk (a chat pinned or cleared, all chats cleared)
+            Messenger.Default.Register<string>(this, "down_chats_compte", s => RunOnUi(LoadData));
             Disposed += (s, e) => Messenger.Default.Unregister(this);
         }
 
         public void LoadData()
         {
-            List<Friend> chats = new Friend().GetRecentList();
-            var shown = new HashSet<string>(chats.Select(f => f.UserId));
-            chats.AddRange(new Friend().GetAllList(0).Where(f => !shown.Contains(f.UserId))
-                .OrderBy(f => f.IsGroup).ThenBy(f => f.GetRemarkName()));
+            // the filter's chats only, while it is on (RecentListLayout.Contacts.cs)
+            List<Friend> chats = FilterChats();
+            if (chats == null)
+            {
+                chats = new Friend().GetRecentList();
+                var shown = new HashSet<string>(chats.Select(f => f.UserId));
+                chats.AddRange(new Friend().GetAllList(0).Where(f => !shown.Contains(f.UserId))
+                    .OrderBy(f => f.IsGroup).ThenBy(f => f.GetRemarkName()));
+            }
             adapter.BindDatas(chats, SelectedId);
             listView.SetAdapter(adapter);
         }

@@ -120,7 +120,7 @@ namespace WinFrmTalk
                         f.Content = string.Format(LanguageXmlUtils.GetValue("related_chat_records","{0}条相关的聊天记录", false), dict[friend]);
                         // The value 10 marks this entry as a message-record result; MouseDownItem
                         // checks it to open the history instead of the conversation.
-                        f.IsSendRecipt = 10;
+                        f.IsSendRecipt = (int)IMConst.GroupOfInformationType.newsHistoryGorup;
                         list.Add(f);
                     }
                 }
@@ -197,7 +197,7 @@ namespace WinFrmTalk
         public void MouseDownItem(object sender, MouseEventArgs e)
         {
             RecentSearchItem temp = sender as RecentSearchItem;
-            if (temp.FriendData.IsSendRecipt == 10)
+            if (temp.FriendData.IsSendRecipt == (int)IMConst.GroupOfInformationType.newsHistoryGorup)
             {
                 //查看消息记录
                 RecentList.OnSearchRecord(temp.FriendData);
@@ -209,8 +209,7 @@ namespace WinFrmTalk
                     List<FrmNewTable> windows = Applicate.GetWindows<FrmNewTable>();
                     if (windows != null)
                     {
-                        // Single requires exactly one open window whose chat target is this user.
-                        Form form = windows.Where(f => f.showMsgPanel.ChooseTarget.UserId == temp.FriendData.UserId).Single();
+                        Form form = windows.First(f => f.showMsgPanel.ChooseTarget?.UserId == temp.FriendData.UserId);
                         form.WindowState = FormWindowState.Normal;
                         form.Activate();
                     }

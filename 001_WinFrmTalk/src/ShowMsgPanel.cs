@@ -77,7 +77,7 @@ namespace WinFrmTalk
             tools.Dock = DockStyle.Top;
             txtInput.Dock = DockStyle.Fill;
             txtInput.BorderStyle = BorderStyle.None;
-            txtInput.Font = Applicate.myFont;
+            txtInput.Font = BubbleUtils.TextFont;
             txtInput.SendEvent = this;
             btnSend.Text = LanguageXmlUtils.GetValue("btn_send", "发送");
             btnSend.Size = new Size(80, 28);
@@ -158,6 +158,13 @@ namespace WinFrmTalk
                 txtInput.AppendText(text);
                 txtInput.Focus();
             }));
+            InitChatSettings();
+            InitGroupChat();
+            InitActions();
+            InitMeetBanner();
+            InitFileSend();
+            InitLive();
+            InitRedPackets();
             Disposed += (s, e) => Messenger.Default.Unregister(this);
         }
 
@@ -193,7 +200,13 @@ namespace WinFrmTalk
             SetControlEnabled(txtInput, !muted);
             SetControlEnabled(btnSend, !muted);
             ShowBanners(friend);
+            ShowMeetBanner(friend);
+            ShowLiveBanner(friend);
             messageList.SwitchFriend(friend);
+            CancelReply();
+            ApplyChatSettings(friend);
+            ApplyGroupChat(friend);
+            ApplyRedPackets(friend);
             OnDownRecord(MessageObjectDao.Instance.GetMessageRecords(friend.UserId, 0, PageSize), friend.UserId);
             if (friend.IsGroup == 1)
             {
@@ -294,6 +307,7 @@ namespace WinFrmTalk
                 // the mentioned members' ids, for their clients to tell them
                 msg.objectId = string.Join(",", atMembers.Keys);
             }
+            QuoteReply(msg);
             ChatMessageManager.SendMessage(msg);
             Messenger.Default.Send(msg, "update_normal_message");
         }
@@ -336,6 +350,12 @@ namespace WinFrmTalk
                 {
                     LogUtils.Log("not a picture, sent as a file: " + filePath + " " + e.Message);
                 }
+            }
+            else if (txtInput.IsVideo(filePath))
+            {
+                // a video message: its picture and bubble size read from the file
+                msg.type = kWCMessageType.Video;
+                Mediax.HanlderVideoMessage(msg);
             }
             msg.InsertData();
             Friend chat = ChooseTarget;
@@ -595,6 +615,7 @@ namespace WinFrmTalk
         {
             foreach (MessageObject msg in messageList.GetCheckedData())
             {
+                MessageObjectDao.Instance.DeleteMessage(msg.ChatJid, msg.messageId);
                 FileUtils.WipeDelete(msg);
                 CollectUtils.RequestDeleteMessage(msg);
             }

@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Forms;
 using System.IO;
-using Vlc.DotNet.Core;
 using System.Windows.Forms.Design;
 
 namespace WinFrmTalk

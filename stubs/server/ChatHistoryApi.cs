@@ -1,4 +1,4 @@
-// Replacement of the chat service's server: what the chat panel asks for: the history of a conversation before a time (tigase/chatHistory, answered like the pull by seqNos: {userId, resultList: [SeqMessage]}, newest first) and the members of a group (room/member/getMemberListByPage: [RoomMember]).
+// Replacement of the chat service's server: what the chat panel asks for: the history of a conversation before a time (tigase/chatHistory, answered like the pull by seqNos: {userId, resultList: [SeqMessage]}, newest first, without the messages the caller deleted) and the members of a group (room/member/getMemberListByPage: [RoomMember]).
 using System;
 using System.Linq;
 using PBMessage;
@@ -29,7 +29,7 @@ namespace ImServer
             lock (r.Store.Sync)
             {
                 r.Store.Conversations.TryGetValue(Store.ConversationKey(r.UserId, peer, isGroup), out Conversation conversation);
-                var found = conversation?.Messages.Where(m => m.timeSend < before).OrderByDescending(m => m.timeSend).ThenByDescending(m => m.seqNo).Take(size).ToList();
+                var found = conversation?.Messages.Where(m => m.timeSend < before && !r.Store.IsDeleted(r.UserId, m.messageHead?.messageId)).OrderByDescending(m => m.timeSend).ThenByDescending(m => m.seqNo).Take(size).ToList();
                 return new { userId = peer, resultList = (found ?? new System.Collections.Generic.List<ChatMessage>()).Select(ToSeqMessage).ToList() };
             }
         }

@@ -16,6 +16,12 @@ namespace WinFrmTalk.BubbleLayout
     public class BubbleUtils
     {
         /// <summary>
+        /// Applicate.myFont (given in pixels) in points: Mono's rich text box draws a detected link
+        /// at the font's size taken as points, so a font in pixels makes links larger than the text.
+        /// </summary>
+        internal static readonly Font TextFont = new Font(Applicate.myFont.FontFamily, Applicate.myFont.SizeInPoints, Applicate.myFont.Style);
+
+        /// <summary>
         /// 创建一个文本控件
         /// </summary>
         /// <param name="backColor"></param>
@@ -29,7 +35,7 @@ namespace WinFrmTalk.BubbleLayout
             textContrl.BorderStyle = BorderStyle.None;
             textContrl.Cursor = System.Windows.Forms.Cursors.IBeam;
             textContrl.DetectUrls = true;
-            textContrl.Font = Applicate.myFont;
+            textContrl.Font = TextFont;
             textContrl.Multiline = true;
             // Keeps a single-line bubble at least 25px tall.
             textContrl.MinimumSize = new Size(0, 25);

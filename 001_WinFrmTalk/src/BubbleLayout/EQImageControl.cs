@@ -214,7 +214,10 @@ namespace WinFrmTalk.BubbleLayout
       if (this.messageObject.isReadDel == 1 && this.messageObject.fromUserId != Applicate.MyAccount.userId)
       {
         Messenger.Default.Send<MessageObject>(this.messageObject, "update_delelee_message");
-        CollectUtils.DestoryResourece(this.messageObject.content);
+        // the server's copy goes once the picture is here (the viewer's download of the same
+        // path waits for this one)
+        string url = this.messageObject.content;
+        ImageDownloader.Instance.DownloadImage(url, FrmLookImage2.LocalPath(this.messageObject), down => CollectUtils.DestoryResourece(url));
       }
       FrmLookImage2 window = Applicate.GetWindow<FrmLookImage2>();
       if (window == null)

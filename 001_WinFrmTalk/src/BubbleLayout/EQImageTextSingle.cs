@@ -92,7 +92,11 @@ namespace WinFrmTalk.BubbleLayout
       else
       {
         image.drawIcon = false;
-        image.LoadAsync(mdata);
+        // an article without a cover keeps the empty picture
+        if (!UIUtils.IsNull(mdata))
+        {
+          image.LoadAsync(mdata);
+        }
       }
     }
 

@@ -177,9 +177,9 @@ namespace WinFrmTalk.BubbleLayout
                             // The generic JSON result is re-serialized and parsed again to get a
                             // typed LiveCardBean.
                             LiveCardBean liveCard = Newtonsoft.Json.JsonConvert.DeserializeObject<LiveCardBean>(Newtonsoft.Json.JsonConvert.SerializeObject(result));
-                            // status 0 means the room is not broadcasting; the card is disabled,
-                            // but the stored state is not updated here.
-                            if (liveCard.status == 0)
+                            // Only status 1 is broadcasting (2 ended, -1 disabled); otherwise the
+                            // card is disabled, but the stored state is not updated here.
+                            if (liveCard.status != 1)
                             {
                                 layout.DisableClick();
                                 Applicate.GetWindow<FrmMain>()

@@ -55,9 +55,8 @@ namespace WinFrmTalk.BubbleLayout
             // The read receipt goes out before the checks, so it is sent even when the map cannot
             // open.
             SendReadMessage(true);
-            // Checks a literal key string, not a configured value; the map opens only when this
-            // check passes.
-            if (UIUtils.IsNull("YOUR_BAIDU_API_KEY"))
+            // the map service's key (the setting baiduApiKey); the map opens only when it is set
+            if (UIUtils.IsNull(Applicate.BAIDU_API_KEY))
             {
                 HttpUtils.Instance.ShowTip(LanguageXmlUtils.GetValue("please_configure_baidu_api_key", "请先配置百度API_KEY"));
                 return true;

@@ -798,7 +798,8 @@ namespace WinFrmTalk.BubbleLayout
                 //删除网盘文件
                 int affiliateType = newMsg.isGroup == 1 ? 11 : 10;
                 string affiliateId = newMsg.isGroup == 1 ? adapter.GetRoomId() : newMsg.ChatJid;
-                MsgUtils.HttpRecallDeskpan(affiliateType, affiliateId, newMsg.fileName, newMsg.content, newMsg.messageId);
+                // the original's name and address: the copy's content is the tip text by now
+                MsgUtils.HttpRecallDeskpan(affiliateType, affiliateId, msg.fileName, msg.content, msg.messageId);
             }
 
             ChatMessageManager.SendRecallMessage(FriendDao.Instance.GetFriendById(mCurrentChatId), msg);
@@ -857,6 +858,8 @@ namespace WinFrmTalk.BubbleLayout
             {
                 MessageObject msgInfo = GetSelectedMessage();
                 endTransTime = msgInfo.timeSend;
+                // the range as it is now: the prompt is not modal, startTransTime is reset below
+                double start = startTransTime, end = endTransTime;
 
                 FrmMyColleagueEidt about = new FrmMyColleagueEidt();
                 about.ColleagueName((data) =>
@@ -864,7 +867,7 @@ namespace WinFrmTalk.BubbleLayout
                     about.Close();
                     HttpUtils.Instance.PopView(about);
                     //录屏
-                    string messageIds = adapter.GetRecordMessageIds(startTransTime, endTransTime);
+                    string messageIds = adapter.GetRecordMessageIds(start, end);
                     // Single chats pass "0" as the group id.
                     var groupID = isGroup ? mCurrentChatId : "0";
                     WinFrmTalk.Helper.TeachUlUtils.CourseMade(data, groupID, messageIds);
@@ -1122,6 +1125,7 @@ namespace WinFrmTalk.BubbleLayout
             }
 
             RemoveMessage(selMessage);
+            MessageObjectDao.Instance.DeleteMessage(mCurrentChatId, selMessage.messageId);
             FileUtils.WipeDelete(selMessage);
             CollectUtils.RequestDeleteMessage(selMessage);
         }
@@ -1226,7 +1230,7 @@ namespace WinFrmTalk.BubbleLayout
 
         private void menuItem_ImageOcr_Click(object sender, EventArgs e)
         {
-            if (UIUtils.IsNull("YOUR_BAIDU_API_KEY"))
+            if (UIUtils.IsNull(Applicate.BAIDU_API_KEY))
             {
                 Applicate.GetWindow<FrmMain>()?.ShowTip(LanguageXmlUtils.GetValue("please_configure_baidu_api_key", "请先配置百度API_KEY"), true);
                 return;

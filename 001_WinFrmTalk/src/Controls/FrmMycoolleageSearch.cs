@@ -1,21 +1,15 @@
 using BaseControls;
-using CSkin;
-using Message.Manager;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 using WinFrmTalk;
 using WinFrmTalk.Controls.CustomControls;
-using WinFrmTalk.Message;
 using WinFrmTalk.Model;
 using WinFrmTalk.View;
-using MessageModel;
 using WinFrmTalk.Properties;
-using WinFrmTalk.CpalCls;
 using WinFrmTalk.View.Common;
 using Newtonsoft.Json;
-using WinFrmTalk.Controls.CustomControls.SendFileUtils;
 
 namespace WinFrmTalk.Controls
 {
@@ -146,7 +140,8 @@ namespace WinFrmTalk.Controls
             #region 同步方式
             if (item.DataContext.userId != Applicate.MyAccount.userId)
             {
-                Friend f = friend1.GetByUserId();
+                // A colleague who is not a local friend is chatted with as a stranger.
+                Friend f = friend1.GetByUserId() ?? friend1;
                 #region 发送消息状态
                 // Statuses 16 and 17 are treated as a deleted friend and -1, 18 and 19 as
                 // blacklisted; each shows a tip and returns without opening a chat or closing the

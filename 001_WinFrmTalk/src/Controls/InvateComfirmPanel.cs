@@ -1,8 +1,6 @@
 using System;
 using System.Drawing;
 using System.Windows.Forms;
-using WindowsFormsControlLibrary.CusControl;
-using WinFrmTalk.Message;
 using WinFrmTalk.Properties;
 
 namespace WinFrmTalk.Controls

@@ -8,13 +8,14 @@ using WinFrmTalk.Model;
 namespace WinFrmTalk.Controls
 {
     /// <summary>
-    /// The group's live banner ("xxx 正在直播，点击观看") in the chat's title strip. While it shows a
-    /// room's live, that room has a card in lives (by room id), which the toolbar's live button and
-    /// RoomLive read; hiding the banner drops the card. A click opens the room like the toolbar does.
+    /// The group's live banner ("xxx 正在直播，点击观看") in the chat's title strip. A group whose live
+    /// is on has a card in lives (by room id), kept by the live signals (ChatMessageManager.Live.cs),
+    /// which the banner, the toolbar's live button and RoomLive read. A click opens the room like the
+    /// toolbar does.
     /// </summary>
     public class LiveRoomNotice : UserControl
     {
-        /// <summary>The live cards of the rooms whose banner shows a live, by room id (= liveRoomId).</summary>
+        /// <summary>The live cards of the groups whose live is on, by room id (= liveRoomId).</summary>
         public static Dictionary<string, LiveCardBean> lives = new Dictionary<string, LiveCardBean>();
 
         private readonly Label lblTip;
@@ -67,16 +68,6 @@ namespace WinFrmTalk.Controls
             card.nickName = liveUserName;
             int.TryParse(liveStatus, out int status);
             card.status = status;
-        }
-
-        protected override void SetVisibleCore(bool value)
-        {
-            // only hiding the banner itself (its room's live ended) drops the card; a hidden parent does not come here
-            if (!value && RoomData != null && !UIUtils.IsNull(RoomData.RoomId))
-            {
-                lives.Remove(RoomData.RoomId);
-            }
-            base.SetVisibleCore(value);
         }
 
         private void LblTip_MouseClick(object sender, MouseEventArgs e)

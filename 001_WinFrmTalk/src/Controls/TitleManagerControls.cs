@@ -168,7 +168,7 @@ namespace WinFrmTalk.Controls
         {
             // Calls from background threads rerun on the UI thread through a synchronous Invoke,
             // because controls may only be changed there.
-            if (Thread.CurrentThread.IsBackground)
+            if (InvokeRequired)
             {
                 DelegateString d = new DelegateString(ShowRoomNotice);
                 this.Invoke(d, id, content);
@@ -191,7 +191,7 @@ namespace WinFrmTalk.Controls
 
         public void HideRoomNotice(string id, string content)
         {
-            if (Thread.CurrentThread.IsBackground)
+            if (InvokeRequired)
             {
                 DelegateString d = new DelegateString(HideRoomNotice);
                 this.Invoke(d, id, content);
@@ -208,7 +208,7 @@ namespace WinFrmTalk.Controls
 
         public void ShowRoomLive(string state, string liveUserName = "")
         {
-            if (Thread.CurrentThread.IsBackground)
+            if (InvokeRequired)
             {
                 DelegateString d = new DelegateString(ShowRoomLive);
                 this.Invoke(d, state, liveUserName);
@@ -231,7 +231,7 @@ namespace WinFrmTalk.Controls
         }
         public void HideRoomMeet()
         {
-            if (Thread.CurrentThread.IsBackground)
+            if (InvokeRequired)
             {
                 // This reruns itself on the UI thread. The data is cleared after the banner is
                 // hidden.
@@ -257,7 +257,7 @@ namespace WinFrmTalk.Controls
         public delegate void DelegateMeet(Friend fd, string url, int meetType);
         public void ShowRoomMeet(Friend room, string mOpenUrl, int meetType)
         {
-            if (Thread.CurrentThread.IsBackground)
+            if (InvokeRequired)
             {
                 DelegateMeet d = new DelegateMeet(ShowRoomMeet);
                 this.Invoke(d, room, mOpenUrl, meetType);

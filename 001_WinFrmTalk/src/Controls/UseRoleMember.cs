@@ -1,6 +1,7 @@
 using System;
 using System.Drawing;
 using System.Windows.Forms;
+using WinFrmTalk.Model;
 using WinFrmTalk.Properties;
 
 namespace WinFrmTalk.Controls

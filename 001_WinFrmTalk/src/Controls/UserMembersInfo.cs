@@ -1,6 +1,7 @@
 using System;
 using System.Drawing;
 using System.Windows.Forms;
+using WinFrmTalk.Model;
 using WinFrmTalk.Properties;
 
 namespace WinFrmTalk.Controls
@@ -35,7 +36,50 @@ namespace WinFrmTalk.Controls
 
         public event MouseEventHandler AvatorMouseClick;
 
+        /// <summary>The avatar was clicked (the grid of USEGroupHead, which keeps the member's id in AccessibleName).</summary>
+        public event EventHandler ImageMouseClick;
+
         public RoomMember RoomMember;
+
+        /// <summary>The name shown (the grid's tiles set it instead of SetData).</summary>
+        public string NickName
+        {
+            get { return lblNickname.Text; }
+            set
+            {
+                lblNickname.SetReadMode();
+                lblNickname.Text = value;
+            }
+        }
+
+        /// <summary>Shows the avatar of this user id (set after NickName, which an avatar without a picture draws).</summary>
+        public string ImageId
+        {
+            get { return imageId; }
+            set
+            {
+                imageId = value;
+                AvatarLoader.Instance.DisplayAvatar(value, NickName, pichend);
+            }
+        }
+
+        private string imageId;
+
+        /// <summary>
+        /// Narrower than a row (USEGroupHead's 50 px tiles): the avatar on top and the name under
+        /// it, without the join date and the role.
+        /// </summary>
+        protected override void OnSizeChanged(EventArgs e)
+        {
+            base.OnSizeChanged(e);
+            bool tile = Width < 100;
+            lblLsttalktime.Visible = picRole.Visible = !tile;
+            if (tile)
+            {
+                pichend.SetBounds((Width - 32) / 2, 2, 32, 32);
+                lblNickname.SetBounds(0, 38, Width, 18);
+            }
+        }
 
         /// <summary>
         /// 获取数据
@@ -66,17 +110,17 @@ namespace WinFrmTalk.Controls
             // tooltip.
             if (member.role == 1)
             {
-                toolTip1.Show("群主", picRole);
+                toolTip1.SetToolTip(picRole, "群主");
                 picRole.Image = Resources.ic_group_leader;
             }
             else if (member.role == 2)
             {
-                toolTip1.Show("管理员", picRole);
+                toolTip1.SetToolTip(picRole, "管理员");
                 picRole.Image = Resources.ic_group_manager;
             }
             else if (member.role == 4)
             {
-                toolTip1.Show("隐身人", picRole);
+                toolTip1.SetToolTip(picRole, "隐身人");
                 picRole.Image = Resources.ic_group_hiden;
             }
         }
@@ -87,6 +131,7 @@ namespace WinFrmTalk.Controls
         private void Avator_MouseClick(object sender, MouseEventArgs e)
         {
             AvatorMouseClick?.Invoke(this, e);
+            ImageMouseClick?.Invoke(this, e);
         }
 
         private void Parent_MouseLeave(object sender, EventArgs e)

@@ -2,7 +2,6 @@ using System;
 using System.Windows.Forms;
 using WinFrmTalk;
 using WinFrmTalk.Controls.CustomControls;
-using WinFrmTalk.LocalXml;
 
 namespace WinFrmTalk.Deskpan
 {

@@ -5,7 +5,6 @@ using WinFrmTalk.Model;
 using WinFrmTalk.Model.dao;
 using OfficeOpenXml;
 using WinFrmTalk.Controls;
-using WinFrmTalk.Windows.WinFrmDialog;
 
 namespace WinFrmTalk.Helper
 {
@@ -32,19 +31,37 @@ namespace WinFrmTalk.Helper
             return name;
         }
 
+        /// <summary>
+        /// A sheet name EPPlus takes: the characters it refuses (: \ / ? * [ ]) become '_', no
+        /// apostrophe at either end, at most 31 characters, and a "(2)", "(3)"... suffix where the
+        /// workbook has the name already.
+        /// </summary>
+        private static string SheetName(ExcelWorkbook workbook, string name)
+        {
+            name = System.Text.RegularExpressions.Regex.Replace(name ?? "", @"[:\\/?*\[\]]", "_").Trim('\'');
+            if (name.Length == 0)
+            {
+                name = "Sheet";
+            }
+            string unique = name.Length > 31 ? name.Substring(0, 31) : name;
+            for (int n = 2; workbook.Worksheets[unique] != null; n++)
+            {
+                string suffix = "(" + n + ")";
+                unique = (name.Length > 31 - suffix.Length ? name.Substring(0, 31 - suffix.Length) : name) + suffix;
+            }
+            return unique;
+        }
+
         internal static void ExportToExcel(string selectPath, Friend friend)
         {
             //时间戳返回本地时间
             DateTime dt_1970 = TimeZone.CurrentTimeZone.ToLocalTime(new DateTime(1970, 1, 1));
-            // EPPlus needs a license context set before any package is created, otherwise it
-            // throws.
-            ExcelPackage.LicenseContext = LicenseContext.NonCommercial;
             string path;
             if (friend.IsGroup == 0) {
-                path = string.Format("{0}\\{1}与{2}的聊天记录.xlsx", selectPath,ToFileNamePart(Applicate.MyAccount.nickname), ToFileNamePart(friend.NickName));
+                path = Path.Combine(selectPath, string.Format("{0}与{1}的聊天记录.xlsx",ToFileNamePart(Applicate.MyAccount.nickname), ToFileNamePart(friend.NickName)));
             }
             else {
-                path = string.Format("{0}\\{1}与群聊{2}的聊天记录.xlsx", selectPath,ToFileNamePart(Applicate.MyAccount.nickname), ToFileNamePart(friend.NickName));
+                path = Path.Combine(selectPath, string.Format("{0}与群聊{1}的聊天记录.xlsx",ToFileNamePart(Applicate.MyAccount.nickname), ToFileNamePart(friend.NickName)));
             }
             // An earlier export at the same path is removed first, so the package starts empty
             // rather than loading the old workbook.
@@ -59,7 +76,7 @@ namespace WinFrmTalk.Helper
                 List<MessageObject> msgs = MessageObjectDao.Instance.GetExportMessageList(friend.UserId);
                 if (!UIUtils.IsNull(msgs))
                 {
-                    ExcelWorksheet sheet = package.Workbook.Worksheets.Add(friend.NickName);
+                    ExcelWorksheet sheet = package.Workbook.Worksheets.Add(SheetName(package.Workbook, friend.NickName));
                     sheet.Cells[1, 1].Value = "时间";
                     sheet.Cells[1, 2].Value = "发送者";
                     sheet.Cells[1, 3].Value = "内容";
@@ -88,15 +105,14 @@ namespace WinFrmTalk.Helper
         {
             //时间戳返回本地时间
             DateTime dt_1970 = TimeZone.CurrentTimeZone.ToLocalTime(new DateTime(1970, 1, 1));
-            ExcelPackage.LicenseContext = LicenseContext.NonCommercial;
             string path;
             if (!isGroup) {
                 // The batch file name depends only on the own nickname and the group flag, so each
                 // batch export replaces the previous one of its kind.
-                path = string.Format("{0}\\{1}与好友的聊天记录.xlsx", selectPath,ToFileNamePart(Applicate.MyAccount.nickname));
+                path = Path.Combine(selectPath, string.Format("{0}与好友的聊天记录.xlsx",ToFileNamePart(Applicate.MyAccount.nickname)));
             }
             else {
-                path = string.Format("{0}\\{1}与群聊的聊天记录.xlsx", selectPath,ToFileNamePart(Applicate.MyAccount.nickname));
+                path = Path.Combine(selectPath, string.Format("{0}与群聊的聊天记录.xlsx",ToFileNamePart(Applicate.MyAccount.nickname)));
             }
             if (File.Exists(path))
             {
@@ -111,9 +127,9 @@ namespace WinFrmTalk.Helper
                     List<MessageObject> msgs = MessageObjectDao.Instance.GetExportMessageList(item.UserId);
                     if (!UIUtils.IsNull(msgs))
                     {
-                        // Sheets here are named by user id, one per friend; EPPlus throws if the
-                        // same sheet name is added twice.
-                        ExcelWorksheet sheet = package.Workbook.Worksheets.Add(item.UserId);
+                        // Sheets here are named by user id, one per friend, made a name EPPlus
+                        // takes (a group's jid is longer than 31 characters).
+                        ExcelWorksheet sheet = package.Workbook.Worksheets.Add(SheetName(package.Workbook, item.UserId));
                         sheet.Cells[1, 1].Value = "时间";
                         sheet.Cells[1, 2].Value = "发送者";
                         sheet.Cells[1, 3].Value = "内容";
@@ -130,9 +146,12 @@ namespace WinFrmTalk.Helper
                         Console.WriteLine("写入 :" + i);
                         sheet.Cells[2, 1, i, 1].Style.Numberformat.Format = "yyyy-MM-dd HH:mm:ss";
                         sheet.Column(1).AutoFit();
-                        Console.WriteLine("保存 :" + i);
-                        package.Save();
                     }
+                }
+                // One Save for the whole workbook, once every sheet is in.
+                if (package.Workbook.Worksheets.Count > 0)
+                {
+                    package.Save();
                 }
             }
         }
@@ -151,10 +170,10 @@ namespace WinFrmTalk.Helper
                 if (!UIUtils.IsNull(msgs))
                 {
                     if (item.IsGroup == 0) {
-                        path = string.Format("{0}\\{1}与{2}的聊天记录.txt", selectPath,ToFileNamePart(Applicate.MyAccount.nickname), ToFileNamePart(item.NickName));
+                        path = Path.Combine(selectPath, string.Format("{0}与{1}的聊天记录.txt",ToFileNamePart(Applicate.MyAccount.nickname), ToFileNamePart(item.NickName)));
                     }
                     else {
-                        path = string.Format("{0}\\{1}在(群聊){2}的聊天记录.txt", selectPath,ToFileNamePart(Applicate.MyAccount.nickname), ToFileNamePart(item.NickName));
+                        path = Path.Combine(selectPath, string.Format("{0}在(群聊){1}的聊天记录.txt",ToFileNamePart(Applicate.MyAccount.nickname), ToFileNamePart(item.NickName)));
                     }
                     if (File.Exists(path))
                     {
@@ -189,10 +208,10 @@ namespace WinFrmTalk.Helper
             if (!UIUtils.IsNull(msgs))
             {
                 if (friend.IsGroup == 0) {
-                    path = string.Format("{0}\\{1}与{2}的聊天记录.txt", selectPath,ToFileNamePart(Applicate.MyAccount.nickname), ToFileNamePart(friend.NickName));
+                    path = Path.Combine(selectPath, string.Format("{0}与{1}的聊天记录.txt",ToFileNamePart(Applicate.MyAccount.nickname), ToFileNamePart(friend.NickName)));
                 }
                 else {
-                    path = string.Format("{0}\\{1}在(群聊){2}的聊天记录.txt", selectPath,ToFileNamePart(Applicate.MyAccount.nickname), ToFileNamePart(friend.NickName));
+                    path = Path.Combine(selectPath, string.Format("{0}在(群聊){1}的聊天记录.txt",ToFileNamePart(Applicate.MyAccount.nickname), ToFileNamePart(friend.NickName)));
                 }
                 if (File.Exists(path))
                 {

@@ -2,21 +2,9 @@ using Newtonsoft.Json;
 using PBMessage;
 using System.Windows.Forms;
 using WinFrmTalk.Controls;
-using WinFrmTalk.DBHelper;
-using WinFrmTalk.Gloabls;
-using WinFrmTalk.Live.Protocol;
 using WinFrmTalk.Model;
-using WinFrmTalk.Socket.Auth;
 using WinFrmTalk.socket;
-using WinFrmTalk.View.Multilang;
-using JxImPacket;
-using WinFrmTalk.Common;
-using SocketLibrary.socket;
-using WinFrmTalk.Service;
-using WinFrmTalk.UpdateService.Version;
 using WinFrmTalk.View;
-using WinFrmTalk.Common.Extension;
-using WinFrmTalk.Components;
 
 namespace WinFrmTalk.Live
 {

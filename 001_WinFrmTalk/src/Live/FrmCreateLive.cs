@@ -30,6 +30,9 @@ namespace WinFrmTalk.Live
         private TextBox txtNotice;
         private TextBox txtTitle;
 
+        /// <summary>The group (its room id) the live is created in; empty for none.</summary>
+        public string LiveRoomId { get; set; }
+
         public FrmCreateLive()
         {
             this.InitializeComponent();
@@ -140,7 +143,7 @@ namespace WinFrmTalk.Live
             // The group is created before the room request, so the room is bound to this jid; if
             // the request fails or returns an empty result nothing is shown and the group is not
             // removed.
-            HttpUtils.Instance.Get().Url(Applicate.URLDATA.data.apiUrl + "liveRoom/create").AddParams("access_token", Applicate.Access_Token).AddParams("userId", Applicate.MyAccount.userId).AddParams("nickName", Applicate.MyAccount.nickname).AddParams("jid", jid).AddParams("name", title).AddParams("notice", notice).AddParams("img", cover).Build(false).Execute(delegate(bool success, Dictionary<string, object> result)
+            HttpUtils.Instance.Get().Url(Applicate.URLDATA.data.apiUrl + "liveRoom/create").AddParams("access_token", Applicate.Access_Token).AddParams("userId", Applicate.MyAccount.userId).AddParams("nickName", Applicate.MyAccount.nickname).AddParams("jid", jid).AddParams("name", title).AddParams("notice", notice).AddParams("img", cover).AddParams("liveRoomId", LiveRoomId ?? "").Build(false).Execute(delegate(bool success, Dictionary<string, object> result)
             {
                 if ((success && (result != null)) && (result.Count > 0))
                 {

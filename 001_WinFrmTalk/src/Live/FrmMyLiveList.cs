@@ -92,6 +92,7 @@ namespace WinFrmTalk.Live {
 
         private void btnCreate_MouseClick(object sender, MouseEventArgs e) {
             FrmCreateLive flc = new FrmCreateLive();
+            flc.LiveRoomId = LiveRoomId;
             // Centres on the screen holding the main window; bounds are used as sizes only, so on
             // a secondary monitor with a non-zero origin the form lands on the primary screen.
             var rect = Screen.GetBounds(Applicate.GetWindow<FrmMain>());

@@ -1,5 +1,4 @@
 using System;
-using WinFrmTalk.Services;
 
 namespace WinFrmTalk.Live
 {

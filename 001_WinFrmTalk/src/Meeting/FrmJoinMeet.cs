@@ -145,7 +145,7 @@ namespace WinFrmTalk.Meeting
                    {
                        meetType = MeetingManager.HttpTypeToMeet(result.type);
                        // A microphone or camera that is switched on is sent as on only when the
-                       // meeting type allows it. For example, in a video meeting AvaliableAudio is
+                       // meeting type allows it. For example, in a walkie-talkie AvaliableAudio is
                        // false, so audio goes as false even when isAudio is set.
                        bool audio = isAudio && AvaliableAudio();
                        bool camera = isCamera && AvaliableCamera();
@@ -460,8 +460,8 @@ namespace WinFrmTalk.Meeting
         #endregion
 
         /// <summary>
-        /// The camera can be used only in video meetings, and audio only in the three audio or
-        /// class types listed below. Every other type, including unkown, disables both devices.
+        /// The camera can be used only in video meetings, and audio only in the voice, video and
+        /// class meetings. Every other type, including unkown, disables both devices.
         /// </summary>
         public bool AvaliableCamera()
         {
@@ -472,7 +472,7 @@ namespace WinFrmTalk.Meeting
         public bool AvaliableAudio()
         {
             MeetType type = meetType;
-            return type == MeetType.class_audio || type == MeetType.meeting_audio || type == MeetType.class_video;
+            return type == MeetType.voice || type == MeetType.video || type == MeetType.class_video;
         }
 
         private void tb_title_TextChanged(object sender, EventArgs e)

@@ -4,7 +4,6 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using WinFrmTalk.Controls;
-using WinFrmTalk.Meet;
 using WinFrmTalk.Model;
 using WinFrmTalk.Properties;
 namespace WinFrmTalk.Meeting
@@ -140,7 +139,7 @@ namespace WinFrmTalk.Meeting
                 // currently holding the talk slot; it refreshes the time that LoopUpdate checks.
                 if (mLoopMeet != null && AudioUserId==message.fromUserId)
                 {
-                    mLoopMeet.LastReceTime = TimeUtils.CurrentIntTime();
+                    mLoopMeet.LastReceTime = TimeUtils.CurrentTime();
                 }
             }
             switch (message.type)
@@ -293,6 +292,7 @@ namespace WinFrmTalk.Meeting
             if (mLoopMeet == null)
             {
                 mLoopMeet = new LoopMeetTimer(LoopUpdate);
+                mLoopMeet.LastReceTime = TimeUtils.CurrentTime();
                 mLoopMeet.Interval = 5000;
                 mLoopMeet.StartLoop();
             }

@@ -128,7 +128,7 @@ namespace WinFrmTalk.Meeting
                 // the 30-tick timeout in LoopUpdate from clearing a speaker who is still present.
                 if (mLoopMeet != null && AudioUserId == message.fromUserId)
                 {
-                    mLoopMeet.LastReceTime = TimeUtils.CurrentIntTime();
+                    mLoopMeet.LastReceTime = TimeUtils.CurrentTime();
                 }
                 AppendMember(message.fromUserId, message.fromUserName);
                 return;
@@ -437,9 +437,14 @@ namespace WinFrmTalk.Meeting
                     .Load(heedPath)
                     .Error(Resources.avatar_default).Background()
                     .CompteListener((bit) => { BackgroundImage = bit; }).Into((bit, path) => { });
-                // A start time is recorded only when taking over an idle line.
+                // A start time is recorded only when taking over an idle line; the speaker's
+                // keep-alive clock starts then too.
                 if (UIUtils.IsNull(AudioUserId))
                 {
+                    if (mLoopMeet != null)
+                    {
+                        mLoopMeet.LastReceTime = TimeUtils.CurrentTime();
+                    }
                     if (memList.ContainsKey(fromUserId))
                     {
                         long nowTime = UIUtils.CurrentTimeLong();

@@ -180,7 +180,7 @@ namespace WinFrmTalk.Meeting
 			{
 				if (this.mLoopMeet != null)
 				{
-					this.mLoopMeet.LastReceTime = TimeUtils.CurrentIntTime();
+					this.mLoopMeet.LastReceTime = TimeUtils.CurrentTime();
 				}
 				return;
 			}
@@ -301,6 +301,9 @@ namespace WinFrmTalk.Meeting
 			this.MeetCoreLayout.ExitMeet();
 			this.timer1.Stop();
 			this.timer1.Dispose();
+			// The close must not come back through InterceptClose (the leave button), which
+			// would end the call a second time and send another end message.
+			this.isClosed = true;
 			base.Close();
 		}
 

@@ -1,14 +1,8 @@
 using CCWin.SkinControl;
-using PBMessage.MessageFactory;
-using PBMessage.ProtoBuf.Model;
 using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using WinFrmTalk.Chat.sound;
-using WinFrmTalk.Model.MeetingBean;
-using WinFrmTalk.TestListView;
-using WinFrmTalk.Utils;
 
 namespace WinFrmTalk.Meeting
 {

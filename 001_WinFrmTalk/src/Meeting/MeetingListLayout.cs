@@ -4,13 +4,8 @@ using System.Drawing.Drawing2D;
 using System.Windows.Forms;
 
 using WinFrmTalk.Controls.CustomControls;
-using WinFrmTalk.Controls.SimpleControls;
 using WinFrmTalk.Model;
 using WinFrmTalk.Model.dao;
-using WinFrmTalk.Web;
-using WinFrmTalk.Web.Collaboration;
-using WinFrmTalk.Web.Collaboration.Conference;
-using WinFrmTalk.Web.Collaboration.Conference.model;
 
 namespace WinFrmTalk.Meeting
 {

@@ -6,7 +6,6 @@ using System.Linq;
 using System.Windows.Forms;
 using TestListView;
 using WinFrmTalk.Meeting;
-using WinFrmTalk.Services;
 
 namespace WinFrmTalk.Meeting
 {
@@ -160,9 +159,9 @@ namespace WinFrmTalk.Meeting
                         this.MeetListData.AddRange(result);
                         superListView.InsertRange(count);
                     }
-                    // A page of fewer than 20 records leaves isLoad set, so footer refresh stops
-                    // asking for more pages. A larger page clears it and allows the next page.
-                    this.isLoad = result.Count < 20;
+                    // A page shorter than the 30 asked for is the last: it leaves isLoad set, so
+                    // footer refresh stops asking for more pages. A full page allows the next one.
+                    this.isLoad = result.Count < 30;
                 }
                 else
                 {

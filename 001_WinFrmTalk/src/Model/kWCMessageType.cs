@@ -137,5 +137,24 @@ namespace WinFrmTalk.Model
         BecomeFriend = 280,
         HelloFriend = 281,
         BlockFriend = 282,
+
+        // company signal: the user's companies changed (objectId the company)
+        CompanyChange = 290,
+
+        // group signals from the server, each with its tip as content (ChatMessageManager.Group.cs):
+        // members joined (objectId a JSON list of {userId, nickName, role}), left or were removed
+        // (objectId a JSON list of ids), a role changed (objectId the member, fileSize the role),
+        // the group was dismissed, its settings changed (objectId a JSON object of the new values)
+        RoomMemberJoin = 300,
+        RoomMemberExit = 301,
+        RoomMemberRole = 302,
+        RoomDismiss = 303,
+        RoomUpdate = 304,
+
+        // direct file send (ChatMessageManager.FileSend.cs; objectId the file's id): a file offered
+        // (fileName, fileSize), the answer (content "0" seen, "1" accepted), the offer withdrawn or refused
+        FileSendAsk = 330,
+        FileSendResult = 331,
+        FileSendCancel = 332,
     }
 }

@@ -64,6 +64,15 @@ namespace WinFrmTalk.View
             publishPanel.Controls.Add(btnPublish);
             Controls.Add(listPanel);
             Controls.Add(publishPanel);
+            // a notice published (here or by another manager) shows once it arrives in the group's chat
+            Messenger.Default.Register<MessageObject>(this, "update_normal_message", msg =>
+            {
+                if (room != null && !IsDisposed && (msg.type == kWCMessageType.RoomNotice || msg.type == kWCMessageType.RoomNoticeEdit) && msg.ChatJid == room.UserId)
+                {
+                    LoadData();
+                }
+            });
+            FormClosed += (s, e) => Messenger.Default.Unregister(this);
         }
 
         public void SetData(Friend friend)

@@ -54,13 +54,17 @@ namespace WinFrmTalk.View
             };
         }
 
-        /// <summary>Shows the history of friend (a contact or a group), from its newest message.</summary>
-        public void ShowFriendMsg(Friend friend)
+        /// <summary>
+        /// Shows the history of friend (a contact or a group), from its newest message; with text,
+        /// the text messages that contain it (a text searched from a bubble's menu).
+        /// </summary>
+        public void ShowFriendMsg(Friend friend, string text = "")
         {
             this.friend = friend;
             Text = string.Format(LanguageXmlUtils.GetValue("chat_history_with", "与 {0} 的聊天记录"), friend.GetRemarkName());
-            txtSearch.Text = "";
-            Reload("");
+            txtSearch.Text = text ?? "";
+            searchDelay.Stop();
+            Reload(txtSearch.Text.Trim());
         }
 
         private void Reload(string text)

@@ -2,12 +2,14 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
 using BaseControls;
+using TestListView;
+using WinFrmTalk.View.list;
 
 namespace WinFrmTalk.View
 {
     /// <summary>
-    /// The text recognized in a picture: the picture on the left, the lines found on the right
-    /// (selectable), and a button that copies them all.
+    /// The text recognized in a picture: the picture on the left, the lines found on the right (a row
+    /// each, ImageOcrAdapter's OcrItem, selectable), and a button that copies them all.
     /// </summary>
     public class FrmImageOcr : FrmBase
     {
@@ -26,16 +28,10 @@ namespace WinFrmTalk.View
                 BackColor = Color.FromArgb(245, 245, 245),
                 Image = image
             };
-            var text = new TextBox
-            {
-                Bounds = new Rectangle(344, 44, 324, 360),
-                Multiline = true,
-                ReadOnly = true,
-                ScrollBars = ScrollBars.Vertical,
-                BorderStyle = BorderStyle.FixedSingle,
-                BackColor = Color.White,
-                Text = string.Join("\r\n", results)
-            };
+            var lines = new XListView { Bounds = new Rectangle(344, 44, 324, 360), BackColor = Color.White };
+            var adapter = new ImageOcrAdapter();
+            adapter.BindData(results);
+            Load += (sender, e) => lines.SetAdapter(adapter);
             var btnCopy = new ButtonEx
             {
                 Text = LanguageXmlUtils.GetValue("copy", "复制"),
@@ -49,10 +45,10 @@ namespace WinFrmTalk.View
             };
             btnCopy.Click += (sender, e) =>
             {
-                Clipboard.SetText(UIUtils.IsNull(text.SelectedText) ? text.Text : text.SelectedText);
+                Clipboard.SetText(string.Join("\r\n", results));
                 ShowTip(LanguageXmlUtils.GetValue("copy_succeeded", "复制成功"), true);
             };
-            Controls.AddRange(new Control[] { picture, text, btnCopy });
+            Controls.AddRange(new Control[] { picture, lines, btnCopy });
         }
     }
 }

@@ -5,12 +5,10 @@ using System.Drawing;
 using System.Linq;
 using System.Text;
 using System.Windows.Forms;
-using WinFrmTalk.Async;
 using WinFrmTalk.View.Common;
 using BaseControls;
 using WinFrmTalk.Model.dao;
 using WinFrmTalk.Model;
-using WinFrmTalk.Menu.Friend;
 
 namespace WinFrmTalk.View
 {
@@ -87,7 +85,7 @@ namespace WinFrmTalk.View
             {
                 foreach (FriendLabel item in labels)
                 {
-                    bool select = !UIUtils.IsNull(labelids) && labelids.Contains(item.groupId);
+                    bool select = !UIUtils.IsNull(labelids) && labelids.Split(',').Contains(item.groupId);
                     CreateShowLabel(item, select);
                     if (select)
                     {
@@ -109,19 +107,12 @@ namespace WinFrmTalk.View
         }
         public void SelectLabel(FriendLabel item, bool added)
         {
-            if (item == null)
+            var button = item == null ? null : GetButton(item);
+            // CopyLabelBySelect below adds or removes the label once
+            if (button == null || button.data.Select == added)
             {
                 return;
             }
-            if (added)
-            {
-                SelectLabels.Add(item);
-            }
-            else
-            {
-                SelectLabels.Remove(item);
-            }
-            var button = GetButton(item);
             UpdateButtonLabelStyle(button, added);
             button.data.Select = added;
             CopyLabelBySelect(button.data, button.data.Select);
@@ -390,7 +381,7 @@ namespace WinFrmTalk.View
             var labels = FriendLabelDao.Instance.GetAllFriendLabel();
             foreach (FriendLabel item in labels)
             {
-                bool select = (!UIUtils.IsNull(item.userIdList) && item.userIdList.Contains(mFriend.UserId));
+                bool select = !UIUtils.IsNull(item.userIdList) && item.userIdList.Trim('[', ']').Split(',').Contains(mFriend.UserId);
                 var tag = CreateShowLabel(item, select);
                 if (select)
                 {
@@ -708,8 +699,15 @@ namespace WinFrmTalk.View
                     {
                         Messenger.Default.Send("update", "update_lable_list");
                     }));
+                    if (close && !IsDisposed)
+                    {
+                        HttpUtils.Instance.PopView(this);
+                        isClosed = true;
+                        Close();
+                        return;
+                    }
+                    ShowTip(LanguageXmlUtils.GetValue("modification_succeeded", "修改成功"), true);
                 }
-                ShowTip(LanguageXmlUtils.GetValue("modification_succeeded", "修改成功"), true);
             });
         }
 

@@ -76,8 +76,8 @@ namespace WinFrmTalk.View
                     HttpInviteMember(result);
                 }));
             });
-            // This line runs right after the selector is shown, not after it closes, so the panel
-            // stays open only while this method executes.
+            // The selector is owned by the panel (ShowSelectFriend), which keeps the panel open
+            // while it is.
             IsClose = true;
         }
 
@@ -135,13 +135,16 @@ namespace WinFrmTalk.View
 
             Applicate.UpdateUserId = "user_label";
             HttpUtils.Instance.Get().Url(Applicate.URLDATA.data.apiUrl + "friendGroup/updateGroupUserList")
+                .AddParams("access_token", Applicate.Access_Token)
                 .AddParams("groupId", FriendGroup.groupId)
                 .AddParams("userIdListStr", userIds)
                 .Build()
                 .Execute((suss, data) =>
                 {
-                    // The local list is replaced without checking the result, so the UI and the
-                    // local store reflect the new list even when the request fails.
+                    if (!suss)
+                    {
+                        return;
+                    }
                     FriendGroup.userIdList = EQControlManager.AddBrackets(userIds);
 
                     tvName.Text = FriendGroup.groupName + " (" + FriendGroup.GetFriendCount() + ")";
@@ -192,11 +195,16 @@ namespace WinFrmTalk.View
 
             Applicate.UpdateUserId = "user_label";
             HttpUtils.Instance.Get().Url(Applicate.URLDATA.data.apiUrl + "friendGroup/updateGroupUserList")
+                .AddParams("access_token", Applicate.Access_Token)
                 .AddParams("groupId", FriendGroup.groupId)
                 .AddParams("userIdListStr", userIds)
                 .Build()
                 .Execute((suss, data) =>
                 {
+                    if (!suss)
+                    {
+                        return;
+                    }
                     FriendGroup.userIdList = EQControlManager.AddBrackets(userIds);
 
                     tvName.Text = FriendGroup.groupName + " (" + FriendGroup.GetFriendCount() + ")";
@@ -210,7 +218,7 @@ namespace WinFrmTalk.View
         {
             // Passes the current members so the selector can mark them as already chosen.
             string selectUserIds = FriendGroup.userIdList;
-            FrmFriendSelect form = new FrmFriendSelect() { TopMost = true };
+            FrmFriendSelect form = new FrmFriendSelect() { TopMost = true, Owner = this };
             form.LoadFriendsData(selectUserIds, false, false);
             form.Focus();
             form.Show();

@@ -5,14 +5,9 @@ using System.Drawing;
 using System.Text;
 using System.Windows.Forms;
 using BaseControls;
-using WinFrmTalk.Code;
 using WinFrmTalk.Controls.CustomControls;
-using WinFrmTalk.Global.Config;
-using WinFrmTalk.Language;
-using WinFrmTalk.Message;
+using WinFrmTalk.Model;
 using WinFrmTalk.Properties;
-using WinFrmTalk.reception.views;
-using WinFrmTalk.Util;
 
 namespace WinFrmTalk.View
 {
@@ -233,8 +228,8 @@ namespace WinFrmTalk.View
                 TimeScopeCheck.Checked = true;
                 this.UpdateButtonLabelStyle(LblEnd, TimeScopeCheck.Checked);
                 this.UpdateButtonLabelStyle(LblStart, TimeScopeCheck.Checked);
+                // CallBackSwitch sends the range too, the time filter being on
                 this.CallBackSwitch();
-                ChangeAction?.OnChangeFilterData(StartTimer, EndTimer);
             }
             else if (string.Equals("endtime", name))
             {
@@ -243,7 +238,6 @@ namespace WinFrmTalk.View
                 this.UpdateButtonLabelStyle(LblEnd, TimeScopeCheck.Checked);
                 this.UpdateButtonLabelStyle(LblStart, TimeScopeCheck.Checked);
                 this.CallBackSwitch();
-                ChangeAction?.OnChangeFilterData(StartTimer, EndTimer);
             }
         }
 

@@ -2,7 +2,6 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 using WinFrmTalk.Controls.CustomControls;
-using WinFrmTalk.Controls.CustomControls.toast;
 using WinFrmTalk.Model;
 
 namespace WinFrmTalk.View

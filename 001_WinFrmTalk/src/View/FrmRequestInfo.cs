@@ -1,7 +1,5 @@
-using MediaLibrary;
 using System.Windows.Forms;
 using WinFrmTalk.Model;
-using WinFrmTalk.Utils;
 
 namespace WinFrmTalk.View
 {

@@ -30,8 +30,8 @@ namespace WinFrmTalk.View
         {
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(FrmSetChatBg));
             this.panel1 = new System.Windows.Forms.Panel();
-            this.btnRestore = new WinFrmTalk.BaseControls.ButtonEx();
-            this.btnChoose = new WinFrmTalk.BaseControls.ButtonEx();
+            this.btnRestore = new BaseControls.ButtonEx();
+            this.btnChoose = new BaseControls.ButtonEx();
             this.lblTip = new System.Windows.Forms.Label();
             this.label1 = new System.Windows.Forms.Label();
             this.picClose = new System.Windows.Forms.PictureBox();

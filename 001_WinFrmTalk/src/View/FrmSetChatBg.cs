@@ -1,7 +1,6 @@
 using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
-using WinFrmTalk.Utils;
 
 namespace WinFrmTalk.View
 {
@@ -58,33 +57,36 @@ namespace WinFrmTalk.View
             dlg.Filter = "图像 (*.jpg;*.jpeg;*.png)|*.jpg;*.jpeg;*.png";
             if (dlg.ShowDialog() == DialogResult.OK)
             {
-                Bitmap bitmap = FileUtils.FileToBitmap(dlg.FileName);
-                if (bitmap != null)
-                {
-                    // A size is rejected only when both sides are below the limit, so 600x300
-                    // passes.
-                    if (bitmap.Width < 500 && bitmap.Height < 400)
-                    {
-                        this.ShowTip("请选择宽高尺寸大于500*400的图片", true);
-                        return;
-                    }
-                    // A size is rejected only when both sides are above the limit, so 1200x700
-                    // passes.
-                    if (bitmap.Width > 1000 && bitmap.Height > 800)
-                    {
-                        this.ShowTip("请选择宽高尺寸小于1000*800的图片", true);
-                        return;
-                    }
-
-                    // Stores the file path, not the image, under a key per own account and
-                    // conversation. For example, account "1001" and conversation "2002" give
-                    // "1001_ChatBg_2002".
-                    LocalDataUtils.SetStringData(Applicate.MyAccount.userId + "_ChatBg_" + this.UserId, dlg.FileName);
-                    Messenger.Default.Send<string>(this.UserId, "refresh_chat_bg");
-                }
-                // Closes after OK even when the file could not be read as a bitmap.
-                this.Close();
+                ChooseFile(dlg.FileName);
             }
+        }
+
+        /// <summary>The picture chosen in the dialog: kept as the chat's background when its size fits.</summary>
+        internal void ChooseFile(string fileName)
+        {
+            Bitmap bitmap = FileUtils.FileToBitmap(fileName);
+            if (bitmap != null)
+            {
+                // As the tips say, each side counts: 600x300 is too low, 1200x700 too wide.
+                if (bitmap.Width < 500 || bitmap.Height < 400)
+                {
+                    this.ShowTip("请选择宽高尺寸大于500*400的图片", true);
+                    return;
+                }
+                if (bitmap.Width > 1000 || bitmap.Height > 800)
+                {
+                    this.ShowTip("请选择宽高尺寸小于1000*800的图片", true);
+                    return;
+                }
+
+                // Stores the file path, not the image, under a key per own account and
+                // conversation. For example, account "1001" and conversation "2002" give
+                // "1001_ChatBg_2002".
+                LocalDataUtils.SetStringData(Applicate.MyAccount.userId + "_ChatBg_" + this.UserId, fileName);
+                Messenger.Default.Send<string>(this.UserId, "refresh_chat_bg");
+            }
+            // Closes after OK even when the file could not be read as a bitmap.
+            this.Close();
         }
 
         private void btnRestore_MouseClick(object sender, MouseEventArgs e)

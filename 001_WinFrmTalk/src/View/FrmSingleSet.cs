@@ -55,7 +55,12 @@ namespace WinFrmTalk.View
             }
             if (this.IsHandleCreated && !this.Closesing)
             {
-                this.useSingleSet1.UpdateRemarkPhone(item);
+                this.Invoke(new Action(() => {
+                    if (!this.IsDisposed && !this.Disposing && !this.Closesing)
+                    {
+                        this.useSingleSet1.UpdateRemarkPhone(item);
+                    }
+                }));
             }
         }
 

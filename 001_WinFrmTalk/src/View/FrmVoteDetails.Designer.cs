@@ -56,7 +56,7 @@ namespace WinFrmTalk.View
         {
             this.components = new System.ComponentModel.Container();
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(FrmVoteDetails));
-            this.btnConfirm = new WinFrmTalk.Controls.BaseControls.ButtonEx();
+            this.btnConfirm = new BaseControls.ButtonEx();
             this.scroll_bar = new TestListView.XScrollBar();
             this.pic_head = new System.Windows.Forms.AvatarViewx();
             this.lab_name = new System.Windows.Forms.Label();
@@ -67,7 +67,7 @@ namespace WinFrmTalk.View
             this.tvTime = new System.Windows.Forms.Label();
             this.pl_group = new System.Windows.Forms.Panel();
             this.pl_view = new System.Windows.Forms.Panel();
-            this.buttonEx1 = new WinFrmTalk.Controls.BaseControls.ButtonEx();
+            this.buttonEx1 = new BaseControls.ButtonEx();
             this.btnMore = new System.Windows.Forms.PictureBox();
             this.contextMenuStrip1 = new System.Windows.Forms.ContextMenuStrip(this.components);
             this.btnResendVote = new System.Windows.Forms.ToolStripMenuItem();

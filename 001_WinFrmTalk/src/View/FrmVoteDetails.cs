@@ -7,7 +7,6 @@ using WinFrmTalk.Controls;
 using WinFrmTalk.Customer.Vote;
 using WinFrmTalk.Model;
 using WinFrmTalk.Model.dao;
-using WinFrmTalk.MsgPacket.vote;
 using WinFrmTalk.Properties;
 
 namespace WinFrmTalk.View
@@ -96,18 +95,23 @@ namespace WinFrmTalk.View
                 .AddParams("id", VoteId)
                 .NoErrorTip()//没有找到数据,有几率是删除了语音
                 .Build(false)
+                .AddErrorListener((code, msg) =>
+                {
+                    // Only the server's refusal (no such vote) marks it deleted locally, as
+                    // deleting it does; a network error (code -1) leaves its state as it is.
+                    if (code == -1)
+                    {
+                        this.ShowTip(msg, true);
+                        return;
+                    }
+                    UpdateEmpty();
+                    MessageObjectDao.Instance.UpdateVoteState(ChatId, VoteId, -1);
+                })
                 .ExecuteJson<VoteInfo>((sccess, result) =>
                 {
                     if (sccess)
                     {
                         UpdateFormContent(result);
-                    }
-                    else
-                    {
-                        UpdateEmpty();
-                        // -1 is the same local state that deleting the vote writes, so a failed
-                        // fetch marks the vote as deleted.
-                        MessageObjectDao.Instance.UpdateVoteState(ChatId, VoteId, -1);
                     }
                 });
             this.ChangeText(LanguageXmlUtils.GetValue("voting_details", this.Text));
@@ -314,10 +318,9 @@ namespace WinFrmTalk.View
         /// <param name="option"></param>
         private void HttpConfirmVote(string option)
         {
-            // The flags are set before the request is sent, so clicks while it is pending return
-            // early in btnInviteFrds_Click.
-            Selection = false;
-            HaveVote = true;
+            // The button is off while the request is pending; the user has voted only once it
+            // succeeds, so a failed vote can be sent again with the same picks.
+            btnConfirm.Enabled = false;
             HttpUtils.Instance.Post()
                 .Url($"{Applicate.URLDATA.data.apiUrl}client/vote/push")
                 .AddParams("voteId", VoteId)
@@ -325,8 +328,11 @@ namespace WinFrmTalk.View
                 .Build(false)
                 .Execute((sccess, data) =>
                 {
+                    btnConfirm.Enabled = true;
                     if (sccess)
                     {
+                        Selection = false;
+                        HaveVote = true;
                         this.ShowTip(LanguageXmlUtils.GetValue("voting_succeeded", "投票成功"), true);
                         // Reuses the load handler to fetch the vote again and rebuild the options
                         // with the new counts.

@@ -35,20 +35,21 @@ namespace WinFrmTalk.WeGame
             if (openId.Contains(game.id))
             {
                 HttpUtils.Instance.ShowTip(LanguageXmlUtils.GetValue("applet_opened", "小程序已打开", false));
-            }
-            // 检查这个游戏是否已经运行
-            foreach (Form item in Application.OpenForms)
-            {
-                FrmWeProgram gameForm = item as FrmWeProgram;
-                if (gameForm != null && gameForm.OpenGameId == game.id)
+                // 检查这个游戏是否已经运行: its window comes to the front, no second one opens
+                foreach (Form item in Application.OpenForms)
                 {
-                    gameForm.Activate();
-                    gameForm.WindowState = FormWindowState.Normal;
-                    gameForm.Show();
-                    gameForm.Focus();
-                    gameForm.BringToFront();
-                    return;
+                    FrmWeProgram gameForm = item as FrmWeProgram;
+                    if (gameForm != null && gameForm.OpenGameInfo?.id == game.id)
+                    {
+                        gameForm.Activate();
+                        gameForm.WindowState = FormWindowState.Normal;
+                        gameForm.Show();
+                        gameForm.Focus();
+                        gameForm.BringToFront();
+                        break;
+                    }
                 }
+                return;
             }
             FrmWeProgram frm = new FrmWeProgram();
             frm.FormClosed += (sender, e) => openId.Remove(game.id);

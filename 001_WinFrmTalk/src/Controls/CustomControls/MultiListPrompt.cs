@@ -63,7 +63,10 @@ namespace WinFrmTalk.Controls.CustomControls
                     int getIndex = ListData.FindIndex(f => {
                         return f.UserId.Equals(friend.UserId);
                     });
-                    ListData.RemoveAt(getIndex);
+                    if (getIndex > -1)
+                    {
+                        ListData.RemoveAt(getIndex);
+                    }
                 }
             }
             if(UIUtils.IsNull(ListData))

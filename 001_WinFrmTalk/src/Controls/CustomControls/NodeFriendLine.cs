@@ -1,5 +1,4 @@
 using System.Windows.Forms;
-using WinFrmTalk.Helper.mgr;
 
 namespace WinFrmTalk.Controls.CustomControls
 {

@@ -115,7 +115,8 @@ namespace WinFrmTalk.Controls.CustomControls
                 this.Width = value.Width;
                 this.Location = new System.Drawing.Point(value.Location.X, value.Location.Y + value.Height + 6);
                 mAdapter = new View.list.SearchHistoryAdapter();
-                mAdapter.ItemWidth = value.Width;
+                // rows as wide as the list inside (not the box), so their × shows
+                mAdapter.ItemWidth = this.xListView1.Width;
                 mAdapter.OnRemove = Search_OnRemove;
             }
         }
@@ -182,7 +183,8 @@ namespace WinFrmTalk.Controls.CustomControls
         private void ChangeHeight()
         {
             this.xListView1.panel1.Height = this.xListView1.GetListHeight();
-            this.Height = this.xListView1.GetListHeight() + this.ClearHistory.Height + 16;
+            // the list (anchored top and bottom) gets its rows' height, whatever the font scaling made of the margins
+            this.Height += this.xListView1.GetListHeight() - this.xListView1.Height;
         }
 
         private void ClearHistory_MouseClick(object sender, System.Windows.Forms.MouseEventArgs e)

@@ -31,7 +31,8 @@ namespace WinFrmTalk.Controls.CustomControls
             set
             {
                 // Values other than 0, 1 and 2 are still stored but leave the label text
-                // unchanged.
+                // unchanged. Setting it shows the link again (a receive row hides it when clicked).
+                lblSendType.Visible = true;
                 if (value == 0)
                 {
                     lblSendType.Text = "离线发送";

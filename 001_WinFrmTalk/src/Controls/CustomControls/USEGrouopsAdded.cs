@@ -1,12 +1,7 @@
 using System.Windows.Forms;
-using CSkin;
-using WinFrmTalk.Common.Extension;
 using WinFrmTalk.Helper;
 using WinFrmTalk.Model;
 using WinFrmTalk.socket;
-using WinFrmTalk.View.Multilang;
-using WinFrmTalk.DBHelper;
-using WinFrmTalk.Gloabls;
 using WinFrmTalk.Controls.CustomControls;
 
 namespace WinFrmTalk.Controls.CustomControls

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
+using WinFrmTalk.Model;
 
 namespace WinFrmTalk.Controls.CustomControls
 {
@@ -217,7 +218,7 @@ namespace WinFrmTalk.Controls.CustomControls
 
         private Control CreateMemberItem(RoomMember member)
         {
-            UserMembersInfo control = new UserMembersInfo
+            UserMembersinfo control = new UserMembersinfo
             {
                 BackColor = Color.White,
                 Location = new Point(20, 21),
@@ -235,7 +236,7 @@ namespace WinFrmTalk.Controls.CustomControls
 
         private void Control_ImageMouseClick(object sender, EventArgs e)
         {
-            UserMembersInfo control = sender as UserMembersInfo;
+            UserMembersinfo control = sender as UserMembersinfo;
             if (control.AccessibleName == "add")
             {
                 MouseClick_MemberInviate?.Invoke(control, e);
@@ -277,7 +278,7 @@ namespace WinFrmTalk.Controls.CustomControls
             string key = "item_" + userid;
             if (flowLayoutPanel1.Controls.ContainsKey(key))
             {
-                UserMembersInfo control = ((UserMembersInfo)flowLayoutPanel1.Controls[key]);
+                UserMembersinfo control = ((UserMembersinfo)flowLayoutPanel1.Controls[key]);
                 control.ImageId = userid;
             }
         }
@@ -297,7 +298,7 @@ namespace WinFrmTalk.Controls.CustomControls
                     if (
                         UIUtils.Contains(member.nickName, keyword)
                         || UIUtils.Contains(member.remarkName, keyword)
-                        || UIUtils.Contains(member.remarkName, keyword)
+                        || UIUtils.Contains(member.cardName, keyword)
                     )
                     {
                         Control control = CreateMemberItem(member);

@@ -6,9 +6,7 @@ using System.Drawing.Text;
 using System.Net.Sockets;
 using System.Windows.Forms;
 using Newtonsoft.Json;
-using WinFrmTalk.Controls.Avatar;
-using WinFrmTalk.Tools.Common;
-using WinGeneral.Config;
+using WinFrmTalk.Model;
 
 namespace WinFrmTalk.Controls.CustomControls
 {

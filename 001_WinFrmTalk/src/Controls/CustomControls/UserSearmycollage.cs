@@ -4,8 +4,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using Newtonsoft.Json;
 using BaseControls;
-using CSkin;
-using WinFrmTalk.Xml;
 
 namespace WinFrmTalk.Controls.CustomControls
 {

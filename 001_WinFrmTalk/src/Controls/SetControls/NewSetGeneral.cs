@@ -11,7 +11,6 @@ using WinFrmTalk.View;
 using Encryptx;
 using System.Text;
 using WinFrmTalk.Model.dao;
-using TestListView.XListView;
 using System.Collections.Concurrent;
 
 namespace WinFrmTalk.Controls.SetControls
@@ -281,7 +280,7 @@ namespace WinFrmTalk.Controls.SetControls
                 FileUtils.WipeDeleteAll();
 
                 //清理客户端log日志
-                FileUtils.ClearAppCacheFile("C:\\temp\\LogFiles");
+                FileUtils.ClearAppCacheFile(LogUtils.LogFolder);
                 this.Invoke(new Action(() =>
                 {
                     btnDeleteCache.Enabled = true;
@@ -507,7 +506,7 @@ namespace WinFrmTalk.Controls.SetControls
                 Task.Factory.StartNew(() =>
                 {
                     ExportRecord(personImgPath);
-                    btninputfile.Enabled = true;
+                    this.Invoke(new Action(() => btninputfile.Enabled = true));
                 });
             }
         }

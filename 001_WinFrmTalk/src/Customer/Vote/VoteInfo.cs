@@ -19,7 +19,7 @@ namespace WinFrmTalk.Customer.Vote
         public string groupId;
         //类型 暂时是多选
         public int type;
-        //公开结果 0：公开，1不公开
+        //公开结果 1：公开，0不公开
         public int publicResult;
         //创建时间
         public long createTime;

@@ -2,13 +2,12 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
-using WinFrmTalk.Meeting;
 
 namespace WinFrmTalk.Customer.Vote
 {
     public class VoteUserListAdapter:IBaseAdapter
     {
-        public Action<MeetInfo> ItemClick { get; internal set; }
+        public Action<ParicUser> ItemClick { get; internal set; }
         List<ParicUser> mData;
         public void SetDatas(List<ParicUser> mdata)
         {

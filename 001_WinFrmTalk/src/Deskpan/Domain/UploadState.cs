@@ -1,6 +1,4 @@
 using System.Windows.Forms;
-using WinFrmTalk.Common;
-using WinFrmTalk.Gloabls;
 using WinFrmTalk.Model;
 using WinFrmTalk.socket;
 

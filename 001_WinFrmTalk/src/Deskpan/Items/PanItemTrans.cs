@@ -26,7 +26,8 @@ namespace WinFrmTalk.Deskpan.Items
             InitializeComponent();
         }
 
-        private UploadState State = UploadState.loading;
+        // A new row waits: a download started at once must pass StartDownloadFile's running check.
+        private UploadState State = UploadState.wait;
 
         /// <summary>
         /// The loading state covers downloads as well, so this is true while a transfer runs in
@@ -319,7 +320,8 @@ namespace WinFrmTalk.Deskpan.Items
                  {
                      if (success)
                      {
-                         this.Parent.Controls.Remove(this);
+                         // The row may have been deleted while the confirm was on its way.
+                         this.Parent?.Controls.Remove(this);
                          this.StateChanged?.Invoke();
                          Remain.UpdateCapacity();
                      }
@@ -410,10 +412,12 @@ namespace WinFrmTalk.Deskpan.Items
                      {
                          this.State = UploadState.error;
                          UpdataButton("下载错误");
+                         // The failed row no longer runs, so the queue starts the next one.
+                         this.StateChanged?.Invoke();
                          return;
                      }
                      // On success the row is removed and the saved file is opened.
-                     this.Parent.Controls.Remove(this);
+                     this.Parent?.Controls.Remove(this);
                      this.StateChanged?.Invoke();
                      Help.ChatClick.OpenFile(path);
                  });

@@ -3,7 +3,6 @@ using System.IO;
 using System.Windows.Forms;
 using WinFrmTalk;
 using WinFrmTalk.Deskpan.Domain;
-using WinFrmTalk.LocalXml;
 using WinFrmTalk.Model;
 using WinFrmTalk.Properties;
 

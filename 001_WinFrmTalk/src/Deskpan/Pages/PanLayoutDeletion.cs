@@ -8,7 +8,6 @@ using System.Windows.Forms;
 using WinFrmTalk.Deskpan;
 using WinFrmTalk.Deskpan.Items;
 using WinFrmTalk.Deskpan.Domain;
-using WinFrmTalk.Deskpan.Utils;
 using WinFrmTalk.Controls;
 using WinFrmTalk.Model;
 
@@ -273,7 +272,7 @@ namespace WinFrmTalk.Deskpan.Pages
                 string ids = "";
                 if (!AppendSelectedId("删除", out ids, true)) return;                
 
-                Http.HttpUtils.Instance.Get()
+                HttpUtils.Instance.Get()
                     .Url($"{Applicate.URLDATA.data.apiUrl}sysApp/cloudDisk/recycleFile/delete")
                     .AddParams("fileIds", ids)
                     .AddParams("isTeam", Convert.ToString(this.PanType))
@@ -344,7 +343,7 @@ namespace WinFrmTalk.Deskpan.Pages
                     ContentText = LanguageXmlUtils.GetValue("are_you_sure_delete_file", "删除后文件将不可恢复，确认要删除吗?") }.ShowDialog(this) != DialogResult.OK)
             { return; }
 
-            Http.HttpUtils.Instance.Get()
+            HttpUtils.Instance.Get()
                 .Url($"{Applicate.URLDATA.data.apiUrl}sysApp/cloudDisk/recycleFile/delete")
                 .AddParams("fileIds", ids)
                 .AddParams("isTeam", Convert.ToString(this.PanType))
@@ -385,7 +384,7 @@ namespace WinFrmTalk.Deskpan.Pages
             string ids = "";
             if (!AppendSelectedId("还原", out ids)) return;
 
-            Http.HttpUtils.Instance.Get()
+            HttpUtils.Instance.Get()
                 .Url($"{Applicate.URLDATA.data.apiUrl}sysApp/cloudDisk/recycleFile/recover")
                 .AddParams("fileIds", ids)
                 .AddParams("isTeam", Convert.ToString(this.PanType))
@@ -510,7 +509,7 @@ namespace WinFrmTalk.Deskpan.Pages
                 PanItemDelete item = owner.SourceControl as PanItemDelete;
                 fileId = item.Id;
             }
-            Http.HttpUtils.Instance.Get()
+            HttpUtils.Instance.Get()
                                     .Url($"{Applicate.URLDATA.data.apiUrl}sysApp/cloudDisk/recycleFile/recover")
                                     .AddParams("fileIds", fileId)
                                     .AddParams("isTeam", Convert.ToString(this.PanType))
@@ -557,7 +556,7 @@ namespace WinFrmTalk.Deskpan.Pages
             ContextMenuStrip owner = (sender as ToolStripMenuItem).Owner as ContextMenuStrip;
             PanItemDelete item = owner.SourceControl as PanItemDelete;
 
-            Http.HttpUtils.Instance.Get()
+            HttpUtils.Instance.Get()
                 .Url($"{Applicate.URLDATA.data.apiUrl}sysApp/cloudDisk/recycleFile/delete")
                 .AddParams("fileIds", item.Id)
                 .AddParams("isTeam", Convert.ToString(this.PanType))

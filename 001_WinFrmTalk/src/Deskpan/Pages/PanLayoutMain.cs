@@ -298,8 +298,11 @@ namespace WinFrmTalk.Deskpan.Pages
                 return;
             }
             // Opens Explorer with the local copy highlighted. The copy is looked up by file name
-            // alone inside FileFolderPath.
-            System.Diagnostics.Process.Start("explorer.exe", "/select," + fullName);
+            // alone inside FileFolderPath. Without Explorer (not Windows) the folder itself is opened.
+            if (Environment.OSVersion.Platform == PlatformID.Win32NT)
+                System.Diagnostics.Process.Start("explorer.exe", "/select," + fullName);
+            else
+                System.Diagnostics.Process.Start(AppDirectory.FileFolderPath);
         }
         /// <summary>
         /// 打开

@@ -3,8 +3,6 @@ using System.Linq;
 using System.Windows.Forms;
 using WinFrmTalk.Deskpan.Items;
 using WinFrmTalk.Deskpan.Domain;
-using WinFrmTalk.Deskpan.Interfaces;
-using static WinFrmTalk.Deskpan.Enum.EnumList;
 using WinFrmTalk.Controls;
 using DownxLibrary;
 
@@ -168,10 +166,15 @@ namespace WinFrmTalk.Deskpan.Pages
         /* 更新滚动面板的内容 */
         internal void UpdateFlowlayoutSize()
         {
-            // Each item is taken as 80 px tall. For example, 7 items give 560 px, which is more
+            // The rows' own heights (73 px each). For example, 8 items give 584 px, which is more
             // than the 517 px viewport, so the scrollbar is shown. With no items the height is 0
             // and the empty placeholder is shown instead.
-            this.flowLayoutPanel1.Height = 80 * flowLayoutPanel1.Controls.Count;
+            int height = 0;
+            foreach (Control item in flowLayoutPanel1.Controls)
+            {
+                height += item.Height;
+            }
+            this.flowLayoutPanel1.Height = height;
             this.xScrollBar1.Visible = flowLayoutPanel1.Height > limitPanel.Height;
             if (flowLayoutPanel1.Height == 0)
             {
@@ -238,7 +241,11 @@ namespace WinFrmTalk.Deskpan.Pages
             {
                 if (item.Pauseing)
                 {
-                    item.StartUploadFile();
+                    // A paused download resumes as a download, like its own restore button.
+                    if (item.isDownLoad)
+                        item.StartDownloadFile();
+                    else
+                        item.StartUploadFile();
                 }
             }
             this.UpdateState(true);

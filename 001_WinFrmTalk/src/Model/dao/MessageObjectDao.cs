@@ -721,6 +721,28 @@ namespace WinFrmTalk.Model.dao
             return 0;
         }
 
+        /// <summary>Deletes the message messageId of the chat userId (a deleted or burnt message).</summary>
+        public int DeleteMessage(string userId, string messageId)
+        {
+            string tableName = MessageObject.Prefex + userId;
+            if (IsTableExists(tableName))
+            {
+                try
+                {
+                    return DBSetting.SQLiteDBContext_Handle.Deleteable<MessageObject>().AS(tableName).Where(m => m.messageId == messageId).ExecuteCommand();
+                }
+                catch (Exception ex)
+                {
+                    LogUtils.Error(ex.Message);
+                }
+                finally
+                {
+                    System.Threading.Monitor.Exit(DBSetting.handle_lock);
+                }
+            }
+            return 0;
+        }
+
         /// <summary>
         /// 组装 入库语句
         /// </summary>

@@ -66,23 +66,17 @@ namespace WinFrmTalk.View.list
         }
 
         /// <summary>
-        /// Only the children of nodes with ExistChild are searched. Returns -1 when no child
-        /// matches.
+        /// The row of the first shown contact userId: only the children of expanded nodes are
+        /// rows. Returns -1 when no row holds it.
         /// </summary>
         public int GetIndexById(string userId)
         {
             for (int i = 0; i < GetItemCount(); i++)
             {
-                if (GetIndexData(i).ExistChild)
+                var friendinfo = GetIndexData(i);
+                if (friendinfo?.Friends != null && friendinfo.Friends.UserId.Equals(userId))
                 {
-                    for (int j = 0; j < GetIndexData(i).childNode.Count; j++)
-                    {
-                        var friendinfo = GetIndexData(i).childNode[j] as Friendinfo;
-                        if (friendinfo.Friends.UserId.Equals(userId))
-                        {
-                            return j;
-                        }
-                    }
+                    return i;
                 }
             }
             return -1;

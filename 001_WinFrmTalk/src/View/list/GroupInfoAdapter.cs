@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using WinFrmTalk.Controls.CustomControls;
 using WinFrmTalk.Dictionarys;
-using WinFrmTalk.Window.chat;
+using WinFrmTalk.Model;
 
 namespace WinFrmTalk.View.list
 {

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using WinFrmTalk.Controls;
 using WinFrmTalk.Controls.CustomControls;
-using WinFrmTalk.Controls.CustomControls.Group;
 using WinFrmTalk.Model;
 
 namespace WinFrmTalk.View.list

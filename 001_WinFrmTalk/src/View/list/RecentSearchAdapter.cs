@@ -1,8 +1,8 @@
 using RichTextBoxLinks;
+using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
-using System.Windows.Threading;
 using WinFrmTalk.Controls;
 using WinFrmTalk.Controls.CustomControls;
 using WinFrmTalk.Model;
@@ -45,6 +45,19 @@ namespace WinFrmTalk.View.list
             MessageObject item = datas[index];
 
             HistoryItem hi = new HistoryItem { Tag = item };
+            // the text column as OnMeasureHeight measures it (width - 20 - 33 - 60), the searched text marked
+            hi.SetItemData(item, width - 47, Recentlisst.SearchKey);
+            // a click on the row, its text too (the records are text messages), opens the chat at it
+            Action<Control> open = null;
+            open = crl =>
+            {
+                crl.MouseClick += (s, e) => Messenger.Default.Send(item, "show_single_message");
+                foreach (Control child in crl.Controls)
+                {
+                    open(child);
+                }
+            };
+            open(hi);
             return hi;
         }
 

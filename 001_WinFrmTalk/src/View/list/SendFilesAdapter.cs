@@ -12,8 +12,10 @@ using WinFrmTalk.Model;
 namespace WinFrmTalk.View.list
 {
     /// <summary>
-    /// Queue of direct file transfers. Only data[0] is driven; SendType 0 is send, 1 pause, 2
-    /// receive.
+    /// Queue of direct file transfers. Only data[0] is driven; SendType, as the row shows it
+    /// (FileSend): 0 offline send (handed to the host through "offline_communicate_msg"), 1 online
+    /// send (straight to the contact), 2 receive. The transfer's callbacks come on worker threads:
+    /// the rows and the queue change on the list's thread (RunOnUi).
     /// </summary>
     public class SendFilesAdapter : IBaseAdapter
     {
@@ -49,7 +51,7 @@ namespace WinFrmTalk.View.list
             fileItem.CancelClickAction = CancelClickAction;
             // Creating a send row starts the queue; FileTaskRun returns at once if a task is
             // already running.
-            if(o.SendType == 0)
+            if(o.SendType != 2)
             {
                 FileTaskRun();
             }
@@ -61,7 +63,7 @@ namespace WinFrmTalk.View.list
         }
         public override void RemoveData(int index)
         {
-            data.Clear();
+            data.RemoveAt(index);
         }
 
         public void AddData(FileSend fileSend)
@@ -143,10 +145,29 @@ namespace WinFrmTalk.View.list
                     Thread.Sleep(1000);
                     index++;
                 }
+                // No link to the contact came up: the file is withdrawn and leaves the queue.
+                var failed = data.Find(f => f.FileId.Equals(fileId.ToString()));
+                RunOnUi(() =>
+                {
+                    if (failed != null && data.IndexOf(failed) == 0)
+                    {
+                        HttpUtils.Instance.ShowTip(LanguageXmlUtils.GetValue("file_transfer_failed", "文件传输失败") + ": " + failed.FileName);
+                        ChatMessageManager.SendUdpCancel(failed.Receiver, failed.FileId);
+                        CancelFileSend(failed.FileId);
+                    }
+                });
             }
             catch (Exception ex)
             {
-                throw ex;
+                LogUtils.Log("direct file send: " + ex.Message);
+            }
+        }
+
+        private void RunOnUi(Action action)
+        {
+            if (xlvFiles != null && !xlvFiles.IsDisposed && xlvFiles.IsHandleCreated)
+            {
+                xlvFiles.BeginInvoke(action);
             }
         }
 
@@ -168,32 +189,44 @@ namespace WinFrmTalk.View.list
             var crl = xlvFiles.GetItemControl(f_index);
             InteranetEngine.Instance.SendFile(_client, remoteAddress, srcFile, data[f_index].FileId.ToString(),
                 Applicate.MyAccount.userId, data[f_index].Receiver.UserId)
-                .UpSpeed(speed =>
+                .UpSpeed(speed => RunOnUi(() =>
                 {
                     if (crl is SendFileItem s)
                     {
                         s.SendSpeed = speed;
                         Console.WriteLine("speed: " + speed);
                     }
-                })
+                }))
                 .UpProgress(obj =>
                 {
-                    if (crl is SendFileItem s && _client != null)
+                    // Ratio of bytes done to file size, e.g. 512000 of 2048000 gives 0.25.
+                    double percent = (double)(long)obj / fileSize;
+                    RunOnUi(() =>
                     {
-                        // Ratio of bytes done to file size, e.g. 512000 of 2048000 gives 0.25.
-                        s.Percent = (double)(_client.FileOffset) / fileSize;
-                    }
+                        if (crl is SendFileItem s && _client != null)
+                        {
+                            s.Percent = percent;
+                        }
+                    });
                 })
-                .Execute((state, str) =>
+                .Execute((state, str) => RunOnUi(() =>
                 {
                     str = state ? "传输完成" : "传输失败";
-                    var fm = ChatMessageManager.SendFileMessage(data[f_index].Receiver, data[f_index].FilePath, data[f_index].FilePath, data[f_index].FileSize,
-                        false, true);
-                    Messenger.Default.Send(fm, "update_normal_message");
                     Console.WriteLine(str);
                     // A null client means CancelFileSend already ran and removed the row.
                     if (_client == null)
                         return;
+                    // Only a file that arrived is kept in the chat.
+                    if (state)
+                    {
+                        var fm = ChatMessageManager.SendFileMessage(data[f_index].Receiver, data[f_index].FilePath, data[f_index].FilePath, data[f_index].FileSize,
+                            false, true);
+                        Messenger.Default.Send(fm, "update_normal_message");
+                    }
+                    else
+                    {
+                        HttpUtils.Instance.ShowTip(LanguageXmlUtils.GetValue("file_transfer_failed", "文件传输失败") + ": " + data[f_index].FileName);
+                    }
                     // The finished row is removed first so that data[0] is the next job.
                     lastFileSend = data[f_index];
                     this.xlvFiles.RemoveItem(f_index);
@@ -203,13 +236,15 @@ namespace WinFrmTalk.View.list
                         Messenger.Default.Send(true, "close_send_file_panel");
                     }
 
-                    FileTaskRun();
+                    // Cleared before FileTaskRun so its running guard does not stop the next entry.
                     this.isRunTask = false;
-                });
+                    FileTaskRun();
+                }));
         }
 
         private void ReceiveFile(int f_index, long fileSize)
         {
+            _client?.SendCloseUdp();
             _client = new SocketLibrary.Client();
             _client.OnWriteMessage = WriteLog;
 
@@ -218,30 +253,42 @@ namespace WinFrmTalk.View.list
             _client.Start();
             var crl = xlvFiles.GetItemControl(f_index);
             InteranetEngine.Instance.ReceFile(_client)
-                .UpSpeed(speed =>
+                .UpSpeed(speed => RunOnUi(() =>
                 {
                     if (crl is SendFileItem s)
                     {
                         s.SendSpeed = speed;
                         Console.WriteLine("speed: " + speed);
                     }
-                })
+                }))
                 .UpProgress(obj =>
                 {
-                    if (crl is SendFileItem s && _client != null)
+                    double percent = (double)(long)obj / fileSize;
+                    RunOnUi(() =>
                     {
-                        s.Percent = ((double)_client.FileOffset) / fileSize;
-                    }
+                        if (crl is SendFileItem s && _client != null)
+                        {
+                            s.Percent = percent;
+                        }
+                    });
                 })
-                .Execute((success, result) =>
+                .Execute((success, result) => RunOnUi(() =>
                 {
+                    // result is the received file's path; the file is kept in the chat as the contact's message.
+                    string path = result;
                     result = success ? "传输完成" : "传输失败";
-                    var fm = ChatMessageManager.SendFileMessage(data[f_index].Receiver, data[f_index].FilePath, data[f_index].FilePath, data[f_index].FileSize,
-                        false, true);
-                    Messenger.Default.Send(fm, "update_normal_message");
                     Console.WriteLine(result);
                     if (_client == null)
                         return;
+                    if (success)
+                    {
+                        var fm = ChatMessageManager.ReceiveFileMessage(data[f_index].Receiver, path, data[f_index].FileSize);
+                        Messenger.Default.Send(fm, "update_normal_message");
+                    }
+                    else
+                    {
+                        HttpUtils.Instance.ShowTip(LanguageXmlUtils.GetValue("file_transfer_failed", "文件传输失败") + ": " + data[f_index].FileName);
+                    }
                     lastFileSend = data[f_index];
                     this.xlvFiles.RemoveItem(f_index);
                     RemoveData(f_index);
@@ -262,7 +309,7 @@ namespace WinFrmTalk.View.list
                         isRunTask = false;
                         FileTaskRun();
                     }
-                });
+                }));
         }
 
         private void SendTypeClickAction(string fileId)
@@ -274,17 +321,34 @@ namespace WinFrmTalk.View.list
                 return;
             }
 
-            // Clicking toggles send and pause; on a receive row it accepts, starting the receiver
-            // and then replying "1" to the sender.
+            // Clicking toggles offline and online send (the head, already offered to the contact,
+            // is withdrawn and goes through the server); on a receive row it accepts, starting the
+            // receiver and then replying "1" to the sender.
+            var row = xlvFiles.GetItemControl(f_index) as SendFileItem;
             switch (data[f_index].SendType)
             {
                 case 0:
                     data[f_index].SendType = 1;
+                    if (row != null) row.SendType = 1;
                     break;
                 case 1:
                     data[f_index].SendType = 0;
+                    if (row != null) row.SendType = 0;
+                    if (f_index == 0)
+                    {
+                        ChatMessageManager.SendUdpCancel(data[0].Receiver, fileId);
+                        Messenger.Default.Send(data[0], "offline_communicate_msg");
+                        CancelFileSend(fileId);
+                    }
                     break;
                 case 2:
+                    // One transfer at a time: an offer waits until the files before it are done.
+                    if (f_index > 0)
+                    {
+                        if (row != null) row.SendType = 2;
+                        HttpUtils.Instance.ShowTip(LanguageXmlUtils.GetValue("wait_file_transfer", "请等待前面的文件传输完成"));
+                        break;
+                    }
                     ReceiveFile(f_index, data[f_index].FileSize);
                     ChatMessageManager.SendUdpResult(data[f_index].Receiver, "1", fileId);
                     break;
@@ -300,22 +364,28 @@ namespace WinFrmTalk.View.list
                 return;
             }
 
-            // Paused rows send no cancel to the contact and are not removed here.
-            if (fileSend.SendType == 0)
+            // The contact knows of the head (offered to it) and of its own offers; a send row still
+            // waiting just leaves the queue.
+            if (data.IndexOf(fileSend) == 0 || fileSend.SendType == 2)
             {
                 ChatMessageManager.SendUdpCancel(fileSend.Receiver, fileId);
-                CancelFileSend(fileId);
             }
-            else if (fileSend.SendType == 2)
-            {
-                ChatMessageManager.SendUdpCancel(fileSend.Receiver, fileId);
-
-                CancelFileSend(fileId);
-            }
+            CancelFileSend(fileId);
         }
 
         public void CancelFileSend(string fileId)
         {
+            var item = this.data.FindIndex(f => f.FileId.Equals(fileId));
+            // Only the head has a transfer running; a waiting row leaves it alone.
+            if (item != 0)
+            {
+                if (item > 0 && xlvFiles != null && !xlvFiles.IsDisposed)
+                {
+                    this.xlvFiles.RemoveItem(item);
+                    RemoveData(item);
+                }
+                return;
+            }
             // The polling thread is stopped before the client it uses is closed.
             if (thSendF != null && thSendF.IsAlive)
             {
@@ -328,8 +398,7 @@ namespace WinFrmTalk.View.list
                 // queue.
                 _client = null;
             }
-            var item = this.data.FindIndex(f => f.FileId.Equals(fileId));
-            if (item > -1 && xlvFiles != null && !xlvFiles.IsDisposed)
+            if (xlvFiles != null && !xlvFiles.IsDisposed)
             {
                 this.xlvFiles.RemoveItem(item);
                 RemoveData(item);
@@ -340,6 +409,7 @@ namespace WinFrmTalk.View.list
             }
             // Lets FileTaskRun start the next entry.
             isRunTask = false;
+            FileTaskRun();
         }
 
         private void FileTaskRun()
@@ -350,7 +420,11 @@ namespace WinFrmTalk.View.list
                     return;
                 switch (data[0].SendType)
                 {
-                    case 0: //send
+                    case 0: //offline: the host sends it through the server
+                        Messenger.Default.Send(data[0], "offline_communicate_msg");
+                        CancelFileSend(data[0].FileId);
+                        return;
+                    case 1: //online send
                         if (_client != null)
                         {
                             HolePunchFail = false;
@@ -367,18 +441,21 @@ namespace WinFrmTalk.View.list
                             Thread.Sleep(3000);
                             // Only acts if the same file is still at the head and no answer came;
                             // the contact is then treated as offline and the send cancelled.
-                            if (data.Count > 0 && data[0].FileId.Equals(fileId) && !onlineFile.Contains(fileId))
+                            RunOnUi(() =>
                             {
-                                Messenger.Default.Send(data[0], "offline_communicate_msg");
-                                CancelFileSend(fileId);
-                            }
+                                if (data.Count > 0 && data[0].FileId.Equals(fileId) && !onlineFile.Contains(fileId))
+                                {
+                                    // the offer kept for the contact is withdrawn
+                                    ChatMessageManager.SendUdpCancel(data[0].Receiver, fileId);
+                                    Messenger.Default.Send(data[0], "offline_communicate_msg");
+                                    CancelFileSend(fileId);
+                                }
+                            });
                         });
                         // Set after asking so a later call, e.g. from OnCreateControl, does not
                         // ask again.
                         isRunTask = true;
                         return;
-                    case 1: //pause
-                        break;
                     case 2: //receive
                         break;
                 }

@@ -1,4 +1,3 @@
-using CCWin.Win32;
 using System;
 using System.Drawing;
 using System.Windows.Forms;

@@ -30,13 +30,26 @@ namespace System.Windows.Forms
         internal void LoadAsync(string url, bool isGroup)
         {
             this.isGroup = isGroup;
-            base.LoadAsync(url);
+            LoadUrl(url);
         }
 
         internal void LoadAsync(string url, int role)
         {
             this.mRole = role;
-            base.LoadAsync(url);
+            LoadUrl(url);
+        }
+
+        // A load asked for while one is still running is ignored, as .NET's picture box does;
+        // Mono's throws instead.
+        private void LoadUrl(string url)
+        {
+            try
+            {
+                base.LoadAsync(url);
+            }
+            catch (NotSupportedException)
+            {
+            }
         }
         internal void SetRedBorder(bool broder)
         {
