@@ -61,7 +61,6 @@ namespace WinFrmTalk
             InitContacts();
             InitCompany();
             InitMeetings();
-            InitNetDisk();
             InitLeftMenu();
         }
 
@@ -69,7 +68,6 @@ namespace WinFrmTalk
         partial void InitContacts();
         partial void InitCompany();
         partial void InitMeetings();
-        partial void InitNetDisk();
         partial void InitLeftMenu();
 
         /// <summary>

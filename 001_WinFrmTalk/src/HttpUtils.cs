@@ -99,7 +99,7 @@ namespace WinFrmTalk
             }
         }
 
-        /// <summary>Shows a short tip on the current window (a message box when none is open).</summary>
+        /// <summary>Shows a short tip on the current window (logged when none is open).</summary>
         public void ShowTip(string text, bool center = false)
         {
             OnUiThread(() =>
@@ -111,7 +111,8 @@ namespace WinFrmTalk
                 }
                 else
                 {
-                    MessageBox.Show(text);
+                    // no window to show a tip on (between windows): it is only logged
+                    LogUtils.Log("tip: " + text);
                 }
             });
         }

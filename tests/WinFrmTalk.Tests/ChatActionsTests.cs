@@ -35,7 +35,7 @@ namespace WinFrmTalk.Tests
         private static readonly TimeSpan Wait = TimeSpan.FromSeconds(20);
 
         private readonly Server server;
-        private readonly int socketPort = FreePort();
+        private readonly int socketPort = TestPorts.Free();
         private readonly SynchronizationContext oldContext = SynchronizationContext.Current, oldMain = Applicate.MainContextOrNull;
         private readonly int oldWithdrawTime = Applicate.URLDATA.data.withdrawMsgTime;
         private readonly FrmMain main;
@@ -46,7 +46,7 @@ namespace WinFrmTalk.Tests
         public ChatActionsTests()
         {
             RuntimeHelpers.RunClassConstructor(typeof(DaoTests).TypeHandle);
-            server = Server.Start(FreePort(), socketPort, "winfrmtalk-local", "users.json");
+            server = Server.Start(TestPorts.Free(), socketPort, "winfrmtalk-local", "users.json");
             var ui = new WindowsFormsSynchronizationContext();
             SynchronizationContext.SetSynchronizationContext(ui);
             Applicate.SyncMainContext = ui;
@@ -88,6 +88,8 @@ namespace WinFrmTalk.Tests
         public void AMessageIsRecalledWithinTheWithdrawTimeAndItsTextCanBeEditedAgain()
         {
             Peer("20002");
+            // the first page of the chat holds the old message
+            MessageObjectDao.Instance.DeleteMessageTable("20002");
             var old = new MessageObject { messageId = NewId(), type = kWCMessageType.Text, content = "早就发了", timeSend = TimeUtils.CurrentTime() - 400, fromUserId = "20001", FromId = "20001", toUserId = "20002", ToId = "20002", isSend = 1, isRead = 1 };
             old.InsertData();
             MessageListPanel list = Open("20002");
@@ -408,15 +410,6 @@ namespace WinFrmTalk.Tests
                 Application.DoEvents();
                 Thread.Sleep(10);
             }
-        }
-
-        private static int FreePort()
-        {
-            var listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
-            listener.Stop();
-            return port;
         }
     }
 }

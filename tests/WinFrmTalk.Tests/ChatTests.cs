@@ -32,7 +32,7 @@ namespace WinFrmTalk.Tests
         private static readonly TimeSpan Wait = TimeSpan.FromSeconds(20);
 
         private readonly Server server;
-        private readonly int socketPort = FreePort();
+        private readonly int socketPort = TestPorts.Free();
         private readonly SynchronizationContext oldContext = SynchronizationContext.Current, oldMain = Applicate.MainContextOrNull;
         private readonly FrmMain main;
         private readonly ShowMsgPanel panel;
@@ -43,7 +43,7 @@ namespace WinFrmTalk.Tests
         {
             // the DAOs remember their tables for the whole run: use the data folder (and account) DaoTests made
             RuntimeHelpers.RunClassConstructor(typeof(DaoTests).TypeHandle);
-            server = Server.Start(FreePort(), socketPort, "winfrmtalk-local", "users.json");
+            server = Server.Start(TestPorts.Free(), socketPort, "winfrmtalk-local", "users.json");
             var ui = new WindowsFormsSynchronizationContext();
             SynchronizationContext.SetSynchronizationContext(ui);
             Applicate.SyncMainContext = ui;
@@ -70,6 +70,7 @@ namespace WinFrmTalk.Tests
             }
             Messenger.Default.Unregister(main);
             main.Dispose();
+            Applicate.OpenChatJid = null;
             server.Stop();
             Applicate.SyncMainContext = oldMain;
             SynchronizationContext.SetSynchronizationContext(oldContext);
@@ -309,15 +310,6 @@ namespace WinFrmTalk.Tests
                 Application.DoEvents();
                 Thread.Sleep(10);
             }
-        }
-
-        private static int FreePort()
-        {
-            var listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
-            listener.Stop();
-            return port;
         }
     }
 }

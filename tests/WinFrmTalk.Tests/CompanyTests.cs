@@ -36,7 +36,7 @@ namespace WinFrmTalk.Tests
         private static readonly TimeSpan Wait = TimeSpan.FromSeconds(20);
 
         private readonly Server server;
-        private readonly int socketPort = FreePort();
+        private readonly int socketPort = TestPorts.Free();
         private readonly SynchronizationContext oldContext = SynchronizationContext.Current, oldMain = Applicate.MainContextOrNull;
         private readonly FrmMain main;
         private readonly CompanyListLayout layout;
@@ -46,7 +46,7 @@ namespace WinFrmTalk.Tests
         public CompanyTests()
         {
             RuntimeHelpers.RunClassConstructor(typeof(DaoTests).TypeHandle);
-            server = Server.Start(FreePort(), socketPort, "winfrmtalk-local", "users.json");
+            server = Server.Start(TestPorts.Free(), socketPort, "winfrmtalk-local", "users.json");
             var ui = new WindowsFormsSynchronizationContext();
             SynchronizationContext.SetSynchronizationContext(ui);
             Applicate.SyncMainContext = ui;
@@ -497,15 +497,6 @@ namespace WinFrmTalk.Tests
                 Application.DoEvents();
                 Thread.Sleep(10);
             }
-        }
-
-        private static int FreePort()
-        {
-            var listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
-            listener.Stop();
-            return port;
         }
     }
 }

@@ -35,7 +35,7 @@ namespace WinFrmTalk.Tests
         private static readonly TimeSpan Wait = TimeSpan.FromSeconds(20);
 
         private readonly Server server;
-        private readonly int socketPort = FreePort();
+        private readonly int socketPort = TestPorts.Free();
         private readonly SynchronizationContext oldContext = SynchronizationContext.Current, oldMain = Applicate.MainContextOrNull;
         private readonly FrmMain main;
         private readonly RecentListLayout recent;
@@ -47,7 +47,7 @@ namespace WinFrmTalk.Tests
         {
             // the DAOs remember their tables for the whole run: use the data folder (and account) DaoTests made
             RuntimeHelpers.RunClassConstructor(typeof(DaoTests).TypeHandle);
-            server = Server.Start(FreePort(), socketPort, "winfrmtalk-local", "users.json");
+            server = Server.Start(TestPorts.Free(), socketPort, "winfrmtalk-local", "users.json");
             var ui = new WindowsFormsSynchronizationContext();
             SynchronizationContext.SetSynchronizationContext(ui);
             Applicate.SyncMainContext = ui;
@@ -176,9 +176,10 @@ namespace WinFrmTalk.Tests
             RoomMemberDao.Instance.InsertOrUpdate(new RoomMember { roomId = "search-r", userId = "20003", nickName = "王五", role = 3, createTime = 1 });
             recent.Search("五");
             List<RecentSearchItem> hits = null;
-            Until(() => (hits = FindAll<RecentSearchItem>(recent).ToList()).Count >= 3);
-            Assert.Contains(hits, h => h.FriendData.UserId == "20003" && h.FriendData.IsSendRecipt == 0);
-            Assert.Contains(hits, h => h.FriendData.UserId == "search-room" && h.FriendData.IsSendRecipt == (int)IMConst.GroupOfInformationType.seekGroupMember);
+            // each kind of hit (the sections come in as their searches end): a contact, a member, a record
+            Until(() => (hits = FindAll<RecentSearchItem>(recent).ToList()).Any(h => h.FriendData.UserId == "20003" && h.FriendData.IsSendRecipt == 0)
+                && hits.Any(h => h.FriendData.UserId == "search-room" && h.FriendData.IsSendRecipt == (int)IMConst.GroupOfInformationType.seekGroupMember)
+                && hits.Any(h => h.FriendData.UserId == "20002" && h.FriendData.IsSendRecipt == (int)IMConst.GroupOfInformationType.newsHistoryGorup));
 
             MouseClick(hits.Single(h => h.FriendData.UserId == "20002" && h.FriendData.IsSendRecipt == (int)IMConst.GroupOfInformationType.newsHistoryGorup));
             UserRecentList records = Application.OpenForms.OfType<UserRecentList>().Single();
@@ -385,15 +386,6 @@ namespace WinFrmTalk.Tests
                 Application.DoEvents();
                 Thread.Sleep(10);
             }
-        }
-
-        private static int FreePort()
-        {
-            var listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
-            listener.Stop();
-            return port;
         }
     }
 

@@ -269,7 +269,7 @@ namespace WinFrmTalk.Tests
         protected readonly Server server;
         protected readonly FrmMain main;
         protected readonly ShowMsgPanel panel;
-        private readonly int socketPort = FreePort();
+        private readonly int socketPort = TestPorts.Free();
         private readonly SynchronizationContext oldContext = SynchronizationContext.Current, oldMain = Applicate.MainContextOrNull;
         private readonly bool wasBackground = Thread.CurrentThread.IsBackground;
         private readonly Dictionary<string, SocketCore> peers = new Dictionary<string, SocketCore>();
@@ -280,7 +280,7 @@ namespace WinFrmTalk.Tests
         {
             // the DAOs remember their tables for the whole run: use the data folder (and account) DaoTests made
             RuntimeHelpers.RunClassConstructor(typeof(DaoTests).TypeHandle);
-            server = Server.Start(FreePort(), socketPort, "winfrmtalk-local", "users.json");
+            server = Server.Start(TestPorts.Free(), socketPort, "winfrmtalk-local", "users.json");
             // controls that marshal by Thread.IsBackground: the test's thread is the UI thread here
             Thread.CurrentThread.IsBackground = false;
             var ui = new WindowsFormsSynchronizationContext();
@@ -322,6 +322,7 @@ namespace WinFrmTalk.Tests
             }
             Messenger.Default.Unregister(main);
             main.Dispose();
+            Applicate.OpenChatJid = null;
             server.Stop();
             dirs.ForEach(d => Directory.Delete(d, true));
             Applicate.SyncMainContext = oldMain;
@@ -511,15 +512,6 @@ namespace WinFrmTalk.Tests
                 Application.DoEvents();
                 Thread.Sleep(10);
             }
-        }
-
-        private static int FreePort()
-        {
-            var listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
-            listener.Stop();
-            return port;
         }
     }
 }

@@ -32,7 +32,7 @@ namespace WinFrmTalk.Tests
         private static readonly TimeSpan Wait = TimeSpan.FromSeconds(20);
 
         private readonly Server server;
-        private readonly int socketPort = FreePort();
+        private readonly int socketPort = TestPorts.Free();
         private readonly SynchronizationContext oldContext = SynchronizationContext.Current, oldMain = Applicate.MainContextOrNull;
         private readonly bool wasBackground = Thread.CurrentThread.IsBackground;
         private readonly FrmMain main;
@@ -43,7 +43,7 @@ namespace WinFrmTalk.Tests
         {
             // the DAOs remember their tables for the whole run: use the data folder (and account) DaoTests made
             RuntimeHelpers.RunClassConstructor(typeof(DaoTests).TypeHandle);
-            server = Server.Start(FreePort(), socketPort, "winfrmtalk-local", "users.json");
+            server = Server.Start(TestPorts.Free(), socketPort, "winfrmtalk-local", "users.json");
             // the meeting windows take a background thread for the socket's and marshal to the UI
             // thread: the test's thread is the UI thread here
             Thread.CurrentThread.IsBackground = false;
@@ -558,15 +558,6 @@ namespace WinFrmTalk.Tests
                 Application.DoEvents();
                 Thread.Sleep(10);
             }
-        }
-
-        private static int FreePort()
-        {
-            var listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
-            listener.Stop();
-            return port;
         }
     }
 }

@@ -29,7 +29,7 @@ namespace WinFrmTalk.Tests
         private static readonly TimeSpan Wait = TimeSpan.FromSeconds(20);
 
         private readonly Server server;
-        private readonly int socketPort = FreePort();
+        private readonly int socketPort = TestPorts.Free();
         private readonly SynchronizationContext oldContext = SynchronizationContext.Current, oldMain = Applicate.MainContextOrNull;
         private readonly bool oldRunning = Program.IsRuning;
         private readonly string dir = Path.Combine(Path.GetTempPath(), "disk-" + Guid.NewGuid().ToString("N"));
@@ -41,7 +41,7 @@ namespace WinFrmTalk.Tests
         public NetDiskTests()
         {
             RuntimeHelpers.RunClassConstructor(typeof(DaoTests).TypeHandle);
-            server = Server.Start(FreePort(), socketPort, "winfrmtalk-local", "users.json");
+            server = Server.Start(TestPorts.Free(), socketPort, "winfrmtalk-local", "users.json");
             var ui = new WindowsFormsSynchronizationContext();
             SynchronizationContext.SetSynchronizationContext(ui);
             Applicate.SyncMainContext = ui;
@@ -174,7 +174,7 @@ namespace WinFrmTalk.Tests
             FrmDeskpan window = Open();
             PanLayoutTrans trans = Find<PanLayoutTrans>(window);
             // the first row fails at once, five more hang on a server that never answers
-            trans.PushDownloadTask(new PanDataInfo { id = "fail", fullUrl = "http://127.0.0.1:" + FreePort() + "/x.bin", name = "x.bin", size = 10 });
+            trans.PushDownloadTask(new PanDataInfo { id = "fail", fullUrl = "http://127.0.0.1:" + TestPorts.Free() + "/x.bin", name = "x.bin", size = 10 });
             for (int i = 0; i < 5; i++)
             {
                 trans.PushDownloadTask(Stalled("s" + i));
@@ -331,6 +331,7 @@ namespace WinFrmTalk.Tests
             Raise(Field<PictureBox>(layout, "btnSwitch"), "OnClick", EventArgs.Empty);
             PanDataInfo team = EnterTeamFolder(main);
             layout.HttpCreateFloder("secret", false);
+            Until(() => { lock (server.Store.Sync) { return server.Store.DiskItems.Values.Any(i => i.name == "secret"); } });
             main.RefreshCurrentData();
             Until(() => Tiles(main).Count == 1);
 
@@ -585,15 +586,6 @@ namespace WinFrmTalk.Tests
                 Application.DoEvents();
                 Thread.Sleep(10);
             }
-        }
-
-        private static int FreePort()
-        {
-            var listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
-            listener.Stop();
-            return port;
         }
     }
 }

@@ -46,8 +46,8 @@ namespace WinFrmTalk.Tests
         {
             // the DAOs remember their tables for the whole run: use the data folder (and account) DaoTests made
             RuntimeHelpers.RunClassConstructor(typeof(DaoTests).TypeHandle);
-            int socketPort = FreePort();
-            server = Server.Start(FreePort(), socketPort, "winfrmtalk-local", "users.json");
+            int socketPort = TestPorts.Free();
+            server = Server.Start(TestPorts.Free(), socketPort, "winfrmtalk-local", "users.json");
             var ui = new WindowsFormsSynchronizationContext();
             SynchronizationContext.SetSynchronizationContext(ui);
             Applicate.SyncMainContext = ui;
@@ -455,15 +455,6 @@ namespace WinFrmTalk.Tests
                 Application.DoEvents();
                 Thread.Sleep(10);
             }
-        }
-
-        private static int FreePort()
-        {
-            var listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
-            listener.Stop();
-            return port;
         }
     }
 }

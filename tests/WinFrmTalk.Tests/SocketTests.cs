@@ -37,8 +37,8 @@ namespace WinFrmTalk.Tests
         {
             // the DAOs remember their tables for the whole run: use the data folder (and account) DaoTests made
             RuntimeHelpers.RunClassConstructor(typeof(DaoTests).TypeHandle);
-            socketPort = FreePort();
-            server = Server.Start(FreePort(), socketPort, "winfrmtalk-local", "users.json");
+            socketPort = TestPorts.Free();
+            server = Server.Start(TestPorts.Free(), socketPort, "winfrmtalk-local", "users.json");
             Applicate.URLDATA.data.apiUrl = server.BaseUrl;
             Applicate.URLDATA.data.socketHost = "127.0.0.1";
             Applicate.URLDATA.data.socketPort = socketPort;
@@ -167,14 +167,29 @@ namespace WinFrmTalk.Tests
                 Thread.Sleep(50);
             }
         }
+    }
+}
 
-        private static int FreePort()
+namespace WinFrmTalk.Tests
+{
+    /// <summary>Free TCP ports for the servers the tests start, none handed out twice in a run.</summary>
+    internal static class TestPorts
+    {
+        private static readonly System.Collections.Generic.HashSet<int> Given = new System.Collections.Generic.HashSet<int>();
+
+        public static int Free()
         {
-            var listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
-            listener.Stop();
-            return port;
+            while (true)
+            {
+                var listener = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+                listener.Start();
+                int port = ((System.Net.IPEndPoint)listener.LocalEndpoint).Port;
+                listener.Stop();
+                if (Given.Add(port))
+                {
+                    return port;
+                }
+            }
         }
     }
 }

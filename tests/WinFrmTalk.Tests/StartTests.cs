@@ -21,12 +21,12 @@ namespace WinFrmTalk.Tests
     public class StartTests : IDisposable
     {
         private readonly Server server;
-        private readonly int socketPort = FreePort();
+        private readonly int socketPort = TestPorts.Free();
         private readonly SynchronizationContext oldContext = SynchronizationContext.Current, oldMain = Applicate.MainContextOrNull;
 
         public StartTests()
         {
-            server = Server.Start(FreePort(), socketPort, AppDataConst.API_KEY, "users.json");
+            server = Server.Start(TestPorts.Free(), socketPort, AppDataConst.API_KEY, "users.json");
             var ui = new WindowsFormsSynchronizationContext();
             SynchronizationContext.SetSynchronizationContext(ui);
             Applicate.SyncMainContext = ui;
@@ -119,15 +119,6 @@ namespace WinFrmTalk.Tests
         private int Call(string pathAndQuery)
         {
             return JObject.Parse(new WebClient().DownloadString(server.BaseUrl + pathAndQuery)).Value<int>("resultCode");
-        }
-
-        private static int FreePort()
-        {
-            var listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
-            listener.Stop();
-            return port;
         }
     }
 }

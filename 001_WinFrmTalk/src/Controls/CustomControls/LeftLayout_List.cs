@@ -45,6 +45,14 @@ namespace WinFrmTalk.Controls.CustomControls
             {
                 lblSignIn.Visible = false;
             }
+            LostFocus += LeftLayout_List_LostFocus;
+            VisibleChanged += (sender, e) =>
+            {
+                if (Visible)
+                {
+                    DrawSignInRed();
+                }
+            };
         }
 
         /// <summary>
@@ -246,6 +254,18 @@ namespace WinFrmTalk.Controls.CustomControls
                 {
                     return;
                 }
+                // Today's state comes from the server; the repaint then adds or removes the dot.
+                HttpUtils.Instance.Get().Url(Applicate.URLDATA.data.apiUrl + "sign/sign/query/map")
+                            .AddParams("userId", Applicate.MyAccount.userId)
+                            .NoErrorTip()
+                            .Build(false).Execute((succese, result) =>
+                            {
+                                if (succese && result.TryGetValue(TimeUtils.FromatTime(TimeUtils.CurrentTime(), "yyyy-MM-dd"), out object today))
+                                {
+                                    frmMain.IsSignIn = string.Equals(today.ToString(), "1");
+                                }
+                                Invalidate();
+                            });
             }
         }
 
