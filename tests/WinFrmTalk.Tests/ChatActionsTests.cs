@@ -20,6 +20,7 @@ using WinFrmTalk.Model.dao;
 using WinFrmTalk.socket;
 using WinFrmTalk.View;
 using Xunit;
+using static WinFrmTalk.Tests.UiTest;
 
 namespace WinFrmTalk.Tests
 {
@@ -32,7 +33,6 @@ namespace WinFrmTalk.Tests
     public class ChatActionsTests : IDisposable
     {
         private const BindingFlags Hidden = BindingFlags.NonPublic | BindingFlags.Instance;
-        private static readonly TimeSpan Wait = TimeSpan.FromSeconds(20);
 
         private readonly Server server;
         private readonly int socketPort = TestPorts.Free();
@@ -377,39 +377,5 @@ namespace WinFrmTalk.Tests
         }
 
         private static string NewId() => Guid.NewGuid().ToString("N");
-
-        private static IEnumerable<T> FindAll<T>(Control root) where T : Control
-        {
-            foreach (Control child in root.Controls)
-            {
-                if (child is T found)
-                {
-                    yield return found;
-                }
-                foreach (T inner in FindAll<T>(child))
-                {
-                    yield return inner;
-                }
-            }
-        }
-
-        private static void Until(Func<bool> condition)
-        {
-            DateTime end = DateTime.UtcNow + Wait;
-            while (!condition())
-            {
-                Assert.True(DateTime.UtcNow < end, "timed out");
-                Pump();
-            }
-        }
-
-        private static void Pump()
-        {
-            for (int i = 0; i < 5; i++)
-            {
-                Application.DoEvents();
-                Thread.Sleep(10);
-            }
-        }
     }
 }

@@ -19,6 +19,7 @@ using WinFrmTalk.Model.dao;
 using WinFrmTalk.socket;
 using WinFrmTalk.View;
 using Xunit;
+using static WinFrmTalk.Tests.UiTest;
 
 namespace WinFrmTalk.Tests
 {
@@ -29,8 +30,6 @@ namespace WinFrmTalk.Tests
     /// </summary>
     public class ChatTests : IDisposable
     {
-        private static readonly TimeSpan Wait = TimeSpan.FromSeconds(20);
-
         private readonly Server server;
         private readonly int socketPort = TestPorts.Free();
         private readonly SynchronizationContext oldContext = SynchronizationContext.Current, oldMain = Applicate.MainContextOrNull;
@@ -270,46 +269,6 @@ namespace WinFrmTalk.Tests
                 }
             });
             return found;
-        }
-
-        private static T Find<T>(Control root) where T : Control
-        {
-            return FindAll<T>(root).First();
-        }
-
-        private static IEnumerable<T> FindAll<T>(Control root) where T : Control
-        {
-            foreach (Control child in root.Controls)
-            {
-                if (child is T found)
-                {
-                    yield return found;
-                }
-                foreach (T inner in FindAll<T>(child))
-                {
-                    yield return inner;
-                }
-            }
-        }
-
-        /// <summary>Runs the message loop until condition holds (at most Wait).</summary>
-        private static void Until(Func<bool> condition)
-        {
-            DateTime end = DateTime.UtcNow + Wait;
-            while (!condition())
-            {
-                Assert.True(DateTime.UtcNow < end, "timed out");
-                Pump();
-            }
-        }
-
-        private static void Pump()
-        {
-            for (int i = 0; i < 5; i++)
-            {
-                Application.DoEvents();
-                Thread.Sleep(10);
-            }
         }
     }
 }

@@ -22,6 +22,7 @@ using WinFrmTalk.socket;
 using WinFrmTalk.View;
 using WinFrmTalk.View.list;
 using Xunit;
+using static WinFrmTalk.Tests.UiTest;
 
 namespace WinFrmTalk.Tests
 {
@@ -33,8 +34,6 @@ namespace WinFrmTalk.Tests
     /// </summary>
     public class CompanyTests : IDisposable
     {
-        private static readonly TimeSpan Wait = TimeSpan.FromSeconds(20);
-
         private readonly Server server;
         private readonly int socketPort = TestPorts.Free();
         private readonly SynchronizationContext oldContext = SynchronizationContext.Current, oldMain = Applicate.MainContextOrNull;
@@ -439,11 +438,6 @@ namespace WinFrmTalk.Tests
             return found;
         }
 
-        private static T Field<T>(object target, string name)
-        {
-            return (T)target.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).GetValue(target);
-        }
-
         private static object Call(object target, string name, params object[] args)
         {
             for (Type type = target.GetType(); type != null; type = type.BaseType)
@@ -458,45 +452,6 @@ namespace WinFrmTalk.Tests
                 }
             }
             throw new MissingMethodException(target.GetType().Name, name);
-        }
-
-        private static T Find<T>(Control root) where T : Control
-        {
-            return FindAll<T>(root).First();
-        }
-
-        private static IEnumerable<T> FindAll<T>(Control root) where T : Control
-        {
-            foreach (Control child in root.Controls)
-            {
-                if (child is T found)
-                {
-                    yield return found;
-                }
-                foreach (T inner in FindAll<T>(child))
-                {
-                    yield return inner;
-                }
-            }
-        }
-
-        private static void Until(Func<bool> condition)
-        {
-            DateTime end = DateTime.UtcNow + Wait;
-            while (!condition())
-            {
-                Assert.True(DateTime.UtcNow < end, "timed out");
-                Pump();
-            }
-        }
-
-        private static void Pump()
-        {
-            for (int i = 0; i < 5; i++)
-            {
-                Application.DoEvents();
-                Thread.Sleep(10);
-            }
         }
     }
 }

@@ -21,6 +21,7 @@ using WinFrmTalk.View;
 using WinFrmTalk.View.Common;
 using WinFrmTalk.View.list;
 using Xunit;
+using static WinFrmTalk.Tests.UiTest;
 
 namespace WinFrmTalk.Tests
 {
@@ -32,8 +33,6 @@ namespace WinFrmTalk.Tests
     /// </summary>
     public class ContactsTests : IDisposable
     {
-        private static readonly TimeSpan Wait = TimeSpan.FromSeconds(20);
-
         private readonly Server server;
         private readonly int socketPort = TestPorts.Free();
         private readonly SynchronizationContext oldContext = SynchronizationContext.Current, oldMain = Applicate.MainContextOrNull;
@@ -171,13 +170,15 @@ namespace WinFrmTalk.Tests
         [Fact]
         public void TheSearchFindsContactsRecordsAndMembersAndOpensAHit()
         {
-            new MessageObject { messageId = "search-1", type = kWCMessageType.Text, content = "五点见", timeSend = TimeUtils.CurrentTimeDouble(), fromUserId = "20002", FromId = "20002", toUserId = "20001", ToId = "20001", isSend = 1 }.InsertData();
+            // a text only this test's contact, member and record hold: the list makes only the rows it shows
+            new MessageObject { messageId = "search-1", type = kWCMessageType.Text, content = "七七点见", timeSend = TimeUtils.CurrentTimeDouble(), fromUserId = "20002", FromId = "20002", toUserId = "20001", ToId = "20001", isSend = 1 }.InsertData();
+            new Friend { UserId = "search-f", NickName = "七七", Status = (int)FriendStatus.FRIEND_STATUS_NORMAL }.InsertData();
             new Friend { UserId = "search-room", RoomId = "search-r", IsGroup = 1, NickName = "搜索群", Status = (int)FriendStatus.FRIEND_STATUS_NORMAL }.InsertData();
-            RoomMemberDao.Instance.InsertOrUpdate(new RoomMember { roomId = "search-r", userId = "20003", nickName = "王五", role = 3, createTime = 1 });
-            recent.Search("五");
+            RoomMemberDao.Instance.InsertOrUpdate(new RoomMember { roomId = "search-r", userId = "search-m", nickName = "七七", role = 3, createTime = 1 });
+            recent.Search("七七");
             List<RecentSearchItem> hits = null;
-            // each kind of hit (the sections come in as their searches end): a contact, a member, a record
-            Until(() => (hits = FindAll<RecentSearchItem>(recent).ToList()).Any(h => h.FriendData.UserId == "20003" && h.FriendData.IsSendRecipt == 0)
+            // each kind of hit: a contact, a member, a record
+            Until(() => (hits = FindAll<RecentSearchItem>(recent).ToList()).Any(h => h.FriendData.UserId == "search-f" && h.FriendData.IsSendRecipt == 0)
                 && hits.Any(h => h.FriendData.UserId == "search-room" && h.FriendData.IsSendRecipt == (int)IMConst.GroupOfInformationType.seekGroupMember)
                 && hits.Any(h => h.FriendData.UserId == "20002" && h.FriendData.IsSendRecipt == (int)IMConst.GroupOfInformationType.newsHistoryGorup));
 
@@ -185,11 +186,11 @@ namespace WinFrmTalk.Tests
             UserRecentList records = Application.OpenForms.OfType<UserRecentList>().Single();
             Until(() => FindAll<HistoryItem>(records).Any(r => r.messageObject.messageId == "search-1"));
 
-            MouseClick(hits.Single(h => h.FriendData.UserId == "20003" && h.FriendData.IsSendRecipt == 0));
-            Until(() => Find<ShowMsgPanel>(main).ChooseTarget?.UserId == "20003");
+            MouseClick(hits.Single(h => h.FriendData.UserId == "search-f" && h.FriendData.IsSendRecipt == 0));
+            Until(() => Find<ShowMsgPanel>(main).ChooseTarget?.UserId == "search-f");
             Assert.Equal("", recent.SearchKey);
             // the text searched heads the history
-            Assert.Equal("五", SearchRecentDao.Instance.GetSearchRecent("recent").First().Content);
+            Assert.Equal("七七", SearchRecentDao.Instance.GetSearchRecent("recent").First().Content);
         }
 
         [Fact]
@@ -318,17 +319,6 @@ namespace WinFrmTalk.Tests
             });
         }
 
-        /// <summary>Runs act while a timer confirms the prompt it opens (FrmBase.ShowPromptBox).</summary>
-        private static void Confirming(Action act)
-        {
-            using (var timer = new System.Windows.Forms.Timer { Interval = 50 })
-            {
-                timer.Tick += (s, e) => Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Modal)?.AcceptButton?.PerformClick();
-                timer.Start();
-                act();
-            }
-        }
-
         private static void Click(Control control)
         {
             Invoke(control, "OnClick", EventArgs.Empty);
@@ -344,48 +334,6 @@ namespace WinFrmTalk.Tests
         internal static void Invoke(Control control, string method, EventArgs e)
         {
             control.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public, null, new[] { e.GetType() }, null).Invoke(control, new object[] { e });
-        }
-
-        internal static T Find<T>(Control root) where T : class
-        {
-            return FindAll<T>(root).First();
-        }
-
-        internal static IEnumerable<T> FindAll<T>(Control root) where T : class
-        {
-            foreach (Control child in root.Controls)
-            {
-                if (child is T found)
-                {
-                    yield return found;
-                }
-                foreach (T inner in FindAll<T>(child))
-                {
-                    yield return inner;
-                }
-            }
-        }
-
-        /// <summary>Runs the message loop until value gives a result (at most Wait).</summary>
-        private static T Until<T>(Func<T> value)
-        {
-            DateTime end = DateTime.UtcNow + Wait;
-            T result;
-            while ((result = value()) == null || result is bool b && !b)
-            {
-                Assert.True(DateTime.UtcNow < end, "timed out");
-                Pump();
-            }
-            return result;
-        }
-
-        private static void Pump()
-        {
-            for (int i = 0; i < 5; i++)
-            {
-                Application.DoEvents();
-                Thread.Sleep(10);
-            }
         }
     }
 
@@ -405,7 +353,7 @@ namespace WinFrmTalk.Tests
             using (var picker = new FrmRecentLabelSelect())
             {
                 picker.ShowFriend("77,");
-                var chips = ContactsTests.FindAll<ButtonLabel>(picker).ToDictionary(b => b.data.groupId);
+                var chips = FindAll<ButtonLabel>(picker).ToDictionary(b => b.data.groupId);
                 Assert.True(chips["77"].data.Select);
                 Assert.False(chips["7"].data.Select);
                 Assert.Equal(1, picker.CurrtCount);

@@ -19,6 +19,7 @@ using WinFrmTalk.Model.dao;
 using WinFrmTalk.socket;
 using WinFrmTalk.View;
 using Xunit;
+using static WinFrmTalk.Tests.UiTest;
 
 namespace WinFrmTalk.Tests
 {
@@ -29,8 +30,6 @@ namespace WinFrmTalk.Tests
     /// </summary>
     public class GroupsTests : IDisposable
     {
-        private static readonly TimeSpan Wait = TimeSpan.FromSeconds(20);
-
         private readonly Server server;
         private readonly int socketPort = TestPorts.Free();
         private readonly SynchronizationContext oldContext = SynchronizationContext.Current, oldMain = Applicate.MainContextOrNull;
@@ -425,17 +424,6 @@ namespace WinFrmTalk.Tests
             });
         }
 
-        /// <summary>Runs act while a timer confirms the prompt it opens (FrmBase.ShowPromptBox).</summary>
-        private static void Confirming(Action act)
-        {
-            using (var timer = new System.Windows.Forms.Timer { Interval = 50 })
-            {
-                timer.Tick += (s, e) => Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Modal)?.AcceptButton?.PerformClick();
-                timer.Start();
-                act();
-            }
-        }
-
         /// <summary>A click as the user's, on any control.</summary>
         private static void Click(Control control)
         {
@@ -446,48 +434,6 @@ namespace WinFrmTalk.Tests
         private static void Invoke(Control control, string method, EventArgs e)
         {
             typeof(Control).GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(control, new object[] { e });
-        }
-
-        private static T Find<T>(Control root) where T : class
-        {
-            return FindAll<T>(root).First();
-        }
-
-        private static IEnumerable<T> FindAll<T>(Control root) where T : class
-        {
-            foreach (Control child in root.Controls)
-            {
-                if (child is T found)
-                {
-                    yield return found;
-                }
-                foreach (T inner in FindAll<T>(child))
-                {
-                    yield return inner;
-                }
-            }
-        }
-
-        /// <summary>Runs the message loop until value gives a result (at most Wait).</summary>
-        private static T Until<T>(Func<T> value)
-        {
-            DateTime end = DateTime.UtcNow + Wait;
-            T result;
-            while ((result = value()) == null || result is bool b && !b)
-            {
-                Assert.True(DateTime.UtcNow < end, "timed out");
-                Pump();
-            }
-            return result;
-        }
-
-        private static void Pump()
-        {
-            for (int i = 0; i < 5; i++)
-            {
-                Application.DoEvents();
-                Thread.Sleep(10);
-            }
         }
     }
 }

@@ -15,6 +15,7 @@ using WinFrmTalk.Deskpan;
 using WinFrmTalk.Meeting;
 using WinFrmTalk.View;
 using Xunit;
+using static WinFrmTalk.Tests.UiTest;
 using Label = System.Windows.Forms.Label;
 
 namespace WinFrmTalk.Tests

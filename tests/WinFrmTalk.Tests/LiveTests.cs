@@ -14,6 +14,7 @@ using WinFrmTalk.Live;
 using WinFrmTalk.Model;
 using WinFrmTalk.View;
 using Xunit;
+using static WinFrmTalk.Tests.UiTest;
 
 namespace WinFrmTalk.Tests
 {

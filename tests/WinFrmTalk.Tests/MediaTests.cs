@@ -25,6 +25,7 @@ using WinFrmTalk.Model.dao;
 using WinFrmTalk.socket;
 using WinFrmTalk.View;
 using Xunit;
+using static WinFrmTalk.Tests.UiTest;
 
 namespace WinFrmTalk.Tests
 {
@@ -264,7 +265,6 @@ namespace WinFrmTalk.Tests
     public abstract class MainWindowTests : IDisposable
     {
         protected static readonly MouseEventArgs Left = new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0);
-        private static readonly TimeSpan Wait = TimeSpan.FromSeconds(25);
 
         protected readonly Server server;
         protected readonly FrmMain main;
@@ -415,103 +415,9 @@ namespace WinFrmTalk.Tests
             }
         }
 
-        protected static T Window<T>() where T : Form
-        {
-            return Application.OpenForms.OfType<T>().FirstOrDefault(f => !f.IsDisposed && f.Visible);
-        }
-
-        /// <summary>Runs action, answering OK to the confirm prompt it opens.</summary>
-        protected static void Answer(Action action)
-        {
-            var timer = new System.Windows.Forms.Timer { Interval = 50 };
-            timer.Tick += (s, e) =>
-            {
-                Form prompt = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && f.Modal && f.Text == "提示");
-                if (prompt != null)
-                {
-                    timer.Stop();
-                    prompt.DialogResult = DialogResult.OK;
-                }
-            };
-            timer.Start();
-            try
-            {
-                action();
-            }
-            finally
-            {
-                timer.Dispose();
-            }
-        }
-
         protected static void Raise(Control control, string method, EventArgs e)
         {
             typeof(Control).GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic, null, new[] { method == "OnClick" ? typeof(EventArgs) : e.GetType() }, null).Invoke(control, new object[] { e });
-        }
-
-        protected static void Call(object target, string method, params object[] args)
-        {
-            target.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(target, args);
-        }
-
-        protected static T Field<T>(object target, string name)
-        {
-            for (Type type = target.GetType(); type != null; type = type.BaseType)
-            {
-                FieldInfo field = type.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
-                if (field != null)
-                {
-                    return (T)field.GetValue(target);
-                }
-            }
-            throw new MissingFieldException(target.GetType().Name, name);
-        }
-
-        protected static T Find<T>(Control root) where T : Control
-        {
-            return FindAll<T>(root).First();
-        }
-
-        protected static IEnumerable<T> FindAll<T>(Control root) where T : Control
-        {
-            foreach (Control child in root.Controls)
-            {
-                if (child is T found)
-                {
-                    yield return found;
-                }
-                foreach (T inner in FindAll<T>(child))
-                {
-                    yield return inner;
-                }
-            }
-        }
-
-        /// <summary>Runs the message loop until get returns something (at most Wait).</summary>
-        protected static T Until<T>(Func<T> get) where T : class
-        {
-            T found = null;
-            Until(() => (found = get()) != null);
-            return found;
-        }
-
-        protected static void Until(Func<bool> condition)
-        {
-            DateTime end = DateTime.UtcNow + Wait;
-            while (!condition())
-            {
-                Assert.True(DateTime.UtcNow < end, "timed out");
-                Pump();
-            }
-        }
-
-        protected static void Pump()
-        {
-            for (int i = 0; i < 5; i++)
-            {
-                Application.DoEvents();
-                Thread.Sleep(10);
-            }
         }
     }
 }

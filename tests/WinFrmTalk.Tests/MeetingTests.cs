@@ -18,6 +18,7 @@ using WinFrmTalk.Model;
 using WinFrmTalk.Model.dao;
 using WinFrmTalk.socket;
 using Xunit;
+using static WinFrmTalk.Tests.UiTest;
 using Label = System.Windows.Forms.Label;
 
 namespace WinFrmTalk.Tests
@@ -29,8 +30,6 @@ namespace WinFrmTalk.Tests
     /// </summary>
     public class MeetingTests : IDisposable
     {
-        private static readonly TimeSpan Wait = TimeSpan.FromSeconds(20);
-
         private readonly Server server;
         private readonly int socketPort = TestPorts.Free();
         private readonly SynchronizationContext oldContext = SynchronizationContext.Current, oldMain = Applicate.MainContextOrNull;
@@ -472,92 +471,6 @@ namespace WinFrmTalk.Tests
         private static T Window<T>() where T : Form
         {
             return Application.OpenForms.OfType<T>().FirstOrDefault(f => !f.IsDisposed);
-        }
-
-        /// <summary>Runs action, answering OK to the confirm prompt it opens.</summary>
-        private static void Answer(Action action)
-        {
-            var timer = new System.Windows.Forms.Timer { Interval = 50 };
-            timer.Tick += (s, e) =>
-            {
-                Form prompt = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && f.Modal && f.Text == "提示");
-                if (prompt != null)
-                {
-                    timer.Stop();
-                    prompt.DialogResult = DialogResult.OK;
-                }
-            };
-            timer.Start();
-            try
-            {
-                action();
-            }
-            finally
-            {
-                timer.Dispose();
-            }
-        }
-
-        private static void Raise(Control control, string method, EventArgs e)
-        {
-            control.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public, null, new[] { e.GetType() }, null).Invoke(control, new object[] { e });
-        }
-
-        private static void Call(object target, string method, params object[] args)
-        {
-            target.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(target, args);
-        }
-
-        private static T Field<T>(object target, string name)
-        {
-            return (T)target.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(target);
-        }
-
-        private static T Find<T>(Control root) where T : Control
-        {
-            return FindAll<T>(root).First();
-        }
-
-        private static IEnumerable<T> FindAll<T>(Control root) where T : Control
-        {
-            foreach (Control child in root.Controls)
-            {
-                if (child is T found)
-                {
-                    yield return found;
-                }
-                foreach (T inner in FindAll<T>(child))
-                {
-                    yield return inner;
-                }
-            }
-        }
-
-        /// <summary>Runs the message loop until get returns something (at most Wait).</summary>
-        private static T Until<T>(Func<T> get) where T : class
-        {
-            T found = null;
-            Until(() => (found = get()) != null);
-            return found;
-        }
-
-        private static void Until(Func<bool> condition)
-        {
-            DateTime end = DateTime.UtcNow + Wait;
-            while (!condition())
-            {
-                Assert.True(DateTime.UtcNow < end, "timed out");
-                Pump();
-            }
-        }
-
-        private static void Pump()
-        {
-            for (int i = 0; i < 5; i++)
-            {
-                Application.DoEvents();
-                Thread.Sleep(10);
-            }
         }
     }
 }

@@ -14,6 +14,7 @@ using WinFrmTalk.View.list;
 using WinFrmTalk.WeGame;
 using WinFrmTalk.WeGame.model;
 using Xunit;
+using static WinFrmTalk.Tests.UiTest;
 using Label = System.Windows.Forms.Label;
 
 namespace WinFrmTalk.Tests

@@ -11,6 +11,7 @@ using WinFrmTalk.Model.dao;
 using WinFrmTalk.View;
 using WinFrmTalk.View.list;
 using Xunit;
+using static WinFrmTalk.Tests.UiTest;
 using Label = System.Windows.Forms.Label;
 
 namespace WinFrmTalk.Tests

@@ -23,6 +23,7 @@ using WinFrmTalk.Model;
 using WinFrmTalk.Model.dao;
 using WinFrmTalk.View;
 using Xunit;
+using static WinFrmTalk.Tests.UiTest;
 using Label = System.Windows.Forms.Label;
 
 namespace WinFrmTalk.Tests
@@ -34,8 +35,6 @@ namespace WinFrmTalk.Tests
     /// </summary>
     public class SettingsTests : IDisposable
     {
-        private static readonly TimeSpan Wait = TimeSpan.FromSeconds(20);
-
         private readonly Server server;
         private readonly SynchronizationContext oldContext = SynchronizationContext.Current, oldMain = Applicate.MainContextOrNull;
         private readonly FrmMain main;
@@ -395,66 +394,9 @@ namespace WinFrmTalk.Tests
             }
         }
 
-        private static void Raise(Control control, string method, EventArgs e)
-        {
-            control.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public, null, new[] { e.GetType() }, null).Invoke(control, new object[] { e });
-        }
-
-        private static object Field(object target, string name)
-        {
-            for (Type type = target.GetType(); type != null; type = type.BaseType)
-            {
-                FieldInfo field = type.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
-                if (field != null)
-                {
-                    return field.GetValue(target);
-                }
-            }
-            throw new MissingFieldException(name);
-        }
-
         private static T Named<T>(Control root, string name) where T : Control
         {
             return (T)root.Controls.Find(name, true).Single();
-        }
-
-        private static T Find<T>(Control root) where T : Control
-        {
-            return FindAll<T>(root).First();
-        }
-
-        private static IEnumerable<T> FindAll<T>(Control root) where T : Control
-        {
-            foreach (Control child in root.Controls)
-            {
-                if (child is T found)
-                {
-                    yield return found;
-                }
-                foreach (T inner in FindAll<T>(child))
-                {
-                    yield return inner;
-                }
-            }
-        }
-
-        private static void Until(Func<bool> condition)
-        {
-            DateTime end = DateTime.UtcNow + Wait;
-            while (!condition())
-            {
-                Assert.True(DateTime.UtcNow < end, "timed out");
-                Pump();
-            }
-        }
-
-        private static void Pump()
-        {
-            for (int i = 0; i < 5; i++)
-            {
-                Application.DoEvents();
-                Thread.Sleep(10);
-            }
         }
     }
 }

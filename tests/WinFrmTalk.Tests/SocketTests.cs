@@ -50,6 +50,8 @@ namespace WinFrmTalk.Tests
             new Friend { UserId = "20003", NickName = "王五", Status = (int)FriendStatus.FRIEND_STATUS_NORMAL }.InsertData();
             Messenger.Default.Register<MessageObject>(this, "update_normal_message", m => announced.Add(m));
             Messenger.Default.Register<MessageObject>(this, "msg_receipt", m => receipts.Add(m));
+            // no chat is open: each message counts unread
+            Applicate.OpenChatJid = null;
             ChatMessageManager.Start();
             Until(ChatMessageManager.IsAuthenticated);
         }

@@ -11,6 +11,7 @@ using WinFrmTalk.Customer.Vote;
 using WinFrmTalk.Model;
 using WinFrmTalk.View;
 using Xunit;
+using static WinFrmTalk.Tests.UiTest;
 using Label = System.Windows.Forms.Label;
 
 namespace WinFrmTalk.Tests
