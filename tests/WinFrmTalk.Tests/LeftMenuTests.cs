@@ -133,17 +133,29 @@ namespace WinFrmTalk.Tests
     }
 
     /// <summary>
-    /// Signing out from the menu of the program itself, run as its own process against the server
-    /// replacement on the addresses of its config, and driven by clicks (needs Xvfb and xdotool).
+    /// Signing out from the menu of the program itself, run as its own process on a display of its
+    /// own against the server replacement on the addresses of its config, and driven by clicks
+    /// (needs Xvfb and xdotool).
     /// </summary>
     public class SignOutTests : IDisposable
     {
         private readonly string exe = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "WinFrmTalk.exe");
         private readonly string home = Path.Combine(Path.GetTempPath(), "signout-" + Guid.NewGuid().ToString("N"));
         private readonly Server server;
+        // a display of its own, so that no window of the other tests is clicked
+        private readonly Process xvfb;
+        private static string display;
 
         public SignOutTests()
         {
+            int n = 150;
+            while (File.Exists("/tmp/.X" + n + "-lock"))
+            {
+                n++;
+            }
+            display = ":" + n;
+            xvfb = Process.Start(new ProcessStartInfo("Xvfb", display + " -screen 0 1280x1024x24 -nolisten tcp") { UseShellExecute = false });
+            Until(() => File.Exists("/tmp/.X11-unix/X" + n));
             Dictionary<string, string> config = XDocument.Load(exe + ".config").Descendants("add")
                 .ToDictionary(a => (string)a.Attribute("key"), a => (string)a.Attribute("value"));
             server = Server.Start(new Uri(config["apiUrl"]).Port, int.Parse(config["socketPort"]), "winfrmtalk-local", "users.json");
@@ -154,6 +166,9 @@ namespace WinFrmTalk.Tests
             Process.Start("pkill", "-f " + exe).WaitForExit();
             Thread.Sleep(500);
             server.Stop();
+            // asked to end (not killed), it takes its lock file with it
+            Process.Start("kill", xvfb.Id.ToString()).WaitForExit();
+            xvfb.WaitForExit();
             Directory.Delete(home, true);
         }
 
@@ -162,6 +177,7 @@ namespace WinFrmTalk.Tests
         {
             var start = new ProcessStartInfo("mono", "\"" + exe + "\"") { UseShellExecute = false };
             start.EnvironmentVariables["HOME"] = home;
+            start.EnvironmentVariables["DISPLAY"] = display;
             Process program = Process.Start(start);
             Scan("20001", "");
             Until(() => server.Socket.IsOnline("20001"));
@@ -210,6 +226,7 @@ namespace WinFrmTalk.Tests
         private static string XDoTool(string args)
         {
             var run = new ProcessStartInfo("xdotool", args) { UseShellExecute = false, RedirectStandardOutput = true };
+            run.EnvironmentVariables["DISPLAY"] = display;
             using (Process p = Process.Start(run))
             {
                 string output = p.StandardOutput.ReadToEnd().Trim();
