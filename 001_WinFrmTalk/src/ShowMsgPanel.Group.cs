@@ -20,21 +20,8 @@ namespace WinFrmTalk
 
         private void InitGroupChat()
         {
-            lblGroupSet.Text = "···";
-            lblGroupSet.Dock = DockStyle.Right;
-            lblGroupSet.Width = 56;
-            lblGroupSet.TextAlign = ContentAlignment.MiddleCenter;
             lblGroupSet.Font = new Font(Applicate.myFont.FontFamily, 18f, GraphicsUnit.Pixel);
-            lblGroupSet.Cursor = Cursors.Hand;
-            lblGroupSet.Visible = false;
-            lblGroupSet.MouseClick += (s, e) =>
-            {
-                if (e.Button == MouseButtons.Left)
-                {
-                    OpenGroupSettings();
-                }
-            };
-            pnlHead.Controls.Add(lblGroupSet);
+            AddHeadButton(lblGroupSet, "···", () => OpenGroupSettings());
             Messenger.Default.Register<MessageObject>(this, "update_normal_message", msg => RunOnUi(() =>
             {
                 if (msg.type == kWCMessageType.RoomNotice && IsOpenChat(msg))

@@ -17,21 +17,8 @@ namespace WinFrmTalk
 
         private void InitRedPackets()
         {
-            lblRedPackets.Text = LanguageXmlUtils.GetValue("red_packet", "红包");
-            lblRedPackets.Dock = DockStyle.Right;
-            lblRedPackets.Width = 56;
-            lblRedPackets.TextAlign = ContentAlignment.MiddleCenter;
             lblRedPackets.ForeColor = Color.FromArgb(217, 42, 47);
-            lblRedPackets.Cursor = Cursors.Hand;
-            lblRedPackets.Visible = false;
-            lblRedPackets.MouseClick += (s, e) =>
-            {
-                if (e.Button == MouseButtons.Left)
-                {
-                    OpenRedpacketList();
-                }
-            };
-            pnlHead.Controls.Add(lblRedPackets);
+            AddHeadButton(lblRedPackets, LanguageXmlUtils.GetValue("red_packet", "红包"), () => OpenRedpacketList());
             Messenger.Default.Register<MessageObject>(this, "update_normal_message", msg => RunOnUi(() =>
             {
                 if (msg.type == kWCMessageType.Text && msg.isMySend2 && IsOpenChat(msg) && messageList.ContainsPacketComm(msg.content))

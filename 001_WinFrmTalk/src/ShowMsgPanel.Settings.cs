@@ -21,21 +21,8 @@ namespace WinFrmTalk
 
         private void InitChatSettings()
         {
-            lblChatSet.Text = "···";
-            lblChatSet.Dock = DockStyle.Right;
-            lblChatSet.Width = 56;
-            lblChatSet.TextAlign = ContentAlignment.MiddleCenter;
             lblChatSet.Font = new Font(Applicate.myFont.FontFamily, 18f, GraphicsUnit.Pixel);
-            lblChatSet.Cursor = Cursors.Hand;
-            lblChatSet.Visible = false;
-            lblChatSet.MouseClick += (s, e) =>
-            {
-                if (e.Button == MouseButtons.Left)
-                {
-                    OpenChatSettings();
-                }
-            };
-            pnlHead.Controls.Add(lblChatSet);
+            AddHeadButton(lblChatSet, "···", () => OpenChatSettings());
             Messenger.Default.Register<string>(this, "refresh_chat_bg", id => RunOnUi(() =>
             {
                 if (ChooseTarget?.UserId == id)

@@ -657,6 +657,28 @@ namespace WinFrmTalk
             }
         }
 
+        /// <summary>
+        /// A text button at the right of the title bar (the areas' "···" and "红包"), hidden until a
+        /// chat shows it; a left click runs open.
+        /// </summary>
+        private void AddHeadButton(Label button, string text, Action open)
+        {
+            button.Text = text;
+            button.Dock = DockStyle.Right;
+            button.Width = 56;
+            button.TextAlign = ContentAlignment.MiddleCenter;
+            button.Cursor = Cursors.Hand;
+            button.Visible = false;
+            button.MouseClick += (s, e) =>
+            {
+                if (e.Button == MouseButtons.Left)
+                {
+                    open();
+                }
+            };
+            pnlHead.Controls.Add(button);
+        }
+
         private void RunOnUi(Action action)
         {
             if (IsDisposed)

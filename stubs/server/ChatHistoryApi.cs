@@ -30,7 +30,7 @@ namespace ImServer
             {
                 r.Store.Conversations.TryGetValue(Store.ConversationKey(r.UserId, peer, isGroup), out Conversation conversation);
                 var found = conversation?.Messages.Where(m => m.timeSend < before && !r.Store.IsDeleted(r.UserId, m.messageHead?.messageId)).OrderByDescending(m => m.timeSend).ThenByDescending(m => m.seqNo).Take(size).ToList();
-                return new { userId = peer, resultList = (found ?? new System.Collections.Generic.List<ChatMessage>()).Select(ToSeqMessage).ToList() };
+                return new { userId = peer, resultList = (found ?? new System.Collections.Generic.List<ChatMessage>()).Select(MessageApi.ToSeqMessage).ToList() };
             }
         }
 
@@ -56,33 +56,6 @@ namespace ImServer
                     createTime = room.createTime
                 }).Where(m => m.createTime >= joinTime).Take(size).ToList();
             }
-        }
-
-        // as MessageApi answers a pull: times in seconds, the file's length as timeLen.
-        private static object ToSeqMessage(ChatMessage m)
-        {
-            return new
-            {
-                messageId = m.messageHead?.messageId,
-                type = m.type,
-                timeSend = m.timeSend / 1000.0,
-                fromUserId = m.fromUserId,
-                fromUserName = m.fromUserName,
-                toUserId = m.toUserId,
-                toUserName = m.toUserName,
-                content = m.content,
-                objectId = m.objectId,
-                fileName = m.fileName,
-                fileSize = m.fileSize,
-                timeLen = (int)m.fileTime,
-                location_x = m.location_x,
-                location_y = m.location_y,
-                isEncrypt = m.isEncrypt ? Math.Max(1, m.encryptType) : 0,
-                isReadDel = m.isReadDel ? 1 : 0,
-                deleteTime = m.deleteTime,
-                signature = m.signature,
-                seqNo = m.seqNo
-            };
         }
     }
 }

@@ -27,7 +27,7 @@ namespace ImServer
 
         // SeqMessage: times in seconds (the socket's timeSend is in ms), the file's length as timeLen,
         // isEncrypt as the encryption mode (0 none).
-        private static object ToSeqMessage(ChatMessage m)
+        internal static object ToSeqMessage(ChatMessage m)
         {
             return new
             {
