@@ -13,6 +13,8 @@ namespace ImServer
     public class ChatSocket
     {
         public const byte Auth = 1, AuthResp = 2, Ping = 3, Chat = 10, Receipt = 11, ClientReceipt = 12, JoinGroup = 20, ExitGroup = 21, Error = 30;
+        /// <summary>A chat message's type for a file.</summary>
+        private const int FileType = 7;
 
         private static readonly PBMessageSerializer Serializer = new PBMessageSerializer();
 
@@ -231,6 +233,10 @@ namespace ImServer
             }
             string id = message.messageHead.messageId;
             string relayed = Deliver(message, to, isGroup, c.UserId);
+            if (isGroup && message.type == FileType)
+            {
+                NetDiskApi.OnGroupFile(server, message, to);
+            }
             c.Send(Receipt, new MessageReceiptStatusProBuf
             {
                 messageHead = new MessageHead { from = "server", to = c.Jid, messageId = id, chatType = message.messageHead.chatType },

@@ -313,17 +313,22 @@ namespace ImServer
             return null;
         }
 
-        /// <summary>
-        /// A message from the server into the room, to every member: sent as from the
-        /// caller, toUserName the room's name, fileName the room's id (or the given one).
-        /// </summary>
         private static void Signal(Request r, Room room, int type, string content, string objectId = null, long value = 0, string fileName = null)
+        {
+            Signal(r.Server, r.UserId, room, type, content, objectId, value, fileName);
+        }
+
+        /// <summary>
+        /// A message from the server into the room, to every member: sent as from
+        /// userId, toUserName the room's name, fileName the room's id (or the given one).
+        /// </summary>
+        internal static void Signal(Server server, string userId, Room room, int type, string content, string objectId = null, long value = 0, string fileName = null)
         {
             var message = new ChatMessage
             {
-                messageHead = new MessageHead { from = r.UserId + "/server", to = room.jid, messageId = Store.NewId(), chatType = 3 },
-                fromUserId = r.UserId,
-                fromUserName = r.Store.NameOf(r.UserId),
+                messageHead = new MessageHead { from = userId + "/server", to = room.jid, messageId = Store.NewId(), chatType = 3 },
+                fromUserId = userId,
+                fromUserName = server.Store.NameOf(userId),
                 toUserId = room.jid,
                 toUserName = room.name,
                 timeSend = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds(),
@@ -333,7 +338,7 @@ namespace ImServer
                 fileName = fileName ?? room.id,
                 fileSize = value
             };
-            Server.Log("GROUP " + room.jid + " type " + type + ": " + r.Server.Socket.Deliver(message, room.jid, true, null));
+            Server.Log("GROUP " + room.jid + " type " + type + ": " + server.Socket.Deliver(message, room.jid, true, null));
         }
 
         private static JObject RoomJson(Request r, Room room, JObject member)

@@ -1,14 +1,17 @@
-// Replacement of the chat service's server: the net disk's paths (sysApp/cloudDisk/...: capacity, listing, folders, search, rename, delete to the recycle bin, the bin, uploads through upload/cloudDisk and their confirmation, permissions, and the chat's copies of its files: forward and recall), on the disks of Store.NetDisk.
+// Replacement of the chat service's server: the net disk's paths (sysApp/cloudDisk/...: capacity, listing, folders, search, rename, delete to the recycle bin, the bin, uploads through upload/cloudDisk and their confirmation, permissions, and the chat's copies of its files: forward and recall; a file put into a group's files, by a forward or by a file message sent into the room, is announced to the room with a RoomFileUpload message), on the disks of Store.NetDisk.
 using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using PBMessage;
 
 namespace ImServer
 {
     public static class NetDiskApi
     {
         private const string Base = "sysApp/cloudDisk/";
+        /// <summary>The message type that tells a room of a file put into its files.</summary>
+        private const int RoomFileUpload = 62;
 
         public static void Register(Server server)
         {
@@ -381,22 +384,53 @@ namespace ImServer
                 bool own = string.IsNullOrEmpty(to) || to == r.UserId;
                 Disk disk = own ? r.Store.DiskOf(r.UserId, (int)ParseLong(r["isTeam"]), "")
                     : r.Store.DiskOf(r.UserId, (int)ParseLong(r["affiliateType"]), to);
-                string url = r.Need("fileUrl");
-                string local = url.StartsWith(r.Server.BaseUrl, StringComparison.Ordinal) ? r.Store.FindFile(Uri.UnescapeDataString(url.Substring(r.Server.BaseUrl.Length))) : null;
-                long size = local == null ? 0 : new FileInfo(local).Length;
-                Fits(disk, size);
-                string name = r["fileName"];
-                return r.Store.AddDiskItem(disk, new DiskItem
-                {
-                    category = DiskItem.File,
-                    name = string.IsNullOrEmpty(name) ? Path.GetFileName(new Uri(url).LocalPath) : name,
-                    size = size,
-                    fullUrl = url,
-                    MessageId = r["messageId"],
-                    creatorId = r.UserId,
-                    creatorName = r.Store.FindUser(r.UserId)?.nickname
-                });
+                return AddChatFile(r.Server, r.UserId, disk, r.Need("fileUrl"), r["fileName"], r["messageId"]);
             }
+        }
+
+        /// <summary>A file message sent into a room puts its file into the group's files, as the chat's file button treats it.</summary>
+        public static void OnGroupFile(Server server, ChatMessage message, string jid)
+        {
+            lock (server.Store.Sync)
+            {
+                Room room = server.Store.FindRoom(jid);
+                if (room?.FindMember(message.fromUserId) != null)
+                {
+                    Disk disk = server.Store.DiskOf(message.fromUserId, 11, room.id);
+                    AddChatFile(server, message.fromUserId, disk, message.content, Path.GetFileName((message.fileName ?? "").Replace('\\', '/')), message.messageHead.messageId);
+                }
+            }
+        }
+
+        // A chat file (url) into disk's root, with the chat message it came with. A group's files
+        // keep one entry a message (its file message and that message's forward both bring it)
+        // and announce a new one to the room: RoomFileUpload, its content the entry's id.
+        private static DiskItem AddChatFile(Server server, string user, Disk disk, string url, string name, string messageId)
+        {
+            DiskItem known = disk.Type == 11 && !string.IsNullOrEmpty(messageId) ? disk.Items.Values.FirstOrDefault(i => i.MessageId == messageId) : null;
+            if (known != null)
+            {
+                return known;
+            }
+            string local = url.StartsWith(server.BaseUrl, StringComparison.Ordinal) ? server.Store.FindFile(Uri.UnescapeDataString(url.Substring(server.BaseUrl.Length))) : null;
+            long size = local == null ? 0 : new FileInfo(local).Length;
+            Fits(disk, size);
+            DiskItem item = server.Store.AddDiskItem(disk, new DiskItem
+            {
+                category = DiskItem.File,
+                name = string.IsNullOrEmpty(name) ? Path.GetFileName(new Uri(url).LocalPath) : name,
+                size = size,
+                fullUrl = url,
+                MessageId = messageId,
+                creatorId = user,
+                creatorName = server.Store.FindUser(user)?.nickname
+            });
+            if (disk.Type == 11)
+            {
+                Room room = server.Store.Rooms.Values.First(r => "11:" + r.id == disk.Key);
+                GroupApi.Signal(server, user, room, RoomFileUpload, item.id, null, item.size, item.name);
+            }
+            return item;
         }
 
         // The chat's copy of a recalled file message (messageId) leaves that chat's disk (affiliateType/affiliateId).

@@ -31,7 +31,7 @@ namespace ImServer
         public int staffType;
 
         [JsonIgnore] public Disk Disk;
-        /// <summary>The stored data of an upload (null for a file that points at a chat file).</summary>
+        /// <summary>The stored data of an upload (null for a copy, which points at a chat file or at another entry's address).</summary>
         [JsonIgnore] public string ServedPath;
         /// <summary>The chat message a forwarded file came with (a recall removes it).</summary>
         [JsonIgnore] public string MessageId;
@@ -210,16 +210,23 @@ namespace ImServer
             }
         }
 
-        /// <summary>Removes entries for good, with the data of the uploads among them.</summary>
+        /// <summary>
+        /// Removes entries for good, with the stored data of each that nothing else serves (no
+        /// other entry, copies among them, and no chat message has its address).
+        /// </summary>
         public void RemoveDiskItems(IEnumerable<DiskItem> items)
         {
             lock (Sync)
             {
-                foreach (DiskItem item in items.ToList())
+                List<DiskItem> removed = items.ToList();
+                foreach (DiskItem item in removed)
                 {
                     item.Disk.Items.Remove(item.id);
                     DiskItems.Remove(item.id);
-                    if (item.ServedPath != null && Files.TryGetValue(item.ServedPath, out string local))
+                }
+                foreach (DiskItem item in removed)
+                {
+                    if (item.ServedPath != null && !IsServed(item.fullUrl) && Files.TryGetValue(item.ServedPath, out string local))
                     {
                         Files.Remove(item.ServedPath);
                         try
@@ -232,6 +239,11 @@ namespace ImServer
                     }
                 }
             }
+        }
+
+        private bool IsServed(string url)
+        {
+            return DiskItems.Values.Any(i => i.fullUrl == url) || Conversations.Values.Any(c => c.Messages.Any(m => m.content == url));
         }
 
         // Entries in the bin for longer than BinLifetime are deleted for good.

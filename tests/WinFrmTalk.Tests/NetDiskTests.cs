@@ -15,6 +15,7 @@ using WinFrmTalk.Deskpan.Domain;
 using WinFrmTalk.Deskpan.Items;
 using WinFrmTalk.Deskpan.Pages;
 using WinFrmTalk.Model;
+using WinFrmTalk.Model.dao;
 using Xunit;
 using static WinFrmTalk.Tests.UiTest;
 
@@ -61,7 +62,7 @@ namespace WinFrmTalk.Tests
                 DownxLibrary.Downloader.Instance.Get(url)?.Cancel();
             }
             stall?.Stop();
-            foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f is FrmDeskpan || f is FrmSuspension || f is FrmFriendSelect || f is PanFIleMenu).ToList())
+            foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f is FrmDeskpan || f is View.FrmGroupFileList || f is FrmSuspension || f is FrmFriendSelect || f is PanFIleMenu).ToList())
             {
                 if (form is FrmBase closing)
                 {
@@ -278,6 +279,81 @@ namespace WinFrmTalk.Tests
             Until(() => server.Store.DiskOf("20001", 10, "20002").Items.Count == 0);
             MsgUtils.HttpForwardDeskpan(10, 0, "20001", "saved.txt", file.fullUrl, "m1");
             Until(() => server.Store.DiskOf("20001", 0, "").Items.Values.Any(i => i.name == "saved.txt"));
+        }
+
+        [Fact]
+        public void TheDownloadLocationIsHandedToTheDesktopsOpener()
+        {
+            FrmDeskpan window = Open();
+            PanLayoutMain main = Find<PanLayoutMain>(window);
+            Upload(Find<DeskpanMainLayout>(window), NewFile("where.txt", 10));
+            main.RefreshCurrentData();
+            Until(() => Tiles(main).Count == 1);
+            Directory.CreateDirectory(AppDirectory.FileFolderPath);
+            File.WriteAllText(AppDirectory.FileFolderPath + "where.txt", "downloaded");
+            // an opener of our own stands first on the PATH and writes down what it was given
+            string bin = Directory.CreateDirectory(Path.Combine(dir, "bin")).FullName, got = Path.Combine(dir, "opened");
+            File.WriteAllText(Path.Combine(bin, "xdg-open"), "#!/bin/sh\nprintf %s \"$1\" > '" + got + "'\n");
+            System.Diagnostics.Process.Start("chmod", "+x " + Path.Combine(bin, "xdg-open")).WaitForExit();
+            string path = Environment.GetEnvironmentVariable("PATH");
+            Environment.SetEnvironmentVariable("PATH", bin + ":" + path);
+            try
+            {
+                Raise(Field<RecentMenuItem>(Menu(main, "where.txt"), "btnOpenFolder"), "OnMouseClick", Mouse(MouseButtons.Left));
+                Until(() => File.Exists(got) && File.ReadAllText(got) == AppDirectory.FileFolderPath);
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("PATH", path);
+            }
+        }
+
+        [Fact]
+        public void DataDeletedForGoodStaysWhileACopyOrAChatMessageServesIt()
+        {
+            FrmDeskpan window = Open();
+            Upload(Find<DeskpanMainLayout>(window), NewFile("big.bin", 3000));
+            DiskItem original = server.Store.DiskOf("20001", 0, "").Items.Values.Single();
+            MsgUtils.HttpForwardDeskpan(10, 0, "20002", "big.bin", original.fullUrl, "m1");
+            Until(() => server.Store.DiskOf("20001", 10, "20002").Items.Count == 1);
+            DiskItem copy = server.Store.DiskOf("20001", 10, "20002").Items.Values.Single();
+            server.Store.Record(new PBMessage.ChatMessage { fromUserId = "20001", type = 7, content = original.fullUrl }, "20002", false);
+
+            server.Store.RemoveDiskItems(new[] { original });
+            Assert.Equal(3000, new WebClient().DownloadData(original.fullUrl).Length);
+            server.Store.RemoveDiskItems(new[] { copy });
+            Assert.Equal(3000, new WebClient().DownloadData(original.fullUrl).Length);
+            // 李四 saves the chat's file to his own disk: the copy has the size of what it copies
+            SignIn("20002");
+            MsgUtils.HttpForwardDeskpan(10, 0, "20002", "big.bin", original.fullUrl, "m2");
+            Until(() => server.Store.DiskOf("20002", 0, "").Items.Count == 1);
+            Assert.Equal(3000, server.Store.DiskOf("20002", 0, "").Items.Values.Single().size);
+        }
+
+        [Fact]
+        public void AFileSentInAGroupGoesIntoItsFilesAndItsBubbleOpensTheList()
+        {
+            new Friend { UserId = "room1", NickName = "测试群", RoomId = "r1", IsGroup = 1, Status = (int)FriendStatus.FRIEND_STATUS_NORMAL }.InsertData();
+            ChatMessageManager.Start();
+            chatStarted = true;
+            Until(ChatMessageManager.IsAuthenticated);
+            string local = NewFile("plan.txt", 40), url = server.BaseUrl + server.Store.SaveFile("plan.txt", File.ReadAllBytes(local));
+            MessageObject sent = ChatMessageManager.SendFileMessage(FriendDao.Instance.GetByUserId("room1"), url, local, 40, true, true);
+
+            MessageObject notice = null;
+            Until(() => (notice = MessageObjectDao.Instance.GetLastMessage("room1"))?.type == kWCMessageType.RoomFileUpload);
+            DiskItem file = server.Store.DiskOf("20001", 11, "r1").Items.Values.Single();
+            Assert.Equal((file.id, "plan.txt", sent.messageId), (notice.content, file.name, file.MessageId));
+            // the forward that puts the same message into the group's files finds it there
+            MsgUtils.HttpForwardDeskpan(11, 0, "r1", "plan.txt", url, sent.messageId);
+
+            BubbleLayout.EQFileControl.RoomFileUploadClick(FriendDao.Instance.GetByUserId("room1"), notice);
+            View.FrmGroupFileList list = Applicate.GetWindow<View.FrmGroupFileList>();
+            ListView rows = Field<ListView>(list, "list");
+            Until(() => rows.Items.Count == 1);
+            Assert.Single(server.Store.DiskOf("20001", 11, "r1").Items);
+            Raise(list, "OpenItem", rows.Items[0].Tag, rows.Items[0]);
+            Until(() => File.Exists(AppDirectory.FileFolderPath + "plan.txt"));
         }
 
         [Fact]

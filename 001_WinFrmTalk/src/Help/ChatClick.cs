@@ -151,12 +151,28 @@ namespace WinFrmTalk.Help
                 }
                 else
                 {
-                    Process.Start(Path.GetDirectoryName(Path.GetFullPath(filePath)));
+                    OpenWithSystem(Path.GetDirectoryName(Path.GetFullPath(filePath)));
                 }
             }
             else
             {
-                Process.Start(filePath);
+                OpenWithSystem(filePath);
+            }
+        }
+
+        /// <summary>
+        /// Hands a file or folder to the system's opener: the shell on Windows, elsewhere the
+        /// desktop's (xdg-open; Mono's Process.Start runs no opener for a document or folder).
+        /// </summary>
+        public static void OpenWithSystem(string path)
+        {
+            if (Environment.OSVersion.Platform == PlatformID.Win32NT)
+            {
+                Process.Start(path);
+            }
+            else
+            {
+                Process.Start("xdg-open", "\"" + path.Replace("\\", "\\\\").Replace("\"", "\\\"") + "\"");
             }
         }
 

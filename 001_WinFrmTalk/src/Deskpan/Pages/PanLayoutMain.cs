@@ -298,11 +298,12 @@ namespace WinFrmTalk.Deskpan.Pages
                 return;
             }
             // Opens Explorer with the local copy highlighted. The copy is looked up by file name
-            // alone inside FileFolderPath. Without Explorer (not Windows) the folder itself is opened.
+            // alone inside FileFolderPath. Without Explorer (not Windows) the desktop's opener
+            // opens the folder itself.
             if (Environment.OSVersion.Platform == PlatformID.Win32NT)
                 System.Diagnostics.Process.Start("explorer.exe", "/select," + fullName);
             else
-                System.Diagnostics.Process.Start(AppDirectory.FileFolderPath);
+                ChatClick.OpenWithSystem(AppDirectory.FileFolderPath);
         }
         /// <summary>
         /// 打开
