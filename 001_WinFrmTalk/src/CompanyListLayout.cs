@@ -266,9 +266,9 @@ namespace WinFrmTalk {
                 pcName.Close();
                 pcName = new FrmMyColleagueEidt();
             }
-            // Centres the window on this control's bounds using integer division. With this.Width
-            // 235 and a window 300 wide, X becomes Location.X + (-65 / 2) = Location.X - 32.
-            pcName.Location = new Point(this.Location.X + (this.Width - pcName.Width) / 2, this.Location.Y + (this.Height - pcName.Height) / 2);
+            // Centres the window on this control's bounds on screen using integer division. With
+            // this.Width 235 and a window 300 wide, X becomes the control's screen X + (-65 / 2) = X - 32.
+            pcName.Location = new Point(PointToScreen(Point.Empty).X + (this.Width - pcName.Width) / 2, PointToScreen(Point.Empty).Y + (this.Height - pcName.Height) / 2);
             pcName.ColleagueName((string data) => {
                 HttpUtils.Instance.PopView(pcName);
                 pcName.Close();
@@ -327,7 +327,7 @@ namespace WinFrmTalk {
             }
             pcName = new FrmMyColleagueEidt();
             pcName.maxLength = 20;
-            pcName.Location = new Point(this.Location.X + (this.Width - pcName.Width) / 2, this.Location.Y + (this.Height - pcName.Height) / 2);
+            pcName.Location = new Point(PointToScreen(Point.Empty).X + (this.Width - pcName.Width) / 2, PointToScreen(Point.Empty).Y + (this.Height - pcName.Height) / 2);
             pcName.ColleagueName((data) => {
                 HttpUtils.Instance.PopView(pcName);
                 pcName.Close();
@@ -361,7 +361,7 @@ namespace WinFrmTalk {
                 pcName = new FrmMyColleagueEidt();
                 pcName.NameEdit = mCurrentItem.DepartName;
                 pcName.maxLength = 20;
-                pcName.Location = new Point(this.Location.X + (this.Width - pcName.Width) / 2, this.Location.Y + (this.Height - pcName.Height) / 2);
+                pcName.Location = new Point(PointToScreen(Point.Empty).X + (this.Width - pcName.Width) / 2, PointToScreen(Point.Empty).Y + (this.Height - pcName.Height) / 2);
                 pcName.ColleagueName((data) => {
                     HttpUtils.Instance.PopView(pcName);
                     pcName.Close();
@@ -535,7 +535,7 @@ namespace WinFrmTalk {
                 pcName = new FrmMyColleagueEidt();
                 pcName.NameEdit = mCurrentItem.DepartName;
                 pcName.maxLength = 20;
-                pcName.Location = new Point(this.Location.X + (this.Width - pcName.Width) / 2, this.Location.Y + (this.Height - pcName.Height) / 2);
+                pcName.Location = new Point(PointToScreen(Point.Empty).X + (this.Width - pcName.Width) / 2, PointToScreen(Point.Empty).Y + (this.Height - pcName.Height) / 2);
                 pcName.ColleagueName((data) => {
                     HttpUtils.Instance.PopView(pcName);
                     pcName.Close();
@@ -801,7 +801,7 @@ namespace WinFrmTalk {
                 return;
             }
             pcName.maxLength = 12;
-            pcName.Location = new Point(this.Location.X + (this.Width - pcName.Width) / 2, this.Location.Y + (this.Height - pcName.Height) / 2);
+            pcName.Location = new Point(PointToScreen(Point.Empty).X + (this.Width - pcName.Width) / 2, PointToScreen(Point.Empty).Y + (this.Height - pcName.Height) / 2);
             pcName.ColleagueName((data) => {
                 HttpUtils.Instance.PopView(pcName);
                 pcName.Close();

@@ -19,7 +19,8 @@ namespace WinFrmTalk
     /// a contact's right puts it on the batch bar (MultiListPrompt) below. Right-click: a contact's
     /// menu (message, card, labels, report), a label's (edit).
     /// Friends that come or go ("ADD_EXISTS_FRIEND", "friend_request", "add_blacklist",
-    /// "delete_friend") and label changes ("update_lable_list") reload it; a remark
+    /// "delete_friend"), label changes ("update_lable_list") and a group created or joined
+    /// ("group_members_changed", after the group's contact is kept) reload it; a remark
     /// ("update_friend_remarks") renames the contact's row.
     /// </summary>
     public class ContactsLayout : UserControl
@@ -85,6 +86,7 @@ namespace WinFrmTalk
             Messenger.Default.Register<Friend>(this, "delete_friend", f => RunOnUi(LoadData));
             Messenger.Default.Register<string>(this, "update_lable_list", s => RunOnUi(LoadData));
             Messenger.Default.Register<Friend>(this, "update_friend_remarks", f => RunOnUi(() => Rename(f)));
+            Messenger.Default.Register<string>(this, "group_members_changed", jid => RunOnUi(LoadData));
             Disposed += (s, e) => Messenger.Default.Unregister(this);
         }
 

@@ -117,6 +117,7 @@ namespace WinFrmTalk
             AvatarLoader.Instance.DisplayAvatar(Applicate.MyAccount.userId, Applicate.MyAccount.nickname, picHead);
             ShowXmppState(ChatMessageManager.GetXmppState());
             Messenger.Default.Register<SocketConnectionState>(this, "xmpp_state", state => RunOnUi(() => ShowXmppState(state)));
+            Messenger.Default.Register<string>(this, "modify_my_nickname", name => RunOnUi(() => lblName.Text = name));
             Messenger.Default.Register<Friend>(this, "START_NEW_CHAT", friend => RunOnUi(() =>
             {
                 MainShow();

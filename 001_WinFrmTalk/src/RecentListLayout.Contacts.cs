@@ -29,7 +29,10 @@ namespace WinFrmTalk
         private UserInputPrompt inputPrompt;
         private FrmRecentMenu menu;
         private bool filterTime, filterLabel;
-        private long filterStart = TimeUtils.CurrentTime() - 30 * 86400, filterEnd = TimeUtils.CurrentTime();
+        private long filterStart = TimeUtils.CurrentTime() - 30 * 86400, filterEnd;
+        // the end chosen, or (0) today's end, taken when the filter is used
+        private long FilterEnd => filterEnd > 0 ? filterEnd : TodayEnd;
+        private static long TodayEnd => (long)(DateTime.Today.AddDays(1).ToUniversalTime() - new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc)).TotalSeconds - 1;
         private readonly List<string> filterLabelIds = new List<string>();
 
         public FrmMain MainForm { get; set; }
@@ -181,7 +184,7 @@ namespace WinFrmTalk
             FrmRecentLabelFilter form = Applicate.GetWindow<FrmRecentLabelFilter>() ?? new FrmRecentLabelFilter();
             List<ButtonLabel> labels = FilterLabels().Select(l => new ButtonLabel { data = l }).ToList();
             labels.ForEach(b => b.data.Select = true);
-            form.SetFilterData(filterTime, filterLabel, filterStart, filterEnd, labels, filterTime || filterLabel);
+            form.SetFilterData(filterTime, filterLabel, filterStart, FilterEnd, labels, filterTime || filterLabel);
             form.ChangeAction = this;
             Applicate.FormShow(form);
         }
@@ -196,7 +199,7 @@ namespace WinFrmTalk
         public void OnChangeFilterData(long start, long end)
         {
             filterStart = start;
-            filterEnd = end;
+            filterEnd = end == TodayEnd ? 0 : end;
             LoadData();
         }
 
@@ -225,7 +228,7 @@ namespace WinFrmTalk
             {
                 return null;
             }
-            var data = new FilterData { start = filterTime ? filterStart : 0, end = filterTime ? filterEnd : 0 };
+            var data = new FilterData { start = filterTime ? filterStart : 0, end = filterTime ? FilterEnd : 0 };
             List<FriendLabel> labels = FilterLabels();
             if (filterLabel && labels.Count > 0)
             {

@@ -355,6 +355,8 @@ namespace WinFrmTalk.Tests
         {
             FrmMyColleagueEidt dialog = null;
             Until(() => (dialog = Applicate.GetWindow<FrmMyColleagueEidt>()) != null);
+            // it opens over the directory on the screen
+            Assert.True(layout.RectangleToScreen(layout.ClientRectangle).Contains(dialog.Left + dialog.Width / 2, dialog.Top + dialog.Height / 2));
             dialog.NameEdit = name;
             Call(dialog, "Confirm");
             Until(() => dialog.IsDisposed || !dialog.Visible);

@@ -158,6 +158,9 @@ namespace WinFrmTalk.Tests
             Assert.Equal(new[] { "20003" }, Shown());
             filter.CreateOrRemoveLabel(family, false);
             Assert.Contains("20002", Shown());
+            // the time range as it opens ends with today: the chats since the list was made stay
+            MouseClick(Field<USEToggle>(filter, "TimeScopeCheck"));
+            Assert.Equal(new[] { "20002", "20003" }, Shown().OrderBy(id => id));
             // the range ends yesterday: today's chats are left out
             MouseClick(FindAll<ButtonEx>(filter).First(b => b.Text == TimeUtils.FromatTime(TimeUtils.CurrentTime(), "yyyy-MM-dd")));
             var picker = Application.OpenForms.OfType<FrmDateTimePicker>().Single();
@@ -165,6 +168,16 @@ namespace WinFrmTalk.Tests
             Invoke(Find<MonthCalendar>(picker), "OnDateSelected", new DateRangeEventArgs(yesterday, yesterday));
             Assert.Empty(Shown());
             FriendLabelDao.Instance.DeleteLabelById(family.groupId);
+        }
+
+        [Fact]
+        public void AGroupTheUserIsInvitedIntoShowsUnderGroups()
+        {
+            main.ShowNavPanel(contacts);
+            MouseClick(Until(() => Row(r => r.itemData.title.StartsWith("群组 ("))));
+            string roomId = (string)Call("20002", "room/add", "jid=contacts-room&name=新群")["data"]["id"];
+            Call("20002", "room/member/update", "roomId=" + roomId + "&text=20001&operationType=2");
+            Until(() => Row(r => r.itemData.Friends?.UserId == "contacts-room"));
         }
 
         [Fact]

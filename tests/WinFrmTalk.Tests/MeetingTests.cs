@@ -143,9 +143,16 @@ namespace WinFrmTalk.Tests
 
             Api("20002", "conference/add", "conferenceID", meeting.meetId, "silence", "1");
             Until(() => FindAll<MeetingUserItem>(room).Any(i => i.UserId == "20002"));
-            PeerSend("20002", meeting.meetId, true, kWCMessageType.Text, "大家好");
+            PeerSend("20002", meeting.meetId, true, kWCMessageType.Text, "大家好, 今天的会议讨论下个季度的计划安排和每个小组的目标与分工");
             MeetTextButton chat = FindAll<MeetTextButton>(room).Single(b => b.TextDest == "聊天");
             Until(() => chat.DrawDot);
+            // the chat's row is as high as the lines its box wraps the message into
+            Raise(chat, "OnClick", EventArgs.Empty);
+            RichTextBox row = Until(() => FindAll<RichTextBox>(Find<MeetChatsListLayout>(room)).FirstOrDefault(b => b.Text.StartsWith("李四: 大家好")));
+            Pump();
+            int lines = row.GetLineFromCharIndex(row.TextLength - 1) + 1;
+            Assert.InRange(lines, 2, 3);
+            Assert.True(row.GetPositionFromCharIndex(row.TextLength - 1).Y + row.Font.Height <= row.Height);
 
             // the host leaves: the pop-up ends it for everyone
             Raise(FindAll<MeetTextButton>(room).Single(b => b.TextDest == "离开"), "OnClick", EventArgs.Empty);

@@ -153,6 +153,7 @@ namespace WinFrmTalk.Tests
             Assert.Equal("张三丰", server.Store.FindUser("20001").nickname);
             Assert.Equal("张三丰", Applicate.MyAccount.nickname);
             Assert.Equal("张三丰", Named<Label>(set, "lblnickname").Text);
+            Assert.Equal("张三丰", Field<Label>(main, "lblName").Text);
         }
 
         [Fact]
@@ -252,12 +253,19 @@ namespace WinFrmTalk.Tests
             new Friend { UserId = "20002", NickName = "李四", Content = "设置前", LastMsgTime = TimeUtils.CurrentTimeDouble() - 60, Status = (int)FriendStatus.FRIEND_STATUS_NORMAL }.InsertData();
             new Friend { UserId = "20003", NickName = "王五", Content = "更新", LastMsgTime = TimeUtils.CurrentTimeDouble(), Status = (int)FriendStatus.FRIEND_STATUS_NORMAL }.InsertData();
             Store("20002", "设置前", kWCMessageType.Text);
+            lock (server.Store.Sync)
+            {
+                server.Store.LabelsOf("20001").Add(new ContactLabel { groupId = "set-label", groupName = "同学", userIds = { "20002" } });
+            }
+            FriendLabelDao.Instance.AddFriendLabel(new FriendLabel { groupId = "set-label", groupName = "同学", userIdList = "[20002]" });
             MessageListPanel list = Open("20002");
             Label entry = FindAll<Label>(panel).Single(l => l.Text == "···" && l.Visible);
             Raise(entry, "OnMouseClick", new MouseEventArgs(MouseButtons.Left, 1, 1, 1, 0));
             FrmSingleSet set = Application.OpenForms.OfType<FrmSingleSet>().Single();
             set.IsClose = false;
             List<USEToggle> toggles = FindAll<USEToggle>(set).ToList();
+            Assert.Equal("同学", Field<Label>(Find<USESingleSet>(set), "lblLabels").Text);
+            FriendLabelDao.Instance.DeleteLabelById("set-label");
 
             Raise(toggles[0], "OnMouseClick", new MouseEventArgs(MouseButtons.Left, 1, 1, 1, 0));
             Raise(toggles[1], "OnMouseClick", new MouseEventArgs(MouseButtons.Left, 1, 1, 1, 0));

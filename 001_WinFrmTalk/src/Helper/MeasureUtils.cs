@@ -7,8 +7,8 @@ namespace WinFrmTalk.Helper
 {
     /// <summary>
     /// Measures text for the controls that show it: labels through TextRenderer (as Label draws),
-    /// rich text boxes through GDI+ with the box's margins added. Emoji codes that the rich text
-    /// shows as pictures are measured as pictures.
+    /// rich text boxes wrapped as the box wraps them, with the box's margins added. Emoji codes that
+    /// the rich text shows as pictures are measured as pictures.
     /// </summary>
     public static class MeasureUtils
     {
@@ -42,33 +42,57 @@ namespace WinFrmTalk.Helper
                 text = EmojiCode.Replace(text, m => emojis++ < pictures ? "\u7530\u7530" : m.Value);
             }
 
-            SizeF measured = Measure(text, font, maxWidth);
-            int width = Math.Min((int)Math.Ceiling(measured.Width) + BoxPaddingWidth, maxWidth);
+            int lines = Lines(text, font, maxWidth, out float widest);
+            int width = Math.Min((int)Math.Ceiling(widest) + BoxPaddingWidth, maxWidth);
             // the box gives each line the font's height; lines holding a picture are as high as it
-            int lines = Lines(text, measured, font);
             int height = lines * font.Height + Math.Min(lines, emojis) * Math.Max(0, EmojiSize - font.Height);
             return new Size(width, height + BoxPaddingHeight);
         }
 
-        // The text as GDI+ lays it out at maxWidth less the box's margins.
-        private static SizeF Measure(string text, Font font, int maxWidth)
+        // The number of lines a rich text box makes of text at maxWidth less the box's margins, and
+        // the widest of them. As the box does, it adds up each character's width; a line that
+        // outgrows the width (with 5 pixels to spare) breaks after its last space, or, with none,
+        // before the character that does not fit: a run with no space (CJK text, an address) goes
+        // whole to the next line when it can't end this one.
+        private static int Lines(string text, Font font, int maxWidth, out float widest)
         {
-            lock (measureLock)
+            int width = Math.Max(1, maxWidth - BoxPaddingWidth), lines = 0;
+            widest = 0;
+            foreach (string line in text.Replace("\r", "").Split('\n'))
             {
-                return measureGraphics.MeasureString(text.Length == 0 ? " " : text, font, Math.Max(1, maxWidth - BoxPaddingWidth));
+                lines++;
+                int start = 0, wrap = 0;
+                float x = 0, atWrap = 0;
+                for (int pos = 0; pos < line.Length; pos++)
+                {
+                    float w = CharWidth(line[pos], font);
+                    if ((wrap > start && wrap != pos && x + w + 5 > width) || (pos > start && x + w > width))
+                    {
+                        lines++;
+                        widest = Math.Max(widest, wrap > start ? atWrap : x);
+                        start = wrap > start ? wrap : pos;
+                        pos = start - 1;
+                        x = 0;
+                        continue;
+                    }
+                    x += w;
+                    if (char.IsWhiteSpace(line[pos]))
+                    {
+                        wrap = pos + 1;
+                        atWrap = x;
+                    }
+                }
+                widest = Math.Max(widest, x);
             }
+            return lines;
         }
 
-        // The number of lines of a measured text: its height over the height of its glyphs on one
-        // line (fallback fonts for CJK make lines higher than the font's own).
-        private static int Lines(string text, SizeF measured, Font font)
+        private static float CharWidth(char c, Font font)
         {
-            float line;
             lock (measureLock)
             {
-                line = measureGraphics.MeasureString(text.Length == 0 ? " " : text.Replace('\r', ' ').Replace('\n', ' '), font).Height;
+                return measureGraphics.MeasureString(c.ToString(), font, int.MaxValue, StringFormat.GenericTypographic).Width;
             }
-            return Math.Max(1, (int)Math.Round(measured.Height / line));
         }
 
         /// <summary>
@@ -80,7 +104,7 @@ namespace WinFrmTalk.Helper
             {
                 return text ?? "";
             }
-            if (Lines(text, Measure(text, font, width), font) <= maxLines)
+            if (Lines(text, font, width, out _) <= maxLines)
             {
                 return text;
             }
@@ -90,7 +114,7 @@ namespace WinFrmTalk.Helper
             {
                 int mid = (low + high + 1) / 2;
                 string part = text.Substring(0, mid) + "...";
-                if (Lines(part, Measure(part, font, width), font) <= maxLines)
+                if (Lines(part, font, width, out _) <= maxLines)
                 {
                     low = mid;
                 }

@@ -45,6 +45,7 @@ namespace WinFrmTalk.Meeting
             richTextEx.Select(0, from.Length);
             richTextEx.SelectionColor = System.Drawing.Color.FromArgb(0, 170, 255);
             richTextEx.Multiline = true;
+            BubbleLayout.BubbleUtils.WrapAtWidthWhenShown(richTextEx);
             // Same 5 px extra as OnMeasureHeight returns, so the panel matches the measured row
             // height.
             panel.Size = new Size(view_width, richTextEx.Height + 5);

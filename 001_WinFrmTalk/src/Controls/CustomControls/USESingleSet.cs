@@ -92,7 +92,7 @@ namespace WinFrmTalk.Controls.CustomControls
                 return;
             }
             var names = FriendLabelDao.Instance.GetAllFriendLabel()
-                .Where(l => (l.userIdList ?? "").Split(',').Contains(friend.UserId))
+                .Where(l => (l.userIdList ?? "").Trim('[', ']').Split(',').Contains(friend.UserId))
                 .Select(l => l.groupName);
             SetValue(lblLabels, string.Join(", ", names));
         }
