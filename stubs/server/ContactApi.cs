@@ -12,7 +12,7 @@ namespace ImServer
             server.Route("room/list", RoomList);
         }
 
-        // [{userId, nickname, remarkName, status}]
+        // [{userId, nickname, userType, remarkName, status}]
         private static object FriendsList(Request r)
         {
             lock (r.Store.Sync)
@@ -21,6 +21,7 @@ namespace ImServer
                 {
                     userId = f.Key,
                     nickname = r.Store.FindUser(f.Key)?.nickname ?? f.Key,
+                    userType = r.Store.FindUser(f.Key)?.userType ?? 1,
                     remarkName = f.Value.remarkName,
                     status = f.Value.status
                 }).ToList();

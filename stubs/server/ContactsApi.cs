@@ -42,6 +42,7 @@ namespace ImServer
                 {
                     ["userId"] = user.userId,
                     ["nickname"] = user.nickname,
+                    ["userType"] = user.userType,
                     ["account"] = user.userId,
                     ["onlinestate"] = r.Server.Socket.IsOnline(userId) ? 1 : 0
                 };
@@ -78,9 +79,9 @@ namespace ImServer
             return new { member = JObject.FromObject(member), user = UserJson(r, userId) };
         }
 
-        // toUserId, fromAddType. type 2: the other still has the caller as a friend, so they are
-        // friends again at once; 4: the other had asked the caller, so this accepts; 1: the request
-        // waits for the other (friends/requests lists it).
+        // toUserId, fromAddType. type 2: an official account, followed at once, or the other still
+        // has the caller as a friend, so they are friends again at once; 4: the other had asked the
+        // caller, so this accepts; 1: the request waits for the other (friends/requests lists it).
         private static object AddFriend(Request r)
         {
             string to = r.Need("toUserId");
@@ -101,7 +102,7 @@ namespace ImServer
                     mine.Remove(to);
                 }
                 int type = 1;
-                if (other.Friends.TryGetValue(r.UserId, out Friendship back) && back.status == 2)
+                if (other.userType == 2 || other.Friends.TryGetValue(r.UserId, out Friendship back) && back.status == 2)
                 {
                     type = 2;
                     r.Store.Befriend(r.UserId, to, how, r.Store.FromAddTypes.TryGetValue(to + "|" + r.UserId, out int old) ? old : how);
@@ -234,15 +235,15 @@ namespace ImServer
             }
         }
 
-        // keyword: the users (other than the caller) whose name contains it or whose id is it.
-        // userType 2 asks for official accounts: the seeded users are all ordinary ones (1).
+        // keyword: the users (other than the caller) whose name contains it or whose id is it, of
+        // userType (1 people, the default; 2 official accounts).
         private static object SearchUsers(Request r)
         {
-            string key = r.Need("keyword");
+            string key = r.Need("keyword"), type = r["userType"] ?? "1";
             lock (r.Store.Sync)
             {
-                return r.Store.Users.Values.Where(u => (r["userType"] ?? "1") == "1" && u.userId != r.UserId && (u.userId == key || u.nickname.Contains(key)))
-                    .Select(u => new { u.userId, u.nickname, userType = 1 }).ToList();
+                return r.Store.Users.Values.Where(u => u.userType.ToString() == type && u.userId != r.UserId && (u.userId == key || u.nickname.Contains(key)))
+                    .Select(u => new { u.userId, u.nickname, u.userType }).ToList();
             }
         }
 

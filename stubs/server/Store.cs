@@ -13,6 +13,8 @@ namespace ImServer
     {
         public string userId;
         public string nickname;
+        /// <summary>1 a person, 2 an official account (followed at once, found by the official-account search).</summary>
+        public int userType = 1;
         /// <summary>Friends by their id.</summary>
         public readonly Dictionary<string, Friendship> Friends = new Dictionary<string, Friendship>();
         /// <summary>Device serials that may sign in without a confirmation from a signed-in client.</summary>
@@ -116,7 +118,7 @@ namespace ImServer
             JObject seed = JObject.Parse(File.ReadAllText(seedPath));
             foreach (JToken u in seed["users"] ?? new JArray())
             {
-                var user = new User { userId = (string)u["userId"], nickname = (string)u["nickname"] };
+                var user = new User { userId = (string)u["userId"], nickname = (string)u["nickname"], userType = (int?)u["userType"] ?? 1 };
                 Users[user.userId] = user;
             }
             foreach (JToken pair in seed["friends"] ?? new JArray())

@@ -1,5 +1,5 @@
 // Stand-in for the phone app, from which a mini program is first shared (the desktop app only forwards a mini program it already has open), a path of the replacement of the chat service's server:
-//   stub/weGame/share?userId=20002&to=20001|room1&gameId=g1&appName=...[&appUrl=...][&appIcon=...][&title=...][&imageUrl=...]
+//   stub/weGame/share?userId=20002&to=20001|room1&gameId=g1&appName=...&appUrl=...[&appIcon=...][&title=...][&imageUrl=...]
 // sends the WeGameShare chat message (content the share as JSON: gameId, appName, appIcon, title, imageUrl, appUrl) from userId and replies with it.
 using Newtonsoft.Json.Linq;
 
@@ -27,8 +27,8 @@ namespace ImServer
                     ["appIcon"] = r["appIcon"] ?? "",
                     ["title"] = r["title"] ?? r["appName"],
                     ["imageUrl"] = r["imageUrl"] ?? "",
-                    // the browser is a stand-in that loads nothing: any address on this machine
-                    ["appUrl"] = r["appUrl"] ?? r.Server.BaseUrl + "stub/weGame/" + r["gameId"]
+                    // the mini program's own page (not this server's): the browser stand-in loads nothing
+                    ["appUrl"] = r.Need("appUrl")
                 };
                 VoteApi.SendAs(r.Server, from, to, group, WeGameShare, share.ToString(Newtonsoft.Json.Formatting.None), null, null);
                 return share;

@@ -151,13 +151,24 @@ namespace WinFrmTalk.Help
                 }
                 else
                 {
-                    Process.Start(Path.GetDirectoryName(Path.GetFullPath(filePath)));
+                    OpenWithDesktop(Path.GetDirectoryName(Path.GetFullPath(filePath)));
                 }
             }
-            else
+            else if (Environment.OSVersion.Platform == PlatformID.Win32NT)
             {
                 Process.Start(filePath);
             }
+            else
+            {
+                OpenWithDesktop(filePath);
+            }
+        }
+
+        // Mono runs no opener for a document or folder given to Process.Start: the desktop's
+        // opener (xdg-open, xdg-utils) does.
+        private static void OpenWithDesktop(string path)
+        {
+            Process.Start("xdg-open", "\"" + path.Replace("\"", "\\\"") + "\"");
         }
 
         public static bool IsExeFile(string item)

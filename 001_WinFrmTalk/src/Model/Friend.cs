@@ -230,7 +230,7 @@ namespace WinFrmTalk.Model
             }
             return DBSetting.SQLiteDBContext.Saveable(this).UpdateColumns(it => new
             {
-                it.IsGroup, it.Status, it.UserType, it.Role, it.NickName, it.RemarkName, it.AccountId, it.RoomId, it.Description
+                it.IsGroup, it.Status, it.UserType, it.Role, it.NickName, it.RemarkName, it.AccountId, it.RoomId, it.Description, it.ShowRead
             }).ExecuteCommand();
         }
 
