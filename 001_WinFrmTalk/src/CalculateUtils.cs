@@ -26,8 +26,8 @@ namespace WinFrmTalk
 
         #region richTextBox文字部分 自动加载大小
         /// <summary>
-        /// Media types get a fixed bracketed label. Every other type falls back to the raw content,
-        /// which may be null.
+        /// Media types get a fixed bracketed label, a scheduled meeting's notices their bubble's
+        /// words. Every other type falls back to the raw content, which may be null.
         /// </summary>
         public static string ChangeContentByType(MessageObject msg)
         {
@@ -70,6 +70,14 @@ namespace WinFrmTalk
                     return "[红包]";
                 case kWCMessageType.Transfer:
                     return "[转账]";
+                // a scheduled meeting's notices (content: the meeting's JSON) read as their bubbles word them
+                case kWCMessageType.MeetAdvance:
+                    return "[" + LanguageXmlUtils.GetValue("schedule_meeting", "预约会议") + "]";
+                case kWCMessageType.MeetAdvanceTip:
+                    return msg.fileSize == 0 ? LanguageXmlUtils.GetValue("the_meeting_ready_start_time", "你参与的会议已到开始时间")
+                        : string.Format(LanguageXmlUtils.GetValue("the_meeting_start_minutes", "你参加的会议还有{0}分钟开始"), msg.fileSize);
+                case kWCMessageType.MeetAdvanceCancel:
+                    return LanguageXmlUtils.GetValue("meeting_canceled", "会议已取消");
                 default:
                     return msg.content;
             }

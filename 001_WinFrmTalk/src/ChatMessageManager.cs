@@ -214,7 +214,8 @@ namespace WinFrmTalk
             lock (waitReceipt)
             {
                 late = waitReceipt.Values.Where(w => w.Until < now).Select(w => w.Msg).ToList();
-                late.ForEach(msg => waitReceipt.Remove(msg.messageId));
+                // a failed message waits on: its receipt, when it comes late, still marks it sent (a resend waits anew)
+                late.ForEach(msg => waitReceipt[msg.messageId] = (msg, double.MaxValue));
             }
             foreach (MessageObject msg in late)
             {
@@ -252,12 +253,18 @@ namespace WinFrmTalk
         private static void OnMessage(ChatMessage chat)
         {
             MessageObject msg = ToMessageObject(chat);
-            string jid = msg.ChatJid;
             if (msg.seqNo > 0)
             {
                 SeqNoManager.Instance.UpdateTime(msg.timeSend < onlineSince);
-                SeqNoManager.Instance.CheckSeqNo(jid, msg.seqNo);
+                SeqNoManager.Instance.CheckSeqNo(msg.ChatJid, msg.seqNo);
             }
+            OnReceived(msg);
+        }
+
+        /// <summary>A message received live or pulled by its seqNo (SeqNoManager): a recall or read receipt is applied, a new message stored, counted and announced.</summary>
+        internal static void OnReceived(MessageObject msg)
+        {
+            string jid = msg.ChatJid;
             if (msg.isEncrypt > 0)
             {
                 SkSSLUtils.DecryptXmppMessage(msg, msg.isGroup == 1);
@@ -365,7 +372,7 @@ namespace WinFrmTalk
         }
 
         /// <summary>
-        /// Sets the chat's preview to msg and counts it unread; a single chat with a stranger gets its
+        /// Sets the chat's preview to msg (unless a newer one shows) and counts it unread; a single chat with a stranger gets its
         /// contact row (Status 0, not a friend).
         /// </summary>
         private static void UpdateLastMessage(MessageObject msg, bool unread)
@@ -383,6 +390,11 @@ namespace WinFrmTalk
             string jid = friend.UserId, content = EQControlManager.ChangeContentByType(msg);
             double time = msg.timeSend;
             int type = (int)msg.type, num = friend.MsgNum + (unread ? 1 : 0);
+            // an older message (one pulled by its seqNo) counts, and the newer preview stays
+            if (friend.LastMsgTime > time)
+            {
+                (content, time, type) = (friend.Content, friend.LastMsgTime, friend.LastMsgType);
+            }
             lock (DBSetting.handle_lock)
             {
                 using (var db = DBSetting.SQLiteDBContext)

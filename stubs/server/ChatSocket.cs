@@ -243,11 +243,14 @@ namespace ImServer
         /// <summary>
         /// Stamps and stores a chat message (from a user, or made by the server's own paths), then
         /// relays it to the peer or to the room's members other than sender, keeping it for those
-        /// who are offline.
+        /// who are offline; a message id taken before is neither stored nor relayed again.
         /// </summary>
         public string Deliver(ChatMessage message, string to, bool isGroup, string sender)
         {
-            server.Store.Record(message, to, isGroup);
+            if (server.Store.Record(message, to, isGroup) == null)
+            {
+                return "taken before: not stored nor relayed again";
+            }
             List<string> users = isGroup ? server.Store.MembersOf(to).Where(u => u != sender).ToList() : new List<string> { to };
             var targets = new HashSet<Connection>();
             var queued = new List<string>();

@@ -14,14 +14,14 @@ namespace ImServer
             server.Route("tigase/pullGroupMessageBySeqNos", r => Pull(r, r.Need("roomJid"), true));
         }
 
-        // A group's messages go only to its members; a single chat's are those between the caller and toUserId.
+        // A group's messages go only to its members; a single chat's are those between the caller and toUserId; only what the caller received.
         private static object Pull(Request r, string peer, bool isGroup)
         {
             var seqNos = new HashSet<long>((r["seqNos"] ?? "").Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries)
                 .Select(s => long.TryParse(s.Trim(), out long n) ? n : -1));
             List<ChatMessage> found = isGroup && r.Store.FindRoom(peer)?.FindMember(r.UserId) == null
                 ? new List<ChatMessage>()
-                : r.Store.MessagesBySeqNos(Store.ConversationKey(r.UserId, peer, isGroup), seqNos);
+                : r.Store.MessagesBySeqNos(Store.ConversationKey(r.UserId, peer, isGroup), seqNos, r.UserId);
             return new { userId = peer, resultList = found.Select(ToSeqMessage).ToList() };
         }
 

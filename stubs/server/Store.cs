@@ -86,7 +86,8 @@ namespace ImServer
 
     public class Conversation
     {
-        public long LastSeqNo;
+        /// <summary>The last seqNo given, by receiver: a single chat numbers each side's incoming messages on their own, a group ("") all of its messages.</summary>
+        public readonly Dictionary<string, long> LastSeqNos = new Dictionary<string, long>();
         public readonly List<ChatMessage> Messages = new List<ChatMessage>();
     }
 
@@ -218,27 +219,34 @@ namespace ImServer
         }
 
         /// <summary>
-        /// Stamps the message with its conversation's next seqNo and stores it. to is the peer's
-        /// id or the room's jid. The socket relays what it records; a test may record a message
-        /// without relaying it.
+        /// Stamps the message with the next seqNo of what its receiver gets in the conversation and
+        /// stores it. to is the peer's id or the room's jid. A message id is taken once: one sent
+        /// again (a resend) gives null and is not stored again. The socket relays what it records;
+        /// a test may record a message without relaying it.
         /// </summary>
         public ChatMessage Record(ChatMessage message, string to, bool isGroup)
         {
             lock (Sync)
             {
-                string key = ConversationKey(message.fromUserId, to, isGroup);
+                string key = ConversationKey(message.fromUserId, to, isGroup), id = message.messageHead?.messageId;
                 if (!Conversations.TryGetValue(key, out Conversation conversation))
                 {
                     Conversations[key] = conversation = new Conversation();
                 }
-                message.seqNo = ++conversation.LastSeqNo;
+                if (!string.IsNullOrEmpty(id) && conversation.Messages.Any(m => m.messageHead?.messageId == id))
+                {
+                    return null;
+                }
+                string receiver = isGroup ? "" : to;
+                conversation.LastSeqNos.TryGetValue(receiver, out long last);
+                message.seqNo = conversation.LastSeqNos[receiver] = last + 1;
                 conversation.Messages.Add(message);
                 return message;
             }
         }
 
-        /// <summary>The stored messages of a conversation that have these seqNos, in seqNo order.</summary>
-        public List<ChatMessage> MessagesBySeqNos(string conversationKey, ICollection<long> seqNos)
+        /// <summary>The stored messages of a conversation that have these seqNos and that userId received (not sent), in seqNo order.</summary>
+        public List<ChatMessage> MessagesBySeqNos(string conversationKey, ICollection<long> seqNos, string userId)
         {
             lock (Sync)
             {
@@ -246,7 +254,7 @@ namespace ImServer
                 {
                     return new List<ChatMessage>();
                 }
-                return conversation.Messages.Where(m => seqNos.Contains(m.seqNo)).OrderBy(m => m.seqNo).ToList();
+                return conversation.Messages.Where(m => seqNos.Contains(m.seqNo) && m.fromUserId != userId).OrderBy(m => m.seqNo).ToList();
             }
         }
 

@@ -120,6 +120,23 @@ namespace WinFrmTalk.Tests
         }
 
         [Fact]
+        public void ALongTextShownWholeClosesWhenItsSenderRecallsIt()
+        {
+            Peer("20002");
+            MessageListPanel list = Open("20002");
+            string id = PeerSend("20002", string.Concat(Enumerable.Repeat("很长的一段话。", 80)));
+            Until(() => list.GetItemIndexById(id) > -1);
+            list.ScrollToMessage(id);
+            Pump();
+
+            var bubble = (EQTextControl)list.GetItemControlById(id);
+            typeof(EQTextControl).GetMethod("RichTextBox_DoubleClick", Hidden).Invoke(bubble, new object[] { null, EventArgs.Empty });
+            Assert.NotNull(Window<FrmShowText>());
+            PeerSend("20002", id, m => m.type = (int)kWCMessageType.Withdraw);
+            Until(() => Window<FrmShowText>() == null);
+        }
+
+        [Fact]
         public void AMessageIsForwardedToAContactAndAGroupChosenInThePicker()
         {
             Peer("20002");

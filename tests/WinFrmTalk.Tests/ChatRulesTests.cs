@@ -139,6 +139,17 @@ namespace WinFrmTalk.Tests
         }
 
         [Fact]
+        public void AScheduledMeetingsNoticesArePreviewedInWordsNotTheirJson()
+        {
+            const string meeting = "{\"meetId\":\"49846167\",\"title\":\"周会\",\"startTime\":1}";
+            var reminder = Message(kWCMessageType.MeetAdvanceTip, t0, false, meeting);
+            reminder.fileSize = 5;
+            Assert.Equal("[预约会议]", EQControlManager.ChangeContentByType(Message(kWCMessageType.MeetAdvance, t0, false, meeting)));
+            Assert.Equal("你参加的会议还有5分钟开始", EQControlManager.ChangeContentByType(reminder));
+            Assert.Equal("会议已取消", EQControlManager.ChangeContentByType(Message(kWCMessageType.MeetAdvanceCancel, t0, false, meeting)));
+        }
+
+        [Fact]
         public void RecallIsOfferedOnlyWithinTheWithdrawTime()
         {
             SkinContextMenuStrip menu = new SkinContextMenuStrip();

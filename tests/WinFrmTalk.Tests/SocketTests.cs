@@ -74,7 +74,8 @@ namespace WinFrmTalk.Tests
             Assert.Equal(sent.messageId, got.messageHead.messageId);
             Assert.Equal("20001", got.fromUserId);
             Assert.Equal("你好，李四", got.content);
-            Assert.True(got.seqNo > 0);
+            // each side's incoming messages are numbered on their own: no gap at one's own messages
+            Assert.Equal(1, got.seqNo);
             Assert.True(receipts.TryTake(out MessageObject receipt, Wait));
             Assert.Equal(sent.messageId, receipt.messageId);
             Assert.Equal(1, MessageObjectDao.Instance.GetLastMessage("20002").isSend);
@@ -82,7 +83,7 @@ namespace WinFrmTalk.Tests
             string id = PeerSend("20002", "李四", "你好，张三");
             MessageObject shown = Announced(id, Wait);
             Assert.NotNull(shown);
-            Assert.Equal(got.seqNo + 1, shown.seqNo);
+            Assert.Equal(1, shown.seqNo);
             MessageObject stored = MessageObjectDao.Instance.GetLastMessage("20002");
             Assert.Equal(id, stored.messageId);
             Assert.Equal("20002", stored.fromUserId);
@@ -111,7 +112,8 @@ namespace WinFrmTalk.Tests
 
             // while the chat goes on, SeqNoManager's check pulls the gap (tigase/pullChatMessageBySeqNos)
             MessageObject pulled = null;
-            for (int i = 0; i < 10 && pulled == null; i++)
+            int sent = 0;
+            for (; sent < 10 && pulled == null; sent++)
             {
                 PeerSend("20003", "王五", "还在聊");
                 pulled = Announced(lostId, TimeSpan.FromSeconds(2));
@@ -122,6 +124,84 @@ namespace WinFrmTalk.Tests
             Assert.Equal("丢了的一条", stored.content);
             Assert.Equal(2, stored.seqNo);
             Assert.True(string.IsNullOrEmpty(FriendDao.Instance.GetByUserId("20003").LoseSeqNos));
+            // the pulled message counts unread as a live one does; the newest stays the preview
+            Until(() => FriendDao.Instance.GetByUserId("20003").MsgNum == 2 + sent);
+            Assert.Equal("还在聊", FriendDao.Instance.GetByUserId("20003").Content);
+        }
+
+        [Fact]
+        public void ARecallAndAReadReceiptMissedArePulledAndApplied()
+        {
+            Peer("20003");
+            MessageObject mine = ChatMessageManager.SendTextMessage(FriendDao.Instance.GetByUserId("20003"), "你看了吗", true, true);
+            Assert.True(peerReceived.TryTake(out ChatMessage _, Wait));
+            string firstId = PeerSend("20003", "王五", "说错了");
+            Assert.NotNull(Announced(firstId, Wait));
+
+            // the server keeps two signals of 20003 without relaying them: 20001 misses the read receipt and the recall
+            string readId = Lost(kWCMessageType.IsRead, mine.messageId), recallId = Lost(kWCMessageType.Withdraw, firstId);
+            MessageObject Stored(string id) => new MessageObject { messageId = id, fromUserId = "20003", toUserId = "20001" }.GetMessageObject();
+            for (int i = 0; i < 10 && Stored(firstId).type != kWCMessageType.Remind; i++)
+            {
+                PeerSend("20003", "王五", "还在聊");
+                Thread.Sleep(2000);
+            }
+            Assert.Equal(kWCMessageType.Remind, Stored(firstId).type);
+            Assert.Equal("对方撤回了一条消息", Stored(firstId).content);
+            Assert.Equal(1, Stored(mine.messageId).isRead);
+            // the recall is applied, not kept as a message of its own
+            Assert.Null(Stored(recallId).content);
+        }
+
+        [Fact]
+        public void AReceiptThatComesLateStillMarksTheMessageSent()
+        {
+            Peer("20002");
+            MessageObject sent;
+            // the server pauses (its store is held) past the 10 seconds the client waits for the receipt
+            lock (server.Store.Sync)
+            {
+                sent = ChatMessageManager.SendTextMessage(FriendDao.Instance.GetByUserId("20002"), "慢一点", true, true);
+                Assert.True(receipts.TryTake(out MessageObject failed, Wait));
+                Assert.Equal(-1, failed.isSend);
+            }
+            Assert.True(receipts.TryTake(out MessageObject receipt, Wait));
+            Assert.Equal(sent.messageId, receipt.messageId);
+            Assert.Equal(1, MessageObjectDao.Instance.GetLastMessage("20002").isSend);
+        }
+
+        [Fact]
+        public void AMessageSentAgainIsTakenOnce()
+        {
+            Peer("20002");
+            MessageObject sent = ChatMessageManager.SendTextMessage(FriendDao.Instance.GetByUserId("20002"), "再发一次", true, true);
+            Assert.True(receipts.TryTake(out MessageObject _, Wait));
+            // the failed icon's resend
+            ChatMessageManager.SendMessage(sent);
+            Assert.True(receipts.TryTake(out MessageObject again, Wait));
+            Assert.Equal(1, again.isSend);
+            ChatMessageManager.SendTextMessage(FriendDao.Instance.GetByUserId("20002"), "下一条", true, true);
+            var got = new System.Collections.Generic.List<string>();
+            while (!got.Contains("下一条"))
+            {
+                Assert.True(peerReceived.TryTake(out ChatMessage m, Wait));
+                got.Add(m.content);
+            }
+            Assert.Equal(new[] { "再发一次", "下一条" }, got);
+            Assert.Single(server.Store.Conversations[ImServer.Store.ConversationKey("20001", "20002", false)].Messages, m => m.messageHead.messageId == sent.messageId);
+        }
+
+        /// <summary>A signal of 20003 about messageId that the server keeps without relaying it; returns its id.</summary>
+        private string Lost(kWCMessageType type, string messageId)
+        {
+            string id = Guid.NewGuid().ToString("N");
+            server.Store.Record(new ChatMessage
+            {
+                messageHead = new MessageHead { from = "20003/pc", to = "20001", messageId = id, chatType = 1 },
+                fromUserId = "20003", fromUserName = "王五", toUserId = "20001",
+                timeSend = TimeUtils.CurrentTimeMillis(), type = (int)type, content = messageId
+            }, "20001", false);
+            return id;
         }
 
         private void Peer(string userId)

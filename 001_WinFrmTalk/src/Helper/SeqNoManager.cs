@@ -341,26 +341,12 @@ namespace WinFrmTalk.Helper
                     for (int i = 0; i < result.resultList.Count; i++)
                     {
                         MessageObject mo = result.resultList[i].ToMessageObject(result.userId);
-                        // Only visible messages are decrypted and stored.
-                        if (mo != null && mo.IsVisibleMsg())
+                        // Handled as a live message is: decrypted, a recall or read receipt applied,
+                        // a new message stored, counted unread and announced.
+                        if (mo != null)
                         {
-                            //解密
-                            if (mo.isEncrypt > 0)
-                            {
-                                SkSSLUtils.DecryptXmppMessage(mo, mo.isGroup == 1);
-                                // isEncrypt still being positive after the decrypt attempt means
-                                // it failed, so the message is flagged and still stored.
-                                if (mo.isEncrypt > 0)
-                                {
-                                    mo.IsDecryptFail = 1;
-                                }
-                            }
-                            // The UI is notified only when InsertData returns a positive count.
-                            if (mo.InsertData() > 0)
-                            {
-                                //在新消息处理的方法里面，JXMessageObject数据库保存成功，会刷新ui
-                                Messenger.Default.Send<MessageObject>(mo, "update_normal_message");
-                            }
+                            //在新消息处理的方法里面，JXMessageObject数据库保存成功，会刷新ui
+                            ChatMessageManager.OnReceived(mo);
                         }
                     }
                 }

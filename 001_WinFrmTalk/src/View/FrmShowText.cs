@@ -29,11 +29,13 @@ namespace WinFrmTalk.View
             {
                  Getmonitor(item);
             });
+            // the recall itself is announced as "msg_recall" (ChatMessageManager); the token above is a burnt message's
+            Messenger.Default.Register<MessageObject>(this, "msg_recall", Getmonitor);
 
         }
 
         /// <summary>
-        /// Only a recall of the message this window shows closes it; other recalls are ignored.
+        /// Only a recall (or the burning) of the message this window shows closes it; others are ignored.
         /// </summary>
         private void Getmonitor(MessageObject item)
         {
