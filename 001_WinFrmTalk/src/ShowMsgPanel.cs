@@ -126,6 +126,7 @@ namespace WinFrmTalk
             tools.SendFileAction = files => Array.ForEach(files, OnSendFile);
             tools.CaptureAction = OnCapture;
             tools.CameraAction = OnSendFile;
+            tools.AudioAction = OnRecordVoice;
             messageList.HeaderRefresh += LoadOlderPage;
             messageList.BottomTip += msg => ShowNewMsgTip();
             messageList.OpenMulti += msg =>
@@ -357,8 +358,16 @@ namespace WinFrmTalk
                 msg.type = kWCMessageType.Video;
                 Mediax.HanlderVideoMessage(msg);
             }
+            Upload(msg, filePath, ChooseTarget);
+        }
+
+        /// <summary>
+        /// Keeps msg in chat at once, shown sending, uploads its file, then sends it with the file's
+        /// address as its content.
+        /// </summary>
+        private void Upload(MessageObject msg, string filePath, Friend chat)
+        {
             msg.InsertData();
-            Friend chat = ChooseTarget;
             // the file bubble takes over this upload's callbacks (its progress) when it is shown
             UploadEngine.Instance.From(filePath, msg.messageId).UploadFile((success, url) =>
             {

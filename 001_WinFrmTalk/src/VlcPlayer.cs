@@ -39,6 +39,12 @@ namespace WinFrmTalk
             // settings from changing playback, and "--no-video-title" stops the file name being
             // drawn over the video.
             string[] param = new string[] {  "-I", "dummy", "--ignore-config", "--no-video-title" ,pluginPathCmd };
+            if (Environment.OSVersion.Platform != PlatformID.Win32NT)
+            {
+                // on X11 libVLC must not use Xlib in a process whose windows already use it
+                Array.Resize(ref param, param.Length + 1);
+                param[param.Length - 1] = "--no-xlib";
+            }
             libvlc_instance_ = LibVlcAPI.libvlc_new(param);
             //取得播放实例
             libvlc_media_player_ = LibVlcAPI.libvlc_media_player_new(libvlc_instance_);
@@ -51,7 +57,12 @@ namespace WinFrmTalk
         public void SetRenderWindow(int wndHandle)
         {
             if (libvlc_instance_ != IntPtr.Zero && wndHandle != 0)
-                LibVlcAPI.libvlc_media_player_set_hwnd(libvlc_media_player_, wndHandle);
+            {
+                if (Environment.OSVersion.Platform == PlatformID.Win32NT)
+                    LibVlcAPI.libvlc_media_player_set_hwnd(libvlc_media_player_, wndHandle);
+                else
+                    LibVlcAPI.libvlc_media_player_set_xwindow(libvlc_media_player_, (uint)wndHandle); // an X11 window id
+            }
         }
          
         /// <summary>
@@ -81,6 +92,21 @@ namespace WinFrmTalk
                 return true;
             }
             return false;
+        }
+
+        /// <summary>
+        /// The length in seconds of a file, read as LoadFile reads it but without playing it; 0 when
+        /// it can't be read.
+        /// </summary>
+        public double ReadDuration(string filePath)
+        {
+            IntPtr pMedia = File.Exists(filePath) ? LibVlcAPI.libvlc_media_new_path(libvlc_instance_, filePath) : IntPtr.Zero;
+            if (pMedia == IntPtr.Zero)
+                return 0;
+            LibVlcAPI.libvlc_media_parse(pMedia);
+            double duration = LibVlcAPI.libvlc_media_get_duration(pMedia) / 1000d;
+            LibVlcAPI.libvlc_media_release(pMedia);
+            return Math.Max(0, duration);
         }
 
         /// <summary>
@@ -165,7 +191,7 @@ namespace WinFrmTalk
         /// <returns></returns>
         public long GetPlayTotalTimeMillis()
         {
-            return LibVlcAPI.libvlc_media_get_duration(libvlc_media_player_);
+            return LibVlcAPI.libvlc_media_player_get_length(libvlc_media_player_);
         }
 
         
@@ -221,10 +247,8 @@ namespace WinFrmTalk
 
         public bool IsPlaying
         {
-            // True only when Duration is positive and the clock is past 0 with fewer whole seconds
-            // than Duration; with Duration 90.5 and time 90.2 both truncate to 90, so this already
-            // reads false.
-            get { return (int)GetPlayTime() < (int)Duration && Duration > 0 && GetPlayTime() > 0; } 
+            // False while paused, stopped or at the end.
+            get { return LibVlcAPI.libvlc_media_player_is_playing(libvlc_media_player_) == 1; } 
         }
     }
 

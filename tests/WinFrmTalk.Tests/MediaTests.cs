@@ -10,6 +10,7 @@ using System.Runtime.CompilerServices;
 using System.Text;
 using System.Threading;
 using System.Windows.Forms;
+using BaseControls;
 using ImServer;
 using MediaLibrary;
 using MediaLibrary.Utils;
@@ -19,6 +20,7 @@ using SocketLibrary;
 using WinFrmTalk.API.p2p;
 using WinFrmTalk.BubbleLayout;
 using WinFrmTalk.Controls.CustomControls;
+using WinFrmTalk.Helper;
 using WinFrmTalk.Media;
 using WinFrmTalk.Model;
 using WinFrmTalk.Model.dao;
@@ -93,22 +95,81 @@ namespace WinFrmTalk.Tests
         }
 
         [Fact]
-        public void AVideoIsSentWithItsSizeAndItsBubbleOpensThePlayer()
+        public void AVideoIsSentWithItsLengthAndPlaysInItsPlayer()
         {
             Peer("20002");
             MessageListPanel list = Open("20002");
+            // 7 s of one picture with a single key frame (libVLC plays it in time even without an
+            // X11 video output)
             string video = Path.Combine(TempDir(), "clip.mp4");
-            File.WriteAllBytes(video, Mp4(640, 360));
+            File.Copy(Path.Combine(Path.GetDirectoryName(SourceFile()), "clip.mp4"), video);
             panel.OnSendFile(video);
 
             MessageObject sent = list.GetLastMessage();
             Assert.Equal(kWCMessageType.Video, sent.type);
-            Assert.Equal(new[] { 640.0, 360.0, 200, 112 }, new[] { sent.location_x, sent.location_y, sent.BubbleWidth, sent.BubbleHeight });
+            Assert.Equal(new[] { 320.0, 180.0, 200, 112, 7 }, new[] { sent.location_x, sent.location_y, sent.BubbleWidth, sent.BubbleHeight, sent.timeLen });
             ChatMessage got = PeerGot(m => m.messageHead.messageId == sent.messageId);
+            Assert.Equal(7, got.fileTime);
             Assert.Equal(File.ReadAllBytes(video), new WebClient().DownloadData(got.content));
             Call(list.GetItemControlById(sent.messageId), "OnClickInterceptEvent");
-            var player = Until(Window<FrmVideoPlayer>);
-            Assert.Equal("clip.mp4   00:00", Field<Label>(player, "lblInfo").Text);
+            var window = Until(Window<FrmVideoPlayer>);
+            VlcPlayer player = Field<VlcPlayer>(window, "player");
+            TrackBar position = Field<TrackBar>(window, "trackPosition");
+            Label info = Field<Label>(window, "lblInfo");
+            Until(() => position.Value >= 1000 && info.Text.StartsWith("clip.mp4   00:01 / 00:07"));
+
+            // paused, the position stays; a seek moves it
+            Raise(Field<Control>(window, "btnPlay"), "OnClick", EventArgs.Empty);
+            Until(() => !player.IsPlaying);
+            long at = player.GetPlayTimeMillis();
+            Thread.Sleep(600);
+            Assert.Equal(at, player.GetPlayTimeMillis());
+            position.Value = 5000;
+            UiTest.Raise(position, "OnScroll", EventArgs.Empty);
+            Until(() => info.Text.EndsWith("00:05 / 00:07"));
+
+            // played on to the end, then again from the start
+            Raise(Field<Control>(window, "btnPlay"), "OnClick", EventArgs.Empty);
+            Until(() => player.IsPlaying);
+            Until(() => !player.IsPlaying);
+            Raise(Field<Control>(window, "btnPlay"), "OnClick", EventArgs.Empty);
+            Until(() => player.IsPlaying && player.GetPlayTimeMillis() < 5000);
+            window.Close();
+            Assert.Null(Field<VlcPlayer>(window, "player"));
+        }
+
+        [Fact]
+        public void AVoiceClipRecordedFromTheToolbarIsSentWithItsLengthAndPlaysWhereItArrives()
+        {
+            Peer("20002");
+            MessageListPanel list = Open("20002");
+            Control btnVoice = Find<ChatxToolsLayout>(panel).Controls.Find("btnVoice", true)[0];
+            Raise(btnVoice, "OnMouseClick", Left);
+            var recorder = Until(Window<FrmRecordVoice>);
+            Until(() => Field<Label>(recorder, "lblTime").Text == "00:01");
+            Raise(FindAll<ButtonEx>(recorder).First(b => b.Text == "发送"), "OnClick", EventArgs.Empty);
+
+            MessageObject sent = list.GetLastMessage();
+            Assert.Equal(kWCMessageType.Voice, sent.type);
+            Assert.InRange(sent.timeLen, 1, 2);
+            ChatMessage got = PeerGot(m => m.messageHead.messageId == sent.messageId);
+            Assert.Equal(sent.timeLen, got.fileTime);
+            byte[] clip = new WebClient().DownloadData(got.content);
+            Assert.Equal(File.ReadAllBytes(sent.fileName), clip);
+            Assert.Equal("RIFF", Encoding.ASCII.GetString(clip, 0, 4));
+
+            // the same clip from the contact: downloaded and played
+            ChatMessage back = PeerSend("20002", "20001", kWCMessageType.Voice, got.content, null, m => m.fileTime = 1);
+            var bubble = (EQVoiceControl)Until(() => list.GetItemControlById(back.messageHead.messageId));
+            Call(bubble, "OnClickInterceptEvent");
+            Until(() => VoiceMessageUtils.Instance.IsCurrent(bubble.panel_voice));
+            Assert.Equal(clip, File.ReadAllBytes(AppDirectory.AudioFolderPath + FileUtils.GetFileName(got.content)));
+
+            // no microphone: the tip, no recorder
+            MediaHelper.Microphones = new List<DeviceInfo>();
+            Raise(btnVoice, "OnMouseClick", Left);
+            Assert.Equal("未发现录音设备", Field<Label>(main, "tipLabel").Text);
+            Assert.Null(Window<FrmRecordVoice>());
         }
 
         [Fact]
@@ -242,18 +303,9 @@ namespace WinFrmTalk.Tests
             return client;
         }
 
-        // an MP4 header: movie length 5 s, one track of width x height
-        private static byte[] Mp4(int width, int height)
+        private static string SourceFile([CallerFilePath] string path = null)
         {
-            byte[] Int(int v) => new[] { (byte)(v >> 24), (byte)(v >> 16), (byte)(v >> 8), (byte)v };
-            byte[] Box(string type, params byte[][] parts)
-            {
-                byte[] body = parts.SelectMany(p => p).ToArray();
-                return Int(body.Length + 8).Concat(Encoding.ASCII.GetBytes(type)).Concat(body).ToArray();
-            }
-            byte[] mvhd = Box("mvhd", new byte[12], Int(1000), Int(5000), new byte[80]);
-            byte[] tkhd = Box("tkhd", new byte[76], Int(width << 16), Int(height << 16));
-            return Box("ftyp", Encoding.ASCII.GetBytes("isom")).Concat(Box("moov", mvhd, Box("trak", tkhd))).Concat(Box("mdat", new byte[64])).ToArray();
+            return path;
         }
     }
 

@@ -230,9 +230,9 @@ namespace WinFrmTalk.BubbleLayout
         public void BeginRecognition()
         {
             string audioName = FileUtils.GetFileName(messageObject.content);
-            // Recognition reads a .wav file next to the cached audio. If it is missing, only a tip
-            // is shown.
-            string wavPath = AppDirectory.AudioFolderPath + audioName + ".wav";
+            // Recognition reads a .wav file next to the cached audio (the clip itself when it is a
+            // .wav). If it is missing, only a tip is shown.
+            string wavPath = AppDirectory.AudioFolderPath + audioName + (audioName.EndsWith(".wav", StringComparison.OrdinalIgnoreCase) ? "" : ".wav");
             if (System.IO.File.Exists(wavPath))
             {
                 SRecognition SRec = new SRecognition(wavPath);

@@ -5,8 +5,8 @@ namespace WinFrmTalk.Helper
 {
     /// <summary>
     /// The speakers' state as the voice bubble asks it. On Windows it is read from the wave-out
-    /// device (winmm); elsewhere (Mono) there is no such call, so the answer is -1, no device, and
-    /// the bubble takes its no-speaker branch.
+    /// device (winmm); elsewhere (Mono) there is no such call and the player (System.Media's
+    /// SoundPlayer) finds the sound device itself, so the answer is full volume.
     /// </summary>
     public static class MP3Player
     {
@@ -23,7 +23,7 @@ namespace WinFrmTalk.Helper
         {
             if (Environment.OSVersion.Platform != PlatformID.Win32NT)
             {
-                return -1;
+                return 100;
             }
             try
             {

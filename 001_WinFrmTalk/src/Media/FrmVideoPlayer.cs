@@ -1,50 +1,78 @@
 using System;
-using System.Diagnostics;
 using System.Drawing;
 using System.IO;
 using System.Windows.Forms;
 using BaseControls;
-using WinFrmTalk.Controls;
 using WinFrmTalk.Helper;
 using WinFrmTalk.Model;
 
 namespace WinFrmTalk.Media
 {
     /// <summary>
-    /// The video window of a video message. No video renderer can be had here, so the window shows
-    /// the video's first-frame picture (the dark stand-in ThubImageLoader makes when no frame can
-    /// be taken) with a play mark, its name and length; playing opens the file, downloaded first
-    /// when it is not here, with the system's own player (Process.Start), where there is one.
+    /// The video window of a video message. The video plays through VlcPlayer (libVLC), drawn into
+    /// the window's video panel; the bar under it has play/pause, the position (dragged to seek),
+    /// the time and length, the volume, full screen (Esc leaves it) and 收藏. A video that is not
+    /// here is downloaded first. Closing the window releases the player.
     /// </summary>
     public class FrmVideoPlayer : FrmBase
     {
-        private readonly ImageViewxVideo cover;
-        private readonly Label lblInfo;
+        private readonly Panel video;
+        private readonly TrackBar trackPosition;
+        private readonly TrackBar trackVolume;
+        private readonly ButtonEx btnPlay;
+        private readonly ButtonEx btnFullScreen;
         private readonly ButtonEx btnCollect;
+        private readonly Label lblInfo;
+        private readonly Timer clock = new Timer { Interval = 200 };
+        private VlcPlayer player;
         private MessageObject message;
+        private string name;
         private bool downloading;
+        private bool paused;
+        private bool fullScreen;
+        private Rectangle normalBounds;
 
         public FrmVideoPlayer()
         {
             StartPosition = FormStartPosition.CenterScreen;
-            BackColor = Color.FromArgb(30, 30, 30);
+            BackColor = Color.Black;
             Font = Applicate.myFont;
-            ClientSize = new Size(480, 400);
+            ClientSize = new Size(640, 440);
             Text = LanguageXmlUtils.GetValue("video", "视频");
-            cover = new ImageViewxVideo { Dock = DockStyle.Fill, SizeMode = PictureBoxSizeMode.Zoom, BackColor = BackColor, Cursor = Cursors.Hand };
-            cover.MouseClick += (s, e) =>
+            video = new Panel { Dock = DockStyle.Fill, BackColor = Color.Black };
+            var bar = new Panel { Size = new Size(640, 72), Dock = DockStyle.Bottom, BackColor = Color.White };
+            trackPosition = new TrackBar { AutoSize = false, Dock = DockStyle.Top, Height = 30, TickStyle = TickStyle.None, Maximum = 1, SmallChange = 1000, LargeChange = 1000 };
+            trackPosition.Scroll += (s, e) => player?.SetPlayTime(trackPosition.Value / 1000d);
+            btnPlay = Button(LanguageXmlUtils.GetValue("play", "播放"), 10, 64);
+            btnPlay.Anchor = AnchorStyles.Left | AnchorStyles.Top;
+            btnPlay.Click += (s, e) => TogglePlay();
+            lblInfo = new Label
             {
-                if (e.Button == MouseButtons.Left)
-                {
-                    Play();
-                }
+                AutoSize = false,
+                Bounds = new Rectangle(84, 34, 300, 32),
+                Anchor = AnchorStyles.Left | AnchorStyles.Right | AnchorStyles.Top,
+                TextAlign = ContentAlignment.MiddleLeft,
+                ForeColor = Color.FromArgb(51, 51, 51),
+                AutoEllipsis = true
             };
-            var bar = new Panel { Bounds = new Rectangle(0, 356, 480, 44), Dock = DockStyle.Bottom, BackColor = Color.White };
-            lblInfo = new Label { AutoSize = false, Bounds = new Rectangle(10, 0, 370, 44), TextAlign = ContentAlignment.MiddleLeft, ForeColor = Color.FromArgb(51, 51, 51), AutoEllipsis = true };
-            btnCollect = new ButtonEx
+            trackVolume = new TrackBar { AutoSize = false, Bounds = new Rectangle(390, 36, 100, 28), Anchor = AnchorStyles.Right | AnchorStyles.Top, TickStyle = TickStyle.None, Maximum = 100, Value = 100 };
+            trackVolume.Scroll += (s, e) => player?.SetVolume(trackVolume.Value);
+            btnFullScreen = Button(LanguageXmlUtils.GetValue("full_screen", "全屏"), 496, 70);
+            btnFullScreen.Click += (s, e) => SetFullScreen(!fullScreen);
+            btnCollect = Button(LanguageXmlUtils.GetValue("collect", "收藏"), 572, 60);
+            btnCollect.Click += (s, e) => CollectUtils.CollectMessage(message);
+            bar.Controls.AddRange(new Control[] { trackPosition, btnPlay, lblInfo, trackVolume, btnFullScreen, btnCollect });
+            Controls.Add(video);
+            Controls.Add(bar);
+            clock.Tick += (s, e) => ShowPosition();
+        }
+
+        private static ButtonEx Button(string text, int x, int width)
+        {
+            return new ButtonEx
             {
-                Text = LanguageXmlUtils.GetValue("collect", "收藏"),
-                Bounds = new Rectangle(390, 7, 80, 30),
+                Text = text,
+                Bounds = new Rectangle(x, 36, width, 28),
                 Anchor = AnchorStyles.Top | AnchorStyles.Right,
                 Raduis = 3,
                 Cursor = Cursors.Hand,
@@ -53,56 +81,29 @@ namespace WinFrmTalk.Media
                 FrameColor = Applicate.FrameColor,
                 ForeColor = Color.White
             };
-            btnCollect.Click += (s, e) => CollectUtils.CollectMessage(message);
-            lblInfo.Anchor = AnchorStyles.Left | AnchorStyles.Right | AnchorStyles.Top;
-            bar.Controls.Add(lblInfo);
-            bar.Controls.Add(btnCollect);
-            Controls.Add(cover);
-            Controls.Add(bar);
         }
 
         /// <summary>
-        /// Shows the video of msg. collect offers to keep it in the user's collection (the chat's
+        /// Plays the video of msg. collect offers to keep it in the user's collection (the chat's
         /// video bubble passes true, a card's video false).
         /// </summary>
         public void PlayVideo(MessageObject msg, bool collect)
         {
             message = msg;
             downloading = false;
+            paused = false;
+            player?.Stop();
             btnCollect.Visible = collect && !UIUtils.IsNull(msg.messageId);
-            string name = FileUtils.GetFileName(File.Exists(msg.fileName) ? msg.fileName : msg.content);
-            int seconds = Math.Max(0, msg.timeLen);
-            lblInfo.Text = string.Format("{0}   {1:00}:{2:00}", name, seconds / 60, seconds % 60);
-            Image old = cover.Image;
-            cover.Image = null;
-            old?.Dispose();
-            ThubImageLoader.Instance.LoadImage(msg, cover);
-        }
-
-        /// <summary>
-        /// Where the video of msg is here: the sender's own file, else the video folder with the
-        /// name in its URL (where ThubImageLoader keeps it).
-        /// </summary>
-        internal static string LocalPath(MessageObject msg)
-        {
-            if (File.Exists(msg.fileName))
-            {
-                return msg.fileName;
-            }
-            return UIUtils.IsNull(msg.content) ? null : AppDirectory.VideoFolderPath + FileUtils.GetFileName(msg.content);
-        }
-
-        private void Play()
-        {
-            MessageObject msg = message;
-            string path = msg == null ? null : LocalPath(msg);
-            if (path == null || downloading)
+            name = FileUtils.GetFileName(File.Exists(msg.fileName) ? msg.fileName : msg.content);
+            ShowTime(0, Math.Max(0, msg.timeLen) * 1000L);
+            string path = LocalPath(msg);
+            if (path == null)
             {
                 return;
             }
             if (File.Exists(path))
             {
-                OpenWithSystem(path);
+                Load(path);
                 return;
             }
             downloading = true;
@@ -119,29 +120,117 @@ namespace WinFrmTalk.Media
                     ShowTip(LanguageXmlUtils.GetValue("download_failed", "下载失败"), true);
                     return;
                 }
-                OpenWithSystem(down);
+                Load(down);
             });
         }
 
-        private void OpenWithSystem(string path)
+        /// <summary>
+        /// Where the video of msg is here: the sender's own file, else the video folder with the
+        /// name in its URL (where ThubImageLoader keeps it).
+        /// </summary>
+        internal static string LocalPath(MessageObject msg)
         {
-            try
+            if (File.Exists(msg.fileName))
             {
-                Process.Start(path);
+                return msg.fileName;
             }
-            catch (Exception e)
+            return UIUtils.IsNull(msg.content) ? null : AppDirectory.VideoFolderPath + FileUtils.GetFileName(msg.content);
+        }
+
+        private void Load(string path)
+        {
+            if (player == null)
             {
-                // no player for videos on this system
-                LogUtils.Log("video not opened " + path + ": " + e.Message);
-                ShowTip(LanguageXmlUtils.GetValue("no_video_player", "没有可以播放视频的程序，视频在：") + path, true);
+                player = new VlcPlayer(Mediax.VlcPluginPath);
+                trackVolume.Value = Math.Max(0, Math.Min(100, player.GetVolume()));
             }
+            player.SetRenderWindow(video.Handle.ToInt32());
+            player.LoadFile(path);
+            clock.Start();
+        }
+
+        private void TogglePlay()
+        {
+            if (player == null || downloading)
+            {
+                return;
+            }
+            if (player.IsPlaying)
+            {
+                player.Pause();
+                paused = true;
+                return;
+            }
+            if (!paused)
+            {
+                // played to the end: again from the start
+                player.Stop();
+            }
+            player.Play();
+            paused = false;
+        }
+
+        private void ShowPosition()
+        {
+            if (player == null)
+            {
+                return;
+            }
+            long length = Math.Max(player.GetPlayTotalTimeMillis(), (long)(player.Duration * 1000));
+            long time = Math.Max(0, Math.Min(length, player.GetPlayTimeMillis()));
+            trackPosition.Maximum = (int)Math.Max(1, length);
+            trackPosition.Value = (int)time;
+            ShowTime(time, length);
+            btnPlay.Text = player.IsPlaying ? LanguageXmlUtils.GetValue("pause", "暂停") : LanguageXmlUtils.GetValue("play", "播放");
+        }
+
+        private void ShowTime(long time, long length)
+        {
+            // the length in whole seconds as the bubble's timeLen has it
+            long seconds = time / 1000, total = (length + 500) / 1000;
+            lblInfo.Text = string.Format("{0}   {1:00}:{2:00} / {3:00}:{4:00}", name, seconds / 60, seconds % 60, total / 60, total % 60);
+        }
+
+        /// <summary>
+        /// The window fills its screen (and the player is told so), or goes back to its size.
+        /// </summary>
+        private void SetFullScreen(bool on)
+        {
+            if (on)
+            {
+                normalBounds = Bounds;
+                FormBorderStyle = FormBorderStyle.None;
+                Bounds = Screen.FromControl(this).Bounds;
+            }
+            else
+            {
+                FormBorderStyle = FormBorderStyle.Sizable;
+                Bounds = normalBounds;
+            }
+            fullScreen = on;
+            btnFullScreen.Text = on ? LanguageXmlUtils.GetValue("exit_full_screen", "退出全屏") : LanguageXmlUtils.GetValue("full_screen", "全屏");
+            player?.SetFullScreen(on);
+        }
+
+        protected override bool InterceptEsc()
+        {
+            if (fullScreen)
+            {
+                SetFullScreen(false);
+                return true;
+            }
+            return false;
         }
 
         protected override void OnFormClosed(FormClosedEventArgs e)
         {
-            Image old = cover.Image;
-            cover.Image = null;
-            old?.Dispose();
+            clock.Dispose();
+            if (player != null)
+            {
+                player.Stop();
+                player.Release();
+                player = null;
+            }
             base.OnFormClosed(e);
         }
     }
