@@ -81,7 +81,13 @@ namespace WinFrmTalk
             {
                 return;
             }
+            // the opened bubble held the focus: it goes back to the input box (Mono leaves it nowhere)
+            bool focused = messageList.ContainsFocus;
             messageList.RemoveMessage(msg.messageId);
+            if (focused)
+            {
+                txtInput.Focus();
+            }
             MessageObjectDao.Instance.DeleteMessage(msg.ChatJid, msg.messageId);
             LocalDataUtils.DeleteData("_ReadDelTime_" + msg.messageId);
             CollectUtils.RequestDeleteMessage(msg);

@@ -1110,8 +1110,12 @@ namespace WinFrmTalk.BubbleLayout
                 return;
             }
 
-            // "/select," makes Explorer open the containing folder with the file highlighted.
-            System.Diagnostics.Process.Start("explorer.exe", "/select," + filePath);
+            // "/select," makes Explorer open the containing folder with the file highlighted; without
+            // Explorer (not Windows) the desktop's opener opens the folder.
+            if (Environment.OSVersion.Platform == PlatformID.Win32NT)
+                System.Diagnostics.Process.Start("explorer.exe", "/select," + filePath);
+            else
+                Help.ChatClick.OpenWithSystem(Path.GetDirectoryName(Path.GetFullPath(filePath)));
         }
 
         //删除消息

@@ -972,13 +972,13 @@ namespace WinFrmTalk.Controls
 
 					if (window.DialogResult == DialogResult.OK)
 					{
-						Process.Start(filePath);
+						Help.ChatClick.OpenWithSystem(filePath);
 					}
 
 				}
 				else
 				{
-					Process.Start(filePath);
+					Help.ChatClick.OpenWithSystem(filePath);
 				}
 			}
 		}
