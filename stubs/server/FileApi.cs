@@ -20,9 +20,14 @@ namespace ImServer
             {
                 throw new ApiError(1010101, "missing parameter file");
             }
-            string path = r.Store.SaveFile(r.File.Name, r.File.Data);
-            int slash = path.LastIndexOf('/');
-            return new { url = r.Server.BaseUrl + path.Substring(0, slash + 1) + System.Uri.EscapeDataString(path.Substring(slash + 1)) };
+            return new { url = Url(r, r.Store.SaveFile(r.File.Name, r.File.Data)) };
+        }
+
+        /// <summary>The address a stored file (its path from Store.SaveFile) is served at.</summary>
+        internal static string Url(Request r, string served)
+        {
+            int slash = served.LastIndexOf('/');
+            return r.Server.BaseUrl + served.Substring(0, slash + 1) + System.Uri.EscapeDataString(served.Substring(slash + 1));
         }
 
         private static object Download(Request r)

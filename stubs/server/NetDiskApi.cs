@@ -246,7 +246,7 @@ namespace ImServer
                     name = Path.GetFileName(served),
                     pid = folder?.id ?? "",
                     size = r.File.Data.Length,
-                    fullUrl = Url(r, served),
+                    fullUrl = FileApi.Url(r, served),
                     ServedPath = served,
                     Confirmed = false,
                     creatorId = r.UserId,
@@ -254,12 +254,6 @@ namespace ImServer
                 });
                 return new { fileId = item.id };
             });
-        }
-
-        private static string Url(Request r, string served)
-        {
-            int slash = served.LastIndexOf('/');
-            return r.Server.BaseUrl + served.Substring(0, slash + 1) + Uri.EscapeDataString(served.Substring(slash + 1));
         }
 
         private static object Confirm(Request r, Disk disk)

@@ -29,11 +29,7 @@ namespace ImServer
         {
             User from = r.Store.FindUser(r.Need("userId")) ?? throw new ApiError(1040305, "no such user");
             string to = r.Need("to");
-            bool group = r.Store.FindRoom(to) != null;
-            if (group ? r.Store.FindRoom(to).FindMember(from.userId) == null : r.Store.FindUser(to) == null)
-            {
-                throw new ApiError(1040303, "no such group of this user, or no such contact");
-            }
+            bool group = IsRoom(r, from.userId, to);
             ChatMessage sent = null;
             Action<ChatMessage> fill = m =>
             {
@@ -81,6 +77,17 @@ namespace ImServer
             return MessageApi.ToSeqMessage(sent);
         }
 
+        /// <summary>Whether to is a room that userId is in (else a user); neither is an error.</summary>
+        internal static bool IsRoom(Request r, string userId, string to)
+        {
+            bool group = r.Store.FindRoom(to) != null;
+            if (group ? r.Store.FindRoom(to).FindMember(userId) == null : r.Store.FindUser(to) == null)
+            {
+                throw new ApiError(1040303, "no such group of this user, or no such contact");
+            }
+            return group;
+        }
+
         private static UploadedFile Upload(Request r)
         {
             if (r.File == null || r.File.Data.Length == 0)
@@ -93,20 +100,14 @@ namespace ImServer
         // The file's address, stored as upload/file stores it.
         private static string Served(Request r)
         {
-            string path = r.Store.SaveFile(r.File.Name, r.File.Data);
-            int slash = path.LastIndexOf('/');
-            return r.Server.BaseUrl + path.Substring(0, slash + 1) + Uri.EscapeDataString(path.Substring(slash + 1));
+            return FileApi.Url(r, r.Store.SaveFile(r.File.Name, r.File.Data));
         }
 
         // The newest count messages userId sees in its chat with chat (a room or a user), oldest first, as the app's
         // messages: the ones with content of their own, not recalled, not burnt after reading, not encrypted.
         private static JArray Record(Request r, string userId, string chat, int count)
         {
-            bool group = r.Store.FindRoom(chat) != null;
-            if (group ? r.Store.FindRoom(chat).FindMember(userId) == null : r.Store.FindUser(chat) == null)
-            {
-                throw new ApiError(1040303, "no such group of this user, or no such contact");
-            }
+            bool group = IsRoom(r, userId, chat);
             lock (r.Store.Sync)
             {
                 r.Store.Conversations.TryGetValue(Store.ConversationKey(userId, chat, group), out Conversation conversation);

@@ -40,11 +40,7 @@ namespace ImServer
         {
             User from = Sender(r);
             string to = r.Need("to");
-            bool group = r.Store.FindRoom(to) != null;
-            if (group ? r.Store.FindRoom(to).FindMember(from.userId) == null : r.Store.FindUser(to) == null)
-            {
-                throw new ApiError(1040303, "no such group of this user, or no such contact");
-            }
+            bool group = PhoneStandIn.IsRoom(r, from.userId, to);
             int type = int.TryParse(r["type"], out int t) && t >= 1 && t <= 3 ? t : 1;
             int count = int.TryParse(r["count"], out int c) ? c : 1;
             long total = Cents(r);
