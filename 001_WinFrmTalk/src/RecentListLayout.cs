@@ -37,6 +37,8 @@ namespace WinFrmTalk
             Messenger.Default.Register<MessageObject>(this, "msg_recall", msg => RunOnUi(LoadData));
             // the chats changed in bulk (a chat pinned or cleared, all chats cleared)
             Messenger.Default.Register<string>(this, "down_chats_compte", s => RunOnUi(LoadData));
+            // a contact's new remark or nickname
+            Messenger.Default.Register<Friend>(this, "update_friend_remarks", f => RunOnUi(LoadData));
             Disposed += (s, e) => Messenger.Default.Unregister(this);
         }
 

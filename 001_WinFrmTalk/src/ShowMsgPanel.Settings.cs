@@ -12,7 +12,8 @@ namespace WinFrmTalk
     /// picture kept as "{me}_ChatBg_{chat}", redrawn on "refresh_chat_bg") and the watermark the
     /// other side set for this chat (ShowWaterMark, fetched from friends/settings when the chat
     /// opens) are drawn on the message list; a cleared chat ("clear_chat_history",
-    /// "close_all_chat_message_panel") opens again from the store.
+    /// "close_all_chat_message_panel") opens again from the store; a contact's new remark or
+    /// nickname ("update_friend_remarks") renames the open chat.
     /// </summary>
     public partial class ShowMsgPanel
     {
@@ -38,6 +39,15 @@ namespace WinFrmTalk
                 }
             }));
             Messenger.Default.Register<string>(this, "close_all_chat_message_panel", s => RunOnUi(ReopenChat));
+            Messenger.Default.Register<Friend>(this, "update_friend_remarks", f => RunOnUi(() =>
+            {
+                if (ChooseTarget?.UserId == f.UserId)
+                {
+                    ChooseTarget.RemarkName = f.RemarkName;
+                    ChooseTarget.NickName = f.NickName;
+                    lblTitle.Text = ChooseTarget.GetRemarkName();
+                }
+            }));
         }
 
         /// <summary>The open chat's settings window for a contact; a group's settings are the groups'.</summary>

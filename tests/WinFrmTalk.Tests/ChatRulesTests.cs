@@ -8,6 +8,7 @@ using TestListView;
 using WinFrmTalk.BubbleLayout;
 using WinFrmTalk.Model;
 using Xunit;
+using static WinFrmTalk.Tests.UiTest;
 
 namespace WinFrmTalk.Tests
 {
@@ -77,7 +78,7 @@ namespace WinFrmTalk.Tests
         public void EachKindOfMessageGetsItsBubbleAndRowHeight()
         {
             Add(Message(kWCMessageType.labMoreMsg, t0, true, ""));
-            var text = Add(Message(kWCMessageType.Text, t0 + 100, false));
+            var text = Add(Message(kWCMessageType.Text, t0 + 100, false, "see https://example.com/a/very/long/path/0123456789/abcdefghijklmnopqrstuvwxyz/0123456789/abcdefghij/END1"));
             var remind = Add(Message(kWCMessageType.Remind, t0 + 110, false, "李四 加入了群聊"));
             var vote = Message(kWCMessageType.RoomVote, t0 + 120, false, "午饭吃什么");
             vote.timeLen = 3;
@@ -98,6 +99,10 @@ namespace WinFrmTalk.Tests
             Assert.IsType<EQTextControl>(row.Bubble);
             Assert.True(text.BubbleHeight > 0 && text.BubbleWidth > 0);
             Assert.Equal(20 + 18 + text.BubbleHeight + 10 + 15, row.Height);
+            // the box is as tall as it lays a long link out
+            RichTextBox box = Find<RichTextBox>(row.Bubble);
+            Assert.True(box.GetLineFromCharIndex(box.TextLength) >= 3);
+            Assert.True(box.GetPositionFromCharIndex(box.TextLength - 1).Y + box.Font.Height <= box.Height);
             row = Row(2);
             Assert.IsType<EQRemindControl>(row.Bubble);
             Assert.True(remind.BubbleHeight > 10);

@@ -192,12 +192,17 @@ namespace WinFrmTalk.Tests
             Assert.Equal("20001", receipt.fromUserId);
 
             panel.OnSendText("看到了吗", new Dictionary<string, string>());
-            MessageObject mine = list.GetLastMessage();
+            MessageObject mine = list.GetLastMessage(), older = mine.CopyMessage();
             PeerGot(mine.messageId);
             Until(() => mine.isSend == 1);
             Assert.Equal(0, mine.isRead);
             PeerSend("20002", mine.messageId, kWCMessageType.IsRead);
             Until(() => list.GetMessageDataByIndex(list.GetItemIndexById(mine.messageId)).isRead == 1);
+            // a copy from before the receipts, measured now (its size is stored), leaves the marks
+            older.BubbleWidth = 0;
+            BubbleUtils.CalculateWidthAndHeight_Text(older);
+            MessageObject stored = mine.GetMessageObject();
+            Assert.Equal(new[] { 1, 1 }, new[] { stored.isRead, stored.isSend });
         }
 
         /// <summary>Opens the chat jid as a click on its recent row does; returns the panel's list.</summary>

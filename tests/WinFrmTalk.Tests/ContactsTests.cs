@@ -239,7 +239,7 @@ namespace WinFrmTalk.Tests
         }
 
         [Fact]
-        public void TickedContactsGetAMassMessageAndAFriendRowEditsTheRemark()
+        public void TickedContactsGetAMassMessageAndAFriendRowsRemarkReachesTheChat()
         {
             Peer("20002");
             Peer("20003");
@@ -253,7 +253,8 @@ namespace WinFrmTalk.Tests
             PeerGot(m => m.toUserId == "20002" && m.content == "大家好");
             PeerGot(m => m.toUserId == "20003" && m.content == "大家好");
 
-            // a friend-management row saves the remark typed in it
+            // a friend-management row saves the remark typed in it; the recent list and the open chat follow
+            recent.OpenChat(FriendDao.Instance.GetByUserId("20003"));
             var host = new Form();
             var list = new Panel { Dock = DockStyle.Fill };
             var row = new AddressListItem { ItemData = FriendDao.Instance.GetByUserId("20003") };
@@ -264,6 +265,9 @@ namespace WinFrmTalk.Tests
             remark.Text = "老王";
             Invoke(remark, "OnKeyPress", new KeyPressEventArgs('\r'));
             Until(() => FriendDao.Instance.GetByUserId("20003").RemarkName == "老王");
+            ShowMsgPanel chat = Find<ShowMsgPanel>(main);
+            Until(() => Field<Label>(chat, "lblTitle").Text == "老王" && chat.ChooseTarget.RemarkName == "老王");
+            Until(() => FindAll<RecentChatItem>(recent).Single(r => r.Friend.UserId == "20003").Friend.RemarkName == "老王");
             lock (server.Store.Sync)
             {
                 Assert.Equal("老王", server.Store.FindUser("20001").Friends["20003"].remarkName);

@@ -143,7 +143,7 @@ namespace WinFrmTalk.Tests
 
             Api("20002", "conference/add", "conferenceID", meeting.meetId, "silence", "1");
             Until(() => FindAll<MeetingUserItem>(room).Any(i => i.UserId == "20002"));
-            PeerSend("20002", meeting.meetId, true, kWCMessageType.Text, "大家好, 今天的会议讨论下个季度的计划安排和每个小组的目标与分工");
+            PeerSend("20002", meeting.meetId, true, kWCMessageType.Text, "大家好, 资料在 https://example.com/a/very/long/path/0123456789/abcdefghijklmnopqrstuvwxyz/0123456789/END");
             MeetTextButton chat = FindAll<MeetTextButton>(room).Single(b => b.TextDest == "聊天");
             Until(() => chat.DrawDot);
             // the chat's row is as high as the lines its box wraps the message into
@@ -151,8 +151,9 @@ namespace WinFrmTalk.Tests
             RichTextBox row = Until(() => FindAll<RichTextBox>(Find<MeetChatsListLayout>(room)).FirstOrDefault(b => b.Text.StartsWith("李四: 大家好")));
             Pump();
             int lines = row.GetLineFromCharIndex(row.TextLength - 1) + 1;
-            Assert.InRange(lines, 2, 3);
-            Assert.True(row.GetPositionFromCharIndex(row.TextLength - 1).Y + row.Font.Height <= row.Height);
+            Assert.InRange(lines, 3, 4);
+            System.Drawing.Point end = row.GetPositionFromCharIndex(row.TextLength - 1);
+            Assert.True(end.Y + row.Font.Height <= row.Height && end.X < row.Width);
 
             // the host leaves: the pop-up ends it for everyone
             Raise(FindAll<MeetTextButton>(room).Single(b => b.TextDest == "离开"), "OnClick", EventArgs.Empty);

@@ -50,9 +50,10 @@ namespace WinFrmTalk.BubbleLayout
         }
 
         /// <summary>
-        /// Mono's rich text box wraps at the width it had when its text was laid out before it had
-        /// a window (its default width), not at the size set since: once it has one, a resize
-        /// wraps the text again at its real width.
+        /// Mono's rich text box lays out text it is given before it has a window at its default
+        /// width, and a resize wraps that layout again on other breaks (a link's line split twice).
+        /// The box gets its window now, so that text set from here on is laid out at its own width
+        /// as MeasureUtils measures it; a new window wraps the text it holds again at its width.
         /// </summary>
         internal static void WrapAtWidthWhenShown(RichTextBox box)
         {
@@ -61,6 +62,7 @@ namespace WinFrmTalk.BubbleLayout
                 box.Width += 1;
                 box.Width -= 1;
             };
+            box.CreateControl();
         }
 
         /// <summary>

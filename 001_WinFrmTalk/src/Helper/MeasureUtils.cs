@@ -20,6 +20,7 @@ namespace WinFrmTalk.Helper
         private static readonly Regex EmojiCode = new Regex(@"\[[^\[\]\r\n]{1,16}\]");
         private static readonly Graphics measureGraphics = Graphics.FromImage(new Bitmap(1, 1));
         private static readonly object measureLock = new object();
+        private static RichTextBox measureBox;
 
         /// <summary>
         /// Size of the text wrapped at maxWidth. rtf is the text's emoji RTF (empty when it has no
@@ -34,6 +35,7 @@ namespace WinFrmTalk.Helper
                 return new Size(Math.Min(size.Width, maxWidth), size.Height);
             }
 
+            string shown = text;
             // Each emoji that the RTF shows as a picture is measured as two wide characters.
             int pictures = string.IsNullOrEmpty(rtf) ? 0 : Regex.Matches(rtf, @"\\pict").Count;
             int emojis = 0;
@@ -42,8 +44,10 @@ namespace WinFrmTalk.Helper
                 text = EmojiCode.Replace(text, m => emojis++ < pictures ? "\u7530\u7530" : m.Value);
             }
 
-            int lines = Lines(text, font, maxWidth, out float widest);
+            Lines(text, font, maxWidth, out float widest);
             int width = Math.Min((int)Math.Ceiling(widest) + BoxPaddingWidth, maxWidth);
+            // as many lines as the box lays the text out in at that width (links and long runs included)
+            int lines = BoxLines(shown, rtf, font, width);
             // the box gives each line the font's height; lines holding a picture are as high as it
             int height = lines * font.Height + Math.Min(lines, emojis) * Math.Max(0, EmojiSize - font.Height);
             return new Size(width, height + BoxPaddingHeight);
@@ -85,6 +89,37 @@ namespace WinFrmTalk.Helper
                 widest = Math.Max(widest, x);
             }
             return lines;
+        }
+
+        // The lines of a borderless rich text box, wrapping and detecting links as the bubbles do,
+        // width pixels wide, that shows the text (or its emoji RTF). Its window is made on the
+        // program's UI thread, where the box lays its text out.
+        private static int BoxLines(string text, string rtf, Font font, int width)
+        {
+            Form main = Application.OpenForms.Count > 0 ? Application.OpenForms[0] : null;
+            if (main != null && main.InvokeRequired)
+            {
+                return (int)main.Invoke(new Func<int>(() => BoxLines(text, rtf, font, width)));
+            }
+            lock (measureLock)
+            {
+                if (measureBox == null)
+                {
+                    measureBox = new RichTextBox { BorderStyle = BorderStyle.None, Multiline = true, WordWrap = true, ScrollBars = RichTextBoxScrollBars.None, DetectUrls = true };
+                    measureBox.CreateControl();
+                }
+                measureBox.Font = font;
+                measureBox.Width = width;
+                if (string.IsNullOrEmpty(rtf))
+                {
+                    measureBox.Text = text;
+                }
+                else
+                {
+                    measureBox.Rtf = rtf;
+                }
+                return measureBox.GetLineFromCharIndex(measureBox.TextLength) + 1;
+            }
         }
 
         private static float CharWidth(char c, Font font)

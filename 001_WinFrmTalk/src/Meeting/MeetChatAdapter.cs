@@ -28,7 +28,8 @@ namespace WinFrmTalk.Meeting
             //气泡底座:
             Panel panel = new Panel();        //创建panel面板
             RichTextBoxEx richTextEx = new RichTextBoxEx();
-            richTextEx.Font = Applicate.myFont;
+            richTextEx.Font = BubbleLayout.BubbleUtils.TextFont;
+            BubbleLayout.BubbleUtils.WrapAtWidthWhenShown(richTextEx);
             //气泡数据
             richTextEx.Location = new Point(10, 3);     //panel相对区域的位置
             // BubbleHeight is filled by OnMeasureHeight, so measuring must run before this item's
@@ -45,7 +46,6 @@ namespace WinFrmTalk.Meeting
             richTextEx.Select(0, from.Length);
             richTextEx.SelectionColor = System.Drawing.Color.FromArgb(0, 170, 255);
             richTextEx.Multiline = true;
-            BubbleLayout.BubbleUtils.WrapAtWidthWhenShown(richTextEx);
             // Same 5 px extra as OnMeasureHeight returns, so the panel matches the measured row
             // height.
             panel.Size = new Size(view_width, richTextEx.Height + 5);

@@ -131,10 +131,17 @@ namespace WinFrmTalk.Model
         }
 
         /// <summary>
-        /// Writes every column of this message over its stored row.
+        /// Writes every column of this message over its stored row; a read or sent mark that a
+        /// receipt stored there stays, though this copy is older.
         /// </summary>
         public int UpdateData()
         {
+            MessageObject stored = GetMessageObject();
+            isRead = Math.Max(isRead, stored.isRead);
+            if (stored.isSend == 1)
+            {
+                isSend = 1;
+            }
             return Update(it => new MessageObject
             {
                 type = type, timeSend = timeSend, fromUserId = fromUserId, fromUserName = fromUserName, toUserId = toUserId,
