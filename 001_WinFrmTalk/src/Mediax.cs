@@ -16,9 +16,6 @@ namespace WinFrmTalk
         /// </summary>
         internal static readonly string VlcPluginPath = Path.Combine(System.Windows.Forms.Application.StartupPath, "plugins");
 
-        // reads the length of the videos that are sent
-        private static VlcPlayer lengthReader;
-
         /// <summary>
         /// 通话占用设备
         /// </summary>
@@ -123,8 +120,8 @@ namespace WinFrmTalk
         #region 视频
 
         /// <summary>
-        /// Writes the video's length to timeLen, its native size to location_x/location_y and the
-        /// display size to the bubble fields.
+        /// Writes the native video size to location_x/location_y and the display size to the bubble
+        /// fields.
         /// </summary>
         internal static void HanlderVideoMessage(MessageObject data)
         {
@@ -132,10 +129,6 @@ namespace WinFrmTalk
             {
                 // A local file is preferred, otherwise content is used as the source.
                 var path = File.Exists(data.fileName) ? data.fileName : data.content;
-
-                // the length in whole seconds, as the player reads it
-                lengthReader = lengthReader ?? new VlcPlayer(VlcPluginPath);
-                data.timeLen = (int)Math.Round(lengthReader.ReadDuration(path));
 
                 var size = Size.Empty;
                 if (!UIUtils.IsNull(path))

@@ -95,21 +95,6 @@ namespace WinFrmTalk
         }
 
         /// <summary>
-        /// The length in seconds of a file, read as LoadFile reads it but without playing it; 0 when
-        /// it can't be read.
-        /// </summary>
-        public double ReadDuration(string filePath)
-        {
-            IntPtr pMedia = File.Exists(filePath) ? LibVlcAPI.libvlc_media_new_path(libvlc_instance_, filePath) : IntPtr.Zero;
-            if (pMedia == IntPtr.Zero)
-                return 0;
-            LibVlcAPI.libvlc_media_parse(pMedia);
-            double duration = LibVlcAPI.libvlc_media_get_duration(pMedia) / 1000d;
-            LibVlcAPI.libvlc_media_release(pMedia);
-            return Math.Max(0, duration);
-        }
-
-        /// <summary>
         /// 播放非创建状态的媒体,如点了暂停又要播放
         /// </summary>
         /// <param name="filePath"></param>

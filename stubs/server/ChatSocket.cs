@@ -13,8 +13,6 @@ namespace ImServer
     public class ChatSocket
     {
         public const byte Auth = 1, AuthResp = 2, Ping = 3, Chat = 10, Receipt = 11, ClientReceipt = 12, JoinGroup = 20, ExitGroup = 21, Error = 30;
-        /// <summary>A chat message's type for a file.</summary>
-        private const int FileType = 7;
 
         private static readonly PBMessageSerializer Serializer = new PBMessageSerializer();
 
@@ -233,7 +231,7 @@ namespace ImServer
             }
             string id = message.messageHead.messageId;
             string relayed = Deliver(message, to, isGroup, c.UserId);
-            if (isGroup && message.type == FileType)
+            if (isGroup && message.type == PhoneStandIn.FileType)
             {
                 NetDiskApi.OnGroupFile(server, message, to);
             }

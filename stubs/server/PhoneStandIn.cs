@@ -64,6 +64,10 @@ namespace ImServer
                 case "file":
                     Upload(r);
                     VoteApi.SendAs(r.Server, from.userId, to, group, FileType, Served(r), r["password"], r.File.Name, fill + (m => m.fileSize = r.File.Data.Length));
+                    if (group)
+                    {
+                        NetDiskApi.OnGroupFile(r.Server, sent, to);
+                    }
                     break;
                 case "history":
                     string chat = r.Need("chat");

@@ -15,11 +15,7 @@ namespace ImServer
             {
                 string from = r.Store.FindUser(r.Need("userId"))?.userId ?? throw new ApiError(1040305, "no such user");
                 string to = r.Need("to");
-                bool group = r.Store.FindRoom(to) != null;
-                if (!group && r.Store.FindUser(to) == null)
-                {
-                    throw new ApiError(1040305, "no such user or group");
-                }
+                bool group = PhoneStandIn.IsRoom(r, from, to);
                 var share = new JObject
                 {
                     ["gameId"] = r.Need("gameId"),

@@ -95,7 +95,7 @@ namespace WinFrmTalk.Tests
         }
 
         [Fact]
-        public void AVideoIsSentWithItsLengthAndPlaysInItsPlayer()
+        public void AVideoIsSentAndPlaysInItsPlayer()
         {
             Peer("20002");
             MessageListPanel list = Open("20002");
@@ -107,16 +107,15 @@ namespace WinFrmTalk.Tests
 
             MessageObject sent = list.GetLastMessage();
             Assert.Equal(kWCMessageType.Video, sent.type);
-            Assert.Equal(new[] { 320.0, 180.0, 200, 112, 7 }, new[] { sent.location_x, sent.location_y, sent.BubbleWidth, sent.BubbleHeight, sent.timeLen });
+            Assert.Equal(new[] { 320.0, 180.0, 200, 112 }, new[] { sent.location_x, sent.location_y, sent.BubbleWidth, sent.BubbleHeight });
             ChatMessage got = PeerGot(m => m.messageHead.messageId == sent.messageId);
-            Assert.Equal(7, got.fileTime);
             Assert.Equal(File.ReadAllBytes(video), new WebClient().DownloadData(got.content));
             Call(list.GetItemControlById(sent.messageId), "OnClickInterceptEvent");
             var window = Until(Window<FrmVideoPlayer>);
             VlcPlayer player = Field<VlcPlayer>(window, "player");
             TrackBar position = Field<TrackBar>(window, "trackPosition");
             Label info = Field<Label>(window, "lblInfo");
-            Until(() => position.Value >= 1000 && info.Text.StartsWith("clip.mp4   00:01 / 00:07"));
+            Until(() => position.Value >= 1000 && info.Text.StartsWith("clip.mp4   00:01 / 00:06"));
 
             // paused, the position stays; a seek moves it
             Raise(Field<Control>(window, "btnPlay"), "OnClick", EventArgs.Empty);
@@ -126,12 +125,14 @@ namespace WinFrmTalk.Tests
             Assert.Equal(at, player.GetPlayTimeMillis());
             position.Value = 5000;
             UiTest.Raise(position, "OnScroll", EventArgs.Empty);
-            Until(() => info.Text.EndsWith("00:05 / 00:07"));
+            Until(() => info.Text.EndsWith("00:05 / 00:06"));
 
             // played on to the end, then again from the start
             Raise(Field<Control>(window, "btnPlay"), "OnClick", EventArgs.Empty);
             Until(() => player.IsPlaying);
             Until(() => !player.IsPlaying);
+            // libVLC's length (6.8 s) and the last position (6.4 s) in whole seconds alike
+            Until(() => info.Text.EndsWith("00:06 / 00:06"));
             Raise(Field<Control>(window, "btnPlay"), "OnClick", EventArgs.Empty);
             Until(() => player.IsPlaying && player.GetPlayTimeMillis() < 5000);
             window.Close();

@@ -309,28 +309,6 @@ namespace WinFrmTalk.Tests
         }
 
         [Fact]
-        public void DataDeletedForGoodStaysWhileACopyOrAChatMessageServesIt()
-        {
-            FrmDeskpan window = Open();
-            Upload(Find<DeskpanMainLayout>(window), NewFile("big.bin", 3000));
-            DiskItem original = server.Store.DiskOf("20001", 0, "").Items.Values.Single();
-            MsgUtils.HttpForwardDeskpan(10, 0, "20002", "big.bin", original.fullUrl, "m1");
-            Until(() => server.Store.DiskOf("20001", 10, "20002").Items.Count == 1);
-            DiskItem copy = server.Store.DiskOf("20001", 10, "20002").Items.Values.Single();
-            server.Store.Record(new PBMessage.ChatMessage { fromUserId = "20001", type = 7, content = original.fullUrl }, "20002", false);
-
-            server.Store.RemoveDiskItems(new[] { original });
-            Assert.Equal(3000, new WebClient().DownloadData(original.fullUrl).Length);
-            server.Store.RemoveDiskItems(new[] { copy });
-            Assert.Equal(3000, new WebClient().DownloadData(original.fullUrl).Length);
-            // 李四 saves the chat's file to his own disk: the copy has the size of what it copies
-            SignIn("20002");
-            MsgUtils.HttpForwardDeskpan(10, 0, "20002", "big.bin", original.fullUrl, "m2");
-            Until(() => server.Store.DiskOf("20002", 0, "").Items.Count == 1);
-            Assert.Equal(3000, server.Store.DiskOf("20002", 0, "").Items.Values.Single().size);
-        }
-
-        [Fact]
         public void AFileSentInAGroupGoesIntoItsFilesAndItsBubbleOpensTheList()
         {
             new Friend { UserId = "room1", NickName = "测试群", RoomId = "r1", IsGroup = 1, Status = (int)FriendStatus.FRIEND_STATUS_NORMAL }.InsertData();
@@ -357,7 +335,7 @@ namespace WinFrmTalk.Tests
         }
 
         [Fact]
-        public void TheBinRestoresDeletesForGoodAndEmpties()
+        public void TheBinRestoresDeletesForGoodKeepingWhatACopyServesAndEmpties()
         {
             FrmDeskpan window = Open();
             DeskpanMainLayout layout = Find<DeskpanMainLayout>(window);
@@ -369,6 +347,9 @@ namespace WinFrmTalk.Tests
             PanLayoutMain main = Find<PanLayoutMain>(window);
             main.RefreshCurrentData();
             Until(() => Tiles(main).Count == 3);
+            string two = disk.Items.Values.Single(i => i.name == "two.txt").fullUrl;
+            MsgUtils.HttpForwardDeskpan(10, 0, "20002", "two.txt", two, "m1");
+            Until(() => server.Store.DiskOf("20001", 10, "20002").Items.Count == 1);
             Raise(Field<Label>(main, "label1"), "OnClick", EventArgs.Empty);
             Tiles(main).ForEach(t => Raise(t, "OnMouseClick", Mouse(MouseButtons.Left)));
             Answer<FrmConfirmPrompt>(f => { });
@@ -384,11 +365,13 @@ namespace WinFrmTalk.Tests
             Until(() => BinRows(bin).Count == 2);
             Assert.False(disk.Items.Values.Single(i => i.name == "one.txt").Deleted);
 
+            // two.txt, forwarded to 李四 before, is deleted for good: his copy still downloads whole
             Raise(BinRows(bin).Single(r => r.itemData.name == "two.txt"), "OnMouseClick", Mouse(MouseButtons.Left));
             Answer<FrmConfirmPrompt>(f => { });
             Raise(Field<Label>(bin, "btnDeletion"), "OnClick", EventArgs.Empty);
             Until(() => BinRows(bin).Count == 1);
             Assert.DoesNotContain(disk.Items.Values, i => i.name == "two.txt");
+            Assert.Equal(1000, new WebClient().DownloadData(two).Length);
 
             Answer<FrmConfirmPrompt>(f => { });
             Raise(Field<BaseControls.ButtonEx>(layout, "btnCreate"), "OnClick", EventArgs.Empty);

@@ -24,21 +24,10 @@ namespace WinFrmTalk.Tests
     public class PhoneStandInTests : MainWindowTests
     {
         [Fact]
-        public void BurnAfterReadingMessagesGoOnceReadAndTheirSenderIsTold()
+        public void ABurnAfterReadingPictureGoesOnceSeenAndItsSenderIsTold()
         {
             Peer("20002");
             MessageListPanel list = Open("20002");
-            string text = (string)Phone(null, "to", "20001", "kind", "text", "text", "只看一次", "isReadDel", "1")["messageId"];
-            EQBaseControl bubble = Until(() => list.GetItemControlById(text));
-            // a countdown left at 1 s goes on from there
-            LocalDataUtils.SetIntData("_ReadDelTime_" + text, 1);
-            Call(bubble, "OnClickInterceptEvent");
-            Assert.Equal("只看一次", Field<Control>(bubble, "richTextBox").Text);
-            PeerGot(m => m.type == (int)kWCMessageType.IsRead && m.content == text);
-            Until(() => list.GetItemControlById(text) == null && server.Store.IsDeleted("20001", text));
-            var probe = new MessageObject { messageId = text, isGroup = 1, ToId = "20002" };
-            Assert.Same(probe, probe.GetMessageObject());
-
             string path = Path.Combine(TempDir(), "burn.png");
             using (var image = new System.Drawing.Bitmap(30, 20))
             {

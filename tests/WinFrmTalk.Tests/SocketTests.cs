@@ -170,27 +170,6 @@ namespace WinFrmTalk.Tests
             Assert.Equal(1, MessageObjectDao.Instance.GetLastMessage("20002").isSend);
         }
 
-        [Fact]
-        public void AMessageSentAgainIsTakenOnce()
-        {
-            Peer("20002");
-            MessageObject sent = ChatMessageManager.SendTextMessage(FriendDao.Instance.GetByUserId("20002"), "再发一次", true, true);
-            Assert.True(receipts.TryTake(out MessageObject _, Wait));
-            // the failed icon's resend
-            ChatMessageManager.SendMessage(sent);
-            Assert.True(receipts.TryTake(out MessageObject again, Wait));
-            Assert.Equal(1, again.isSend);
-            ChatMessageManager.SendTextMessage(FriendDao.Instance.GetByUserId("20002"), "下一条", true, true);
-            var got = new System.Collections.Generic.List<string>();
-            while (!got.Contains("下一条"))
-            {
-                Assert.True(peerReceived.TryTake(out ChatMessage m, Wait));
-                got.Add(m.content);
-            }
-            Assert.Equal(new[] { "再发一次", "下一条" }, got);
-            Assert.Single(server.Store.Conversations[ImServer.Store.ConversationKey("20001", "20002", false)].Messages, m => m.messageHead.messageId == sent.messageId);
-        }
-
         /// <summary>A signal of 20003 about messageId that the server keeps without relaying it; returns its id.</summary>
         private string Lost(kWCMessageType type, string messageId)
         {

@@ -37,7 +37,6 @@ namespace WinFrmTalk.BubbleLayout
                 //先计算宽高，使用缓存数据
                 pic_image.Size = new Size(messageObject.BubbleWidth, messageObject.BubbleHeight);
                 pic_image.SizeMode = PictureBoxSizeMode.Zoom;
-                pic_image.TimeLen = messageObject.timeLen;
                 LoadImage();
             }
             return pic_image;

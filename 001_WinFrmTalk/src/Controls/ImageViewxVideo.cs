@@ -7,14 +7,11 @@ namespace WinFrmTalk.Controls
 {
     /// <summary>
     /// PictureBox for a video's cover: with drawIcon (the default, as the video bubbles never set
-    /// it) a round play icon is drawn in its centre over the picture, and a TimeLen above 0 (in
-    /// seconds) as mm:ss in its lower right corner.
+    /// it) a round play icon is drawn in its centre over the picture.
     /// </summary>
     public class ImageViewxVideo : PictureBox
     {
         private bool icon = true;
-
-        public int TimeLen { get; set; }
 
         public bool drawIcon
         {
@@ -47,12 +44,6 @@ namespace WinFrmTalk.Controls
             float cx = circle.X + d / 2f, cy = circle.Y + d / 2f, s = d / 4f;
             PointF[] play = { new PointF(cx - s * 0.7f, cy - s), new PointF(cx - s * 0.7f, cy + s), new PointF(cx + s, cy) };
             g.FillPolygon(Brushes.White, play);
-            if (TimeLen > 0)
-            {
-                string text = string.Format("{0:00}:{1:00}", TimeLen / 60, TimeLen % 60);
-                SizeF size = g.MeasureString(text, Font);
-                g.DrawString(text, Font, Brushes.White, Width - size.Width - 4, Height - size.Height - 2);
-            }
         }
     }
 }

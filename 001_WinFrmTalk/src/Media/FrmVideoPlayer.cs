@@ -186,8 +186,7 @@ namespace WinFrmTalk.Media
 
         private void ShowTime(long time, long length)
         {
-            // the length in whole seconds as the bubble's timeLen has it
-            long seconds = time / 1000, total = (length + 500) / 1000;
+            long seconds = time / 1000, total = length / 1000;
             lblInfo.Text = string.Format("{0}   {1:00}:{2:00} / {3:00}:{4:00}", name, seconds / 60, seconds % 60, total / 60, total % 60);
         }
 

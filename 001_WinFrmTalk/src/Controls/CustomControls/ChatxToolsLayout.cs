@@ -230,6 +230,11 @@ namespace WinFrmTalk.Controls.CustomControls
         private void btnVoice_MouseClick(object sender, MouseEventArgs e)
         {
             if (e.Button != MouseButtons.Left) return;
+            if (!MediaHelper.ExistAudioDevice())
+            {
+                this.ShowTip(LanguageXmlUtils.GetValue("no_recording_device_found", "未发现录音设备"));
+                return;
+            }
             AudioAction?.Invoke();
         }
 
