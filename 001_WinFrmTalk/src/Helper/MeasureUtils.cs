@@ -20,7 +20,7 @@ namespace WinFrmTalk.Helper
         private static readonly Regex EmojiCode = new Regex(@"\[[^\[\]\r\n]{1,16}\]");
         private static readonly Graphics measureGraphics = Graphics.FromImage(new Bitmap(1, 1));
         private static readonly object measureLock = new object();
-        private static RichTextBox measureBox;
+        private static RichTextBoxLinks.RichTextBoxEx measureBox;
 
         /// <summary>
         /// Size of the text wrapped at maxWidth. rtf is the text's emoji RTF (empty when it has no
@@ -91,9 +91,9 @@ namespace WinFrmTalk.Helper
             return lines;
         }
 
-        // The lines of a borderless rich text box, wrapping and detecting links as the bubbles do,
-        // width pixels wide, that shows the text (or its emoji RTF). Its window is made on the
-        // program's UI thread, where the box lays its text out.
+        // The lines of a bubble's text box (BubbleUtils.CreateTextControl), width pixels wide, that
+        // shows the text (or its emoji RTF). Its window is made on the program's UI thread, where
+        // the box lays its text out.
         private static int BoxLines(string text, string rtf, Font font, int width)
         {
             Form main = Application.OpenForms.Count > 0 ? Application.OpenForms[0] : null;
@@ -103,11 +103,7 @@ namespace WinFrmTalk.Helper
             }
             lock (measureLock)
             {
-                if (measureBox == null)
-                {
-                    measureBox = new RichTextBox { BorderStyle = BorderStyle.None, Multiline = true, WordWrap = true, ScrollBars = RichTextBoxScrollBars.None, DetectUrls = true };
-                    measureBox.CreateControl();
-                }
+                measureBox = measureBox ?? BubbleLayout.BubbleUtils.CreateTextControl(Color.White);
                 measureBox.Font = font;
                 measureBox.Width = width;
                 if (string.IsNullOrEmpty(rtf))
