@@ -134,6 +134,23 @@ namespace WinFrmTalk.Tests
         }
 
         [Fact]
+        public void BackspaceTakesAMentionWholeAndAnAddressByOneCharacter()
+        {
+            Open("20002");
+            var box = Find<ChatxTextBox>(panel);
+            box.AppendText("mail a@bc");
+            Raise(box, "OnKeyDown", new KeyEventArgs(Keys.Back));
+            Assert.Equal("mail a@bc", box.Text); // the key press deletes the one character
+
+            box.AppendText(" @");
+            box.AppendAtMember("20003", "王");
+            var back = new KeyEventArgs(Keys.Back);
+            Raise(box, "OnKeyDown", back);
+            Assert.Equal("mail a@bc ", box.Text);
+            Assert.True(back.SuppressKeyPress);
+        }
+
+        [Fact]
         public void APictureAndAFileAreUploadedThenSentAndTheirAddressesServeThem()
         {
             Peer("20002");

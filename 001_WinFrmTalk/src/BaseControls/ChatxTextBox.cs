@@ -142,7 +142,8 @@ namespace BaseControls
                 string str = this.Text.Substring(point - 1, 1);
                 if ("@" == str)
                 {
-                    this.Text = this.Text.Remove((point - 1), 1);
+                    this.Select(point - 1, 1);
+                    this.SelectedText = "";
                     point -= 1;
                 }
             }
@@ -343,13 +344,14 @@ namespace BaseControls
             if (e.KeyCode == Keys.Back)
             {
                 // Matches an "@name" token, with an optional trailing space, that ends at the
-                // caret. Backspace then deletes the whole mention and its member entry, not a
-                // single character.
-                var match = Regex.Match(this.Text.Substring(0, this.SelectionStart), @"@[^@](\S+)\s?$");
+                // caret. When the name belongs to a recorded member, Backspace deletes the whole
+                // mention and its member entry, not a single character.
+                var match = Regex.Match(this.Text.Substring(0, this.SelectionStart), @"@([^@\s]\S*)\s?$");
 
                 if (match.Success)
                 {
                     var atname = match.Value.Remove(0, 1);
+                    bool isMember = false;
                     foreach (var entry in atMember)
                     {
                         // The member is found by nickname, so when two members share a nickname
@@ -357,14 +359,20 @@ namespace BaseControls
                         if (entry.Value == atname.Trim())
                         {
                             atMember.Remove(entry.Key);
+                            isMember = true;
                             break;
                         }
                     }
 
-                    e.Handled = true;
+                    if (isMember)
+                    {
+                        // The key press is suppressed too, or it deletes one more character.
+                        e.SuppressKeyPress = true;
 
-                    this.Text = this.Text.Remove(match.Index, match.Length);
-                    this.SelectionStart = match.Index;
+                        this.Select(match.Index, match.Length);
+                        this.SelectedText = "";
+                        this.SelectionStart = match.Index;
+                    }
                 }
             }
         }
@@ -397,7 +405,10 @@ namespace BaseControls
                 // is checked first so that spreadsheet and document copies paste as an image.
                 if (IData.GetDataPresent(DataFormats.Html))
                 {
-                    HandlerPasteHtml(IData);
+                    if (!HandlerPasteHtml(IData) && IData.GetDataPresent(DataFormats.Bitmap))
+                    {
+                        HandlerPasteImage(IData);
+                    }
                 }
                 else if (IData.GetDataPresent(DataFormats.Rtf))
                 {
