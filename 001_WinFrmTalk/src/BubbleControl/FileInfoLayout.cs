@@ -22,6 +22,7 @@ namespace WinFrmTalk.BubbleControl
             tv_name.MouseClick += Parent_MouseClick;
             tv_size.MouseClick += Parent_MouseClick;
             lab_line.MouseClick += Parent_MouseClick;
+            tv_speed.MouseClick += Parent_MouseClick;
 
 
             iv_icon.MouseDown += Parent_MouseDown;
@@ -30,6 +31,7 @@ namespace WinFrmTalk.BubbleControl
             tv_name.MouseDown += Parent_MouseDown;
             tv_size.MouseDown += Parent_MouseDown;
             lab_line.MouseDown += Parent_MouseDown;
+            tv_speed.MouseDown += Parent_MouseDown;
         }
         private void Parent_MouseDown(object sender, MouseEventArgs e)
         {
