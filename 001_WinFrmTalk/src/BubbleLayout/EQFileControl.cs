@@ -166,6 +166,11 @@ namespace WinFrmTalk.BubbleLayout
         {
             if (UIUtils.IsNull(path))
             {
+                if (layout == null)
+                {
+                    this.isDownloading = false;
+                    return;
+                }
                 if (this.isDownloading)
                 {
                     if (this != null && this.messageObject != null)
@@ -328,7 +333,8 @@ namespace WinFrmTalk.BubbleLayout
                 {
                     if (messageObject != null)
                         this.isDownloading = false;
-                    layout.Progress = 0;
+                    if (layout != null)
+                        layout.Progress = 0;
                     if (success && !string.IsNullOrEmpty(url))
                     {
                         msg.content = url;

@@ -166,6 +166,10 @@ namespace WinFrmTalk.BubbleLayout
         private void RedpackageStatusChanged(int state)
         {
             messageObject.isDownload = 1;
+            if (layout == null)
+            {
+                return;
+            }
             if (messageObject.type == kWCMessageType.RedPacket)
             {
                 layout.SetRedPackageData(messageObject.content, messageObject.fileName, messageObject.isMySend2, true);
