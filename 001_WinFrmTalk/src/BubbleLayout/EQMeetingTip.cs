@@ -43,9 +43,9 @@ namespace WinFrmTalk.BubbleLayout
             tvContent.Size = size;
             // Centred vertically in the 26px row, e.g. 18px text gives y = 4.
             tvContent.Location = new Point(20, (26 - size.Height) / 2);
-            // The width is text width + 10, not + 20, so the panel is 10px narrower than icon plus
+            // The width is text width + 20, so the panel fits icon plus
             // text.
-            return new Panel() { Size = new Size(10 + tvContent.Width, 26), Controls = { ivIcon, tvContent } };
+            return new Panel() { Size = new Size(20 + tvContent.Width, 26), Controls = { ivIcon, tvContent } };
         }
 
         /// <summary>
