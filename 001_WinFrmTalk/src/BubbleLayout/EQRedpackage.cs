@@ -88,7 +88,8 @@ namespace WinFrmTalk.BubbleLayout
             }
             else
             {
-                // An open receivers window is only raised; it keeps the earlier packet's data.
+                // An open receivers window is raised and shows the clicked packet's data.
+                frm.SetDataContent(packetData);
                 Applicate.FormShow(frm);
             }
         }
@@ -157,9 +158,12 @@ namespace WinFrmTalk.BubbleLayout
             }
             else
             {
-                // An existing detail window is raised and keeps its earlier message; no new
-                // handler is attached.
-                Applicate.FormShow(frm);
+                // An existing detail window is closed and a new one is opened for this message.
+                frm.Close();
+                frm = new FrmRedpackageDetail();
+                frm.StatusChanged += RedpackageStatusChanged;
+                frm.SetContentData(message, now);
+                frm.Show();
             }
         }
 
