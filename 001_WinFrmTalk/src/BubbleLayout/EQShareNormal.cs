@@ -29,7 +29,7 @@ namespace WinFrmTalk.BubbleLayout
             layout.Cursor = Cursors.Hand;
             layout.Width = MaxWidth;
             layout.Height = messageObject.BubbleHeight;
-            layout.BackColor = Color.Red;
+            layout.BackColor = Color.White;
             layout.MouseClick += ContentMouseClick;
 
             if (!UIUtils.IsNull(mdata.cover))
