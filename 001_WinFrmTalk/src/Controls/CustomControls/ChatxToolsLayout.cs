@@ -164,7 +164,7 @@ namespace WinFrmTalk.Controls.CustomControls
                 return;
             }
             // The chat window is hidden before capturing so it is left out of the screenshot. It
-            // is shown again at the end of this method.
+            // is shown again before this method returns.
             if (Applicate.MyAccount.CaptureHide == 1)
             {
                 this.ParentForm.Hide();
@@ -182,6 +182,12 @@ namespace WinFrmTalk.Controls.CustomControls
                 if (BitmapUtils.IsNull(window.m_imgLastLayer))
                 {
                     HttpUtils.Instance.ShowTip(LanguageXmlUtils.GetValue("failed_to_get_screenshot", "获取屏幕截图失败"));
+                    if (Applicate.MyAccount.CaptureHide == 1)
+                    {
+                        var hiddenMain = this.ParentForm as FrmMain;
+                        if (hiddenMain != null) hiddenMain.MainShow();
+                        else this.ParentForm.Show();
+                    }
                     return;
                 }
             }
