@@ -16,6 +16,11 @@ namespace WinFrmTalk.Controls.CustomControls.ItemControl
         private Friend _itemData;
 
         /// <summary>
+        /// Row whose LoadLimitIcon is currently bound to the open permissions window.
+        /// </summary>
+        private static AddressListItem limitOwner;
+
+        /// <summary>
 		///  选择事件
 		/// </summary>
 		public delegate void CheckedChange(bool itemCheck, Friend itemData);
@@ -174,8 +179,11 @@ namespace WinFrmTalk.Controls.CustomControls.ItemControl
             // Child controls take the mouse from the row, so the row's own enter and leave are
             // raised to keep its highlight.
             OnMouseEnter(e);
-            lblRemarkName.Visible = true;
-            txtRemarkName.Visible = false;
+            if (!txtRemarkName.Focused)
+            {
+                lblRemarkName.Visible = true;
+                txtRemarkName.Visible = false;
+            }
         }
 
         private void btnRemarkName_MouseLeave(object sender, EventArgs e)
@@ -279,11 +287,18 @@ namespace WinFrmTalk.Controls.CustomControls.ItemControl
                     fWin = new FrmFriendsLimit();
                     fWin.mFriends = ItemData;
                     fWin.OnSetLimit += LoadLimitIcon;
+                    limitOwner = this;
                     fWin.Show();
                 }
                 else
                 {
+                    if (limitOwner != null)
+                    {
+                        fWin.OnSetLimit -= limitOwner.LoadLimitIcon;
+                    }
                     fWin.mFriends = this.ItemData;
+                    fWin.OnSetLimit += LoadLimitIcon;
+                    limitOwner = this;
                     fWin.Activate();
                 }
             }
