@@ -37,22 +37,24 @@ namespace WinFrmTalk.Tests
             Peer("20002");
             string ended = Create("20001", "已下播的直播", null);
             string live = Create("20001", "直播中的直播", null);
+            string other = Create("20001", "另一个已下播的直播", null);
             Api("20001", "liveRoom/start", "roomId", live);
             OpenGroup();
             FrmMyLiveList list = LiveButton<FrmMyLiveList>();
             var adapter = Field<MyLiveListAdapter>(list, "lhAdapter");
-            Until(() => adapter.GetItemCount() == 2);
+            Until(() => adapter.GetItemCount() == 3);
             Assert.All(adapter.data, l => Assert.Equal("r1", l.liveRoomId));
-            Dictionary<string, MyLiveItem> rows = Until(() => FindAll<MyLiveItem>(list).Count() == 2 ? FindAll<MyLiveItem>(list).ToDictionary(r => r.roomId) : null);
+            Dictionary<string, MyLiveItem> rows = Until(() => FindAll<MyLiveItem>(list).Count() == 3 ? FindAll<MyLiveItem>(list).ToDictionary(r => r.roomId) : null);
             Assert.Equal("（已结束）", Field<Label>(rows[ended], "lblStatus").Text);
             Assert.Equal("（直播中）", Field<Label>(rows[live], "lblStatus").Text);
 
             list.selectionItem = rows[live];
             Call(list, "tsmiDelete_Click", null, EventArgs.Empty);
-            Until(() => adapter.GetItemCount() == 1);
-            Assert.Single((JArray)Api("20001", "liveRoom/myLiveRoomList"));
-            Raise(rows[ended], "OnMouseClick", Left);
+            Until(() => adapter.GetItemCount() == 2);
+            Assert.Equal(2, ((JArray)Api("20001", "liveRoom/myLiveRoomList")).Count);
+            Raise(rows[other], "OnMouseClick", Left);
             FrmMyLiveRestart restart = Until(Window<FrmMyLiveRestart>);
+            Raise(rows[ended], "OnMouseClick", Left); // the open window takes the room clicked last
             Assert.Equal("直播已结束", Field<Label>(restart, "lblStatus").Text);
 
             // restarted from the group's list: live again, in the group

@@ -99,6 +99,7 @@ namespace WinFrmTalk.Controls.CustomControls
                 }
                 else
                 {
+                    frm.SetData(lh, picCover.Image);
                     frm.Show();
                     frm.BringToFront();
                 }
