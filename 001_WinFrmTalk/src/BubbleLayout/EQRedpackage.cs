@@ -195,7 +195,7 @@ namespace WinFrmTalk.BubbleLayout
             {
                 // Throws FormatException if the transfer content is not numeric; the parsed value
                 // is not used afterwards.
-                float state = float.Parse(messageObject.content);
+                float state = float.Parse(messageObject.content, System.Globalization.CultureInfo.InvariantCulture);
                 messageObject.isDownload = 1;
                 layout.SetTransferData(messageObject.content, messageObject.fileName, messageObject.isMySend2, true);
             }

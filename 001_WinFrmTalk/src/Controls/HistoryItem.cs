@@ -355,9 +355,9 @@ namespace WinFrmTalk.Controls
 
         private Control CreateControlMoney()
         {
-            // Parsed with the current culture. Text that is not a number throws and stops
+            // Parsed with the invariant culture. Text that is not a number throws and stops
             // SetItemData.
-            float money = float.Parse(messageObject.content);
+            float money = float.Parse(messageObject.content, System.Globalization.CultureInfo.InvariantCulture);
             var action = new CardInfoLayout();
             action.BackColor = Color.FromArgb(237, 161, 80);
             action.Cursor = Cursors.Hand;
