@@ -280,8 +280,8 @@ namespace WinFrmTalk.Controls
         /// <returns></returns>
         public int MeasureHeight()
         {
-            // Returns 0 while the bar is hidden. Otherwise it sums the link, live and notice
-            // heights plus one pixel each.
+            // Returns 0 while the bar is hidden. Otherwise it sums the link, live, notice and
+            // meeting heights plus one pixel each.
             if (!this.Visible)
             {
                 return 0;
@@ -300,6 +300,10 @@ namespace WinFrmTalk.Controls
                 if (roomNotice.Visible)
                 {
                     height += roomNotice.Height + 1;
+                }
+                if (roomMeeting.Visible)
+                {
+                    height += roomMeeting.Height + 1;
                 }
                 return height;
             }
