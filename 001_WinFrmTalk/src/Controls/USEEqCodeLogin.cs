@@ -66,8 +66,8 @@ namespace WinFrmTalk.Controls
 		}
 		private void OnTickLoop()
 		{
-			// A tick is skipped only while an earlier check is still pending and a key is set.
-			if (requesting && !UIUtils.IsNull(codeKey))
+			// A tick is skipped while an earlier check is still pending or no key is set yet.
+			if (requesting || UIUtils.IsNull(codeKey))
 			{
 				return;
 			}
