@@ -318,7 +318,7 @@ namespace WinFrmTalk.Controls
                 distance = real_height;
             }
             MovePanelLocation(-distance);
-            MoveScrollbar(panel1.Location.Y);
+            MoveScrollbar(flowLayoutPanel1.Location.Y);
             if (isFillCrl)
             {
                 int item_height = 0;
@@ -364,7 +364,7 @@ namespace WinFrmTalk.Controls
                 distance = 0;
             }
             MovePanelLocation(-distance);
-            MoveScrollbar(panel1.Location.Y);
+            MoveScrollbar(flowLayoutPanel1.Location.Y);
         }
 
         /// <summary>
@@ -799,7 +799,7 @@ namespace WinFrmTalk.Controls
                 mCacheControl = copyControl;
                 // -1 forces GetListHeight to recompute from the adapter.
                 total_height = -1;
-                panel1.Height = GetListHeight();
+                flowLayoutPanel1.Height = GetListHeight();
 
                 myVScrollBar1.Visible = flowLayoutPanel1.Height > ViewHeight;
                 if (index == 1 || index == 2)
@@ -866,8 +866,8 @@ namespace WinFrmTalk.Controls
                 mCacheHeight = copyHeight;
                 mCacheCreated = copyCreated;
                 mCacheControl = copyControl;
-                flowLayoutPanel1.Height += GetItemHeight(index);
-                total_height += GetItemHeight(index);
+                total_height = 0;
+                flowLayoutPanel1.Height = GetListHeight();
                 if (isCreate)
                 {
                     // The new control and every built control after it are placed at their
@@ -876,6 +876,12 @@ namespace WinFrmTalk.Controls
                     Control itemView = GetControlNullCreate(index);
                     ModifyLocation(itemView, y_start_loc);
                     flowLayoutPanel1.Controls.Add(itemView);
+                    int child_index = 0;
+                    for (int i = 0; i < index; i++)
+                    {
+                        if (DataCreated(i)) child_index++;
+                    }
+                    flowLayoutPanel1.Controls.SetChildIndex(itemView, child_index);
 
                     y_start_loc += GetItemHeight(index);
                     for (int i = index + 1; i < mAdapter.GetItemCount(); i++)
@@ -910,7 +916,7 @@ namespace WinFrmTalk.Controls
         /// </summary>
         public void RemoveItem(int index)
         {
-            if (index >= mAdapter.GetItemCount() || index < 0) 
+            if (index > mAdapter.GetItemCount() || index < 0) 
             { 
                 Console.WriteLine("xlistview 调用移除方法不正确  index " + index); return;
             }
@@ -920,16 +926,16 @@ namespace WinFrmTalk.Controls
                 int sum_height = Getheighte(index , control);
                 if (DataCreated(index))
                 {
-                    Control temp_control1 = GetControlNullCreate(index);
+                    Control temp_control1 = mCacheControl[index];
                     flowLayoutPanel1.Controls.Remove(temp_control1);
                 }
                 int length = mAdapter.GetItemCount();//这个时候集合已经减掉了需要移除的item
-                for (var i = index + 1; i < mAdapter.GetItemCount(); i++)
+                for (var i = index + 1; i < mCacheHeight.Length; i++)
                 {
 
                     if (DataCreated(i))
                     {
-                        Control itemView = GetControlNullCreate(i);
+                        Control itemView = mCacheControl[i];
                         ModifyLocation(itemView, sum_height);
                     }
                     // Cache entries after index shift down one. The last slot is trimmed after the
@@ -978,7 +984,7 @@ namespace WinFrmTalk.Controls
                     if (!DataCreated(new_count))
                     {
                         int temp_index = new_count;
-                        if (temp_index >= index)
+                        if (temp_index >= mAdapter.GetItemCount())
                         {
                             temp_index++;
                             if (temp_index >= mAdapter.GetItemCount()) temp_index = mAdapter.GetItemCount() - 1;
