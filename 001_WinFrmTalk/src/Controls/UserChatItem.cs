@@ -956,6 +956,11 @@ namespace WinFrmTalk.Controls
 					fileName = FileUtils.GetFileName(message.content);
 
 					filePath = AppDirectory.FileFolderPath + fileName;
+
+					if (File.Exists(filePath))
+					{
+						Help.ChatClick.OpenWithSystem(filePath);
+					}
 				}
 			}
 			else
@@ -998,6 +1003,11 @@ namespace WinFrmTalk.Controls
 				fileName = FileUtils.GetFileName(message.content);
 
 				filePath = AppDirectory.FileFolderPath + fileName;
+
+				if (File.Exists(filePath))
+				{
+					Help.ChatClick.OpenWithSystem(filePath);
+				}
 			}
 		}
 
