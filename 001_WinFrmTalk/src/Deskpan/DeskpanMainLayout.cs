@@ -344,6 +344,7 @@ namespace WinFrmTalk.Deskpan
                         this.mLayout.Selected = false;
                         this.mLayout = this.panTabItem1;
                         this.mLayout.Selected = true;
+                        this.txtSearch.Visible = true;
                         this.btnCreate.Text = LanguageXmlUtils.GetValue("btn_upload_files", "上传文件");
                         this.panLayoutMain1.BringToFront();
                     }
@@ -389,6 +390,7 @@ namespace WinFrmTalk.Deskpan
                         this.mLayout.Selected = false;
                         this.mLayout = this.panTabItem1;
                         this.mLayout.Selected = true;
+                        this.txtSearch.Visible = true;
                         this.btnCreate.Text = LanguageXmlUtils.GetValue("btn_upload_files", "上传文件");
                         this.panLayoutMain1.BringToFront();
                     }
@@ -410,6 +412,7 @@ namespace WinFrmTalk.Deskpan
                 this.mLayout.Selected = false;
                 this.mLayout = this.panTabItem2;
                 this.mLayout.Selected = true;
+                this.txtSearch.Visible = false;
                 this.btnCreate.Text = LanguageXmlUtils.GetValue("btn_upload_files", "上传文件");
                 this.panLayoutTrans1.BringToFront();
             }
@@ -429,6 +432,8 @@ namespace WinFrmTalk.Deskpan
             {
                 if (this.mLayout != null) this.mLayout.Selected = false;
                 this.mLayout = this.panTabItem1;
+                this.mLayout.Selected = true;
+                this.txtSearch.Visible = true;
                 (this.mLayout.Tag as Control).BringToFront();
                 this.btnCreate.Text = LanguageXmlUtils.GetValue("btn_upload_files", "上传文件");
             }
