@@ -282,7 +282,10 @@ namespace WinFrmTalk.Deskpan.Pages
                     {
                         if (success)
                         {
-                            this.flowLayoutPanel1.Controls.Clear();
+                            foreach (string fileid in ids.Split(','))
+                            {
+                                this.flowLayoutPanel1.Controls.RemoveByKey(fileid);
+                            }
                             UpdateFlowlayoutSize();
 
                             // Permanent deletion frees space, so the capacity display is
