@@ -213,7 +213,7 @@ namespace WinFrmTalk.Deskpan.Pages
                             itemWidth = itemWidth + control.Width + control.Margin.Left;
                             if (itemWidth > this.flowLayoutPanel1.Width)
                             {
-                                itemWidth = 0;
+                                itemWidth = control.Width + control.Margin.Left;
                                 itemTop += itemHeigth;
                             }
                         }
@@ -337,7 +337,8 @@ namespace WinFrmTalk.Deskpan.Pages
         {
             // The permission check comes before the confirmation dialog, so files the user cannot
             // manage never reach the request.
-            if (!obj.IsManager(PanType, 0))
+            int userRole = RoomMemberDao.Instance.GetMemberRole(AffiliateId, Applicate.MyAccount.userId);
+            if (!obj.IsManager(PanType, userRole))
             {
                 (FindForm() as FrmBase).ShowTip("无法删除其他同事上传的文件", true);
                 return;
@@ -741,7 +742,7 @@ namespace WinFrmTalk.Deskpan.Pages
                     itemWidth = itemWidth + control.Width + control.Margin.Left;
                     if (itemWidth > this.flowLayoutPanel1.Width)
                     {
-                        itemWidth = 0;
+                        itemWidth = control.Width + control.Margin.Left;
                         itemTop += itemHeigth;
                     }
                 }
