@@ -46,7 +46,7 @@ namespace WinFrmTalk.Dictionarys
 
         public void Text2RtfEmojiSmoke(RichTextBoxLinks.RichTextBoxEx richTextBox, string text)
         {
-            string rtf_code = Text2EmojiRtf(richTextBox.Text, Color.WhiteSmoke);
+            string rtf_code = Text2EmojiRtf(text, Color.WhiteSmoke);
             richTextBox.Rtf = rtf_code;
             //正则表达式搜索url
             foreach (Match m in Regex.Matches(richTextBox.Text, @"^http://([\w-]+\.)+[\w-]+(/[\w-./?%&=]*)?$", RegexOptions.IgnoreCase | RegexOptions.Singleline))
