@@ -1,5 +1,6 @@
 using System;
 using System.Diagnostics;
+using System.IO;
 using System.Text.RegularExpressions;
 
 namespace WinFrmTalk.Helper
@@ -8,17 +9,21 @@ namespace WinFrmTalk.Helper
     {
         public static bool ConvertToMp4(string inPath, string outPath)
         {
-            // Returns true whenever ffmpeg ran and wrote anything to stderr; an empty string only
-            // comes from the catch block.
+            // Returns true only when ffmpeg ran and a non-empty output file was written during this
+            // call; an empty string only comes from the catch block.
+            DateTime started = DateTime.Now;
             string result= ExecuteCommand2("-y -i \"" + inPath + "\" -vcodec h264 -b 500000 \"" + outPath + "\"");
-            return  result!="";
+            FileInfo info = new FileInfo(outPath);
+            return  result!="" && info.Exists && info.Length > 0 && info.LastWriteTime >= started;
         }
 
         public static bool VideoFrames(string inPath, string outPath)
         {
             // Extracts a single frame taken 0.5 s into the video as an image file.
+            DateTime started = DateTime.Now;
             string result =ExecuteCommand2("-y -i \"" + inPath + "\" -frames:v 1 -ss 00:00:00.500 -f image2 \"" + outPath + "\"");
-            return result != "";
+            FileInfo info = new FileInfo(outPath);
+            return result != "" && info.Exists && info.Length > 0 && info.LastWriteTime >= started;
         }
 
         public static void VideoSize(string inPath, ref int width, ref int height)
