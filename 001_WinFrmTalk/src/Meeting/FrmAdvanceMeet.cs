@@ -313,6 +313,7 @@ namespace WinFrmTalk.Meeting
             this.vScrollBar.Name = "vScrollBar";
             this.vScrollBar.Size = new System.Drawing.Size(10, 620);
             this.vScrollBar.TabIndex = 142;
+            this.vScrollBar.ScrollChangeListener += this.VScrollBar_ScrollChangeListener;
             this.vScrollBar.Visible = false;
             // 
             // FrmAdvanceMeet
