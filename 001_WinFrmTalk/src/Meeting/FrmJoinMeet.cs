@@ -358,7 +358,10 @@ namespace WinFrmTalk.Meeting
         private void Camera_Checked(string obj)
         {
             video_checked = obj;
-            StartCameraPreview(obj);
+            if (isCamera && AvaliableCamera())
+            {
+                StartCameraPreview(obj);
+            }
         }
 
         /// <summary>
