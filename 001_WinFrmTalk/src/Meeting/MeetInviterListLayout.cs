@@ -207,8 +207,8 @@ namespace WinFrmTalk.Meeting
                     {
                         foreach (RoomMember item in members)
                         {
-                            // Leaves out the current user and members with role 4.
-                            if (!string.Equals(Applicate.MyAccount.userId, item.userId) && item.role != 4)
+                            // Leaves out the current user, members with role 4 and anyone already listed.
+                            if (!string.Equals(Applicate.MyAccount.userId, item.userId) && item.role != 4 && !existList.Contains(item.userId))
                             {
                                 Friend friend = new Friend();
                                 friend.UserId = item.userId;
