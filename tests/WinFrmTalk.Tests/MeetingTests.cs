@@ -265,6 +265,7 @@ namespace WinFrmTalk.Tests
             Raise(edit.btnInviteFrds, "OnClick", EventArgs.Empty);
             PeerGot(m => m.type == (int)kWCMessageType.MeetAdvance && m.content.Contains("季度计划二"));
             Assert.Equal("季度计划二", meeting.title);
+            Assert.Equal("-1", meeting.minutesFront); // no reminder, as scheduled
 
             Field<ToolStripMenuItem>(details, "menu_item_cancel").PerformClick();
             PeerGot(m => m.type == (int)kWCMessageType.MeetAdvanceCancel);

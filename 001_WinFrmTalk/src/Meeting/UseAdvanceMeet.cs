@@ -123,6 +123,9 @@ namespace WinFrmTalk.Meeting
             {
                 var arryTimes = minutesFront.Split(',');
                 StringBuilder sb = new StringBuilder();
+                // Cleared before the loop so stored reminders replace the default "no reminder"
+                // check.
+                menu_item0.Checked = false;
                 // The outer loop runs over the menu, so the label lists reminders in menu order
                 // whatever order the stored string has.
                 foreach (ToolStripMenuItem item in contextMenuStrip1.Items)
@@ -145,9 +148,11 @@ namespace WinFrmTalk.Meeting
                 {
                     sb.Remove(sb.Length - 1, 1);
                 }
-                // Cleared after the loop so stored reminders replace the default "no reminder"
-                // check.
-                menu_item0.Checked = false;
+                else
+                {
+                    menu_item0.Checked = true;
+                    sb.Append(menu_item0.Text);
+                }
                 tvRemind.Text = sb.ToString();
             }
         }
