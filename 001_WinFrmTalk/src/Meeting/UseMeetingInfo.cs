@@ -165,7 +165,8 @@ namespace WinFrmTalk.Meeting
                 }
                 else
                 {
-                    // Clearing isLoad lets a later footer refresh send another request.
+                    // Clearing isLoad lets a later footer refresh send another request for the same page.
+                    page_index = Math.Max(0, page_index - 1);
                     isLoad = false;
                 }
             });
