@@ -15,6 +15,7 @@ namespace WinFrmTalk
     public partial class RecentListSearch : UserControl
     {
         private bool isStop = false;
+        private volatile int searchVersion;
         private string LastSearch;
         private LodingUtils mLoding;
         private RecentSearchListAdapter mAdapter;
@@ -79,6 +80,7 @@ namespace WinFrmTalk
 
             isStop = false;
             LastSearch = inputStr;
+            int version = ++searchVersion;
             Task.Factory.StartNew(() =>
             {
                 //1对1好友搜索
@@ -101,7 +103,7 @@ namespace WinFrmTalk
                 foreach (Friend friend in dict.Keys)
                 {
                     // Returning here skips the binding and the UI reset below.
-                    if (isStop)
+                    if (isStop || version != searchVersion)
                     {
                         return;
                     }
@@ -123,6 +125,10 @@ namespace WinFrmTalk
                         f.IsSendRecipt = (int)IMConst.GroupOfInformationType.newsHistoryGorup;
                         list.Add(f);
                     }
+                }
+                if (version != searchVersion)
+                {
+                    return;
                 }
                 mAdapter.BindFriendData(list);
                 var d = new DelegateString(ReSetAdapter);
