@@ -171,6 +171,7 @@ namespace System.Windows.Forms
                 Rectangle rec1 = new Rectangle(0, 0, bitmap.Width, bitmap.Height);
                 Rectangle rec2 = new Rectangle(0, 0, this.Width, this.Height);
                 g.DrawImage(bitmap, rec2, rec1, GraphicsUnit.Pixel);
+                bitmap.Dispose();
             }
         }
 
