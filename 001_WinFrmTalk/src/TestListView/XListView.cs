@@ -1086,9 +1086,8 @@ namespace TestListView
         /// <param name="count"></param>
         public void DeleteRange(Int32 index, Int32 count)
         {
-            // Only ranges that end before the last cached item pass: index + count must stay below
-            // the cache length.
-            if (index + count >= this.mCacheCreated.Length || index < 0)
+            // Only ranges inside the cache pass: index + count must not exceed the cache length.
+            if (index + count > this.mCacheCreated.Length || index < 0)
             {
                 Console.WriteLine("xlistview 调用批量删除不正确  count:, index:  " + count, this.mCacheCreated.Length, index);
                 return;
@@ -1518,7 +1517,7 @@ namespace TestListView
                     load_height += item_height;
                 }
 
-                if (load_height == end_loc_y)
+                if (load_height == end_loc_y && endIndex < 0)
                 {
                     endIndex = count - 1;
                 }
