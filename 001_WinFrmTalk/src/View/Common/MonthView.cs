@@ -46,10 +46,10 @@ namespace WinFrmTalk.View.Common
 
         protected override void OnResize(EventArgs e)
         {
-            // Six rows are used only when the 1st falls on Saturday and the month has at least 30
-            // days (RADIUS doubles as that threshold); otherwise five. Sizes are rounded, so a
+            // Six rows are used when the leading blank cells plus the days exceed five weeks;
+            // otherwise five. Sizes are rounded, so a
             // width of 300 gives boxes 43 wide.
-            if (one_week >= 6 && day_count >= RADIUS)
+            if (one_week + day_count > 35)
             {
                 box_width = Convert.ToInt32(this.Width / 7f);
                 box_height = Convert.ToInt32(this.Height / 6f);
@@ -75,7 +75,7 @@ namespace WinFrmTalk.View.Common
             //一号的星期
             one_week = GetWeekInt(year, month, 1);
             day_count = TimeUtils.GetMonthDayCount(year, month);
-            if (one_week >= 6 && day_count >= RADIUS)
+            if (one_week + day_count > 35)
             {
                 box_width = Convert.ToInt32(this.Width / 7f);
                 box_height = Convert.ToInt32(this.Height / 6f);
