@@ -131,6 +131,11 @@ namespace WinFrmTalk.View
 			}
 			else
 			{
+				if (Applicate.DisabelCreateRoom())
+				{
+					Applicate.GetWindow<FrmMain>().ShowTip(LanguageXmlUtils.GetValue("admin_prohibited_from_building_groups", "后台管理员已禁止普通成员建群"), true);
+					return;
+				}
 				FrmMain fm = Applicate.GetWindow<FrmMain>();
 				FrmBuildGroups frm = Applicate.GetWindow<FrmBuildGroups>();
 				//从已经打开窗体列表中查询是否已经存在群聊窗体,如果有那么就直接定位该窗体。

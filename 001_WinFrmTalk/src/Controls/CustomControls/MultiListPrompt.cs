@@ -108,6 +108,11 @@ namespace WinFrmTalk.Controls.CustomControls
         {
             if (UIUtils.IsNull(ListData))
                 return;
+            if (Applicate.DisabelCreateRoom())
+            {
+                Applicate.GetWindow<FrmMain>().ShowTip(LanguageXmlUtils.GetValue("admin_prohibited_from_building_groups", "后台管理员已禁止普通成员建群"), true);
+                return;
+            }
             List<string> lstIds = new List<string>();
             string myName = string.Empty;
             foreach (Friend friend in ListData)
