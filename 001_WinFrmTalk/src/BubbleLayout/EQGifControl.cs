@@ -26,8 +26,8 @@ namespace WinFrmTalk.BubbleLayout
       this.pic_image = new PictureBox();
       this.pic_image.Size = new Size(120, 120);
       this.pic_image.SizeMode = PictureBoxSizeMode.Zoom;
-      this.pic_image.Image = (Image) ResArt.Load(imagePath, this.pic_image.Size);
-      return (Control) this.pic_image;
+      this.pic_image.Image = ResArt.Load(imagePath, this.pic_image.Size);
+      return this.pic_image;
     }
 
     /// <summary>

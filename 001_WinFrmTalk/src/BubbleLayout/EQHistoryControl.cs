@@ -27,7 +27,7 @@ namespace WinFrmTalk.BubbleLayout
       this.layout = new HistoryLayout();
       this.layout.Cursor = Cursors.Hand;
       this.layout.SetDataContent(objectList, this.messageObject.objectId);
-      return (Control) this.layout;
+      return this.layout;
     }
 
     public override Color GetBackColor(bool isLeft)
@@ -49,7 +49,7 @@ namespace WinFrmTalk.BubbleLayout
       FrmHistoryRecord window = Applicate.GetWindow<FrmHistoryRecord>();
       if (window != null && window.MsgId == this.messageObject.messageId)
       {
-        Applicate.FormShow((Form) window);
+        Applicate.FormShow(window);
       }
       else
       {

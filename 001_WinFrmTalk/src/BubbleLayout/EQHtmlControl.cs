@@ -27,24 +27,24 @@ namespace WinFrmTalk.BubbleLayout
       ImageTextData imageTextData = JsonConvert.DeserializeObject<ImageTextData>(this.messageObject.content);
       this.url = imageTextData.url;
       int bubbleHeight = this.messageObject.BubbleHeight;
-      int num1 = 110;
+      int coverHeight = 110;
       PictureBox picImg = new PictureBox();
       picImg.Cursor = Cursors.Hand;
       picImg.BackgroundImageLayout = ImageLayout.Stretch;
       picImg.Location = new Point(0, 0);
       picImg.Name = "picImg";
-      picImg.Size = new Size(300, 110);
+      picImg.Size = new Size(MaxWidth, 110);
       picImg.TabStop = false;
       picImg.BackColor = Color.FromArgb(245, 245, 245);
       picImg.MouseClick += new MouseEventHandler(this.Parent_MouseClick);
       this.SetHtmlImage(picImg, imageTextData.img);
       // Vertical layout: 110 for the cover, then 8 of gap. With BubbleHeight 40, the title sits at
       // y=118, the subtitle at 164, and the panel is 190 high.
-      int num2 = num1 + 8;
+      int titleTop = coverHeight + 8;
       Label label1 = new Label();
       label1.Cursor = Cursors.Hand;
       label1.Font = Applicate.myFont;
-      label1.Location = new Point(10, num2);
+      label1.Location = new Point(10, titleTop);
       label1.Name = "lblTitle";
       label1.AutoEllipsis = true;
       label1.Size = new Size(280, bubbleHeight);
@@ -53,25 +53,25 @@ namespace WinFrmTalk.BubbleLayout
       // Child controls take the mouse themselves, so each one routes its left click to the same
       // handler.
       label1.MouseClick += new MouseEventHandler(this.Parent_MouseClick);
-      int num3 = num2 + (bubbleHeight + 6);
+      int subtitleTop = titleTop + (bubbleHeight + 6);
       Label label2 = new Label();
       label2.Cursor = Cursors.Hand;
       label2.Font = new Font("微软雅黑", 11f, FontStyle.Regular, GraphicsUnit.Pixel);
       label2.ForeColor = Color.FromArgb(156, 156, 156);
-      label2.Location = new Point(10, num3);
+      label2.Location = new Point(10, subtitleTop);
       label2.Name = "lblTitle";
       label2.Size = new Size(280, 18);
       label2.TabIndex = 0;
       label2.Text = imageTextData.sub;
       label2.MouseClick += new MouseEventHandler(this.Parent_MouseClick);
-      int height = num3 + 26;
-      return (Control) new Panel()
+      int height = subtitleTop + 26;
+      return new Panel()
       {
-        Size = new Size(300, height),
+        Size = new Size(MaxWidth, height),
         Controls = {
-          (Control) picImg,
-          (Control) label1,
-          (Control) label2
+          picImg,
+          label1,
+          label2
         }
       };
     }
@@ -85,7 +85,7 @@ namespace WinFrmTalk.BubbleLayout
           return;
         picImg.BackgroundImageLayout = ImageLayout.Zoom;
         // The cover is clipped to the box size so it fills the 300x110 area.
-        picImg.BackgroundImage = (Image) EQControlManager.ClipImage(image, picImg.Width, picImg.Height, true);
+        picImg.BackgroundImage = EQControlManager.ClipImage(image, picImg.Width, picImg.Height, true);
       }));
     }
 
@@ -113,9 +113,9 @@ namespace WinFrmTalk.BubbleLayout
         {
           // An existing browser window is reused. If it is minimized it is restored before
           // activation.
-          if (((Form) window).WindowState == FormWindowState.Minimized)
-            ((Form) window).WindowState = FormWindowState.Normal;
-          ((Form) window).Activate();
+          if (window.WindowState == FormWindowState.Minimized)
+            window.WindowState = FormWindowState.Normal;
+          window.Activate();
         }
         // Navigates only when the URL differs, so clicking the same card again does not reload the
         // page.

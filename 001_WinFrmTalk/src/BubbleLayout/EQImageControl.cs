@@ -37,10 +37,10 @@ namespace WinFrmTalk.BubbleLayout
       // loaded into the bubble.
       if (this.messageObject.isReadDel == 1)
       {
-        this.pic_image.Image = (Image) Resources.ReadDel;
+        this.pic_image.Image = Resources.ReadDel;
         this.pic_image.Size = new Size(148, 120);
         this.pic_image.SizeMode = PictureBoxSizeMode.StretchImage;
-        this.pic_image.Image = (Image) Resources.ReadDel;
+        this.pic_image.Image = Resources.ReadDel;
       }
       else
       {
@@ -48,7 +48,7 @@ namespace WinFrmTalk.BubbleLayout
         this.pic_image.SizeMode = PictureBoxSizeMode.Zoom;
         this.LoadImage();
       }
-      return (Control) this.pic_image;
+      return this.pic_image;
     }
 
     public override Color GetBackColor(bool isLeft)
@@ -117,7 +117,7 @@ namespace WinFrmTalk.BubbleLayout
         // Remote non-GIF pictures are fetched through the "/t/" form of the URL. They are cached
         // as t_<messageId><ext>, so each message has its own cache file.
         url = url.Replace("/o/", "/t/");
-        path = string.Format("{0}t_{1}{2}", (object) AppDirectory.ImageFolderPath, (object) msg.messageId, (object) extension);
+        path = string.Format("{0}t_{1}{2}", AppDirectory.ImageFolderPath, msg.messageId, extension);
 
       }
       else
@@ -132,9 +132,9 @@ namespace WinFrmTalk.BubbleLayout
         return;
       if (image_path == "")
       {
-        this.pic_image.Image = (Image) Resources.ic_image_fail;
+        this.pic_image.Image = Resources.ic_image_fail;
         // The failure image uses a fixed 120x89 content size.
-        this.ChangeContentSize(120, 89, (Control) this.pic_image);
+        this.ChangeContentSize(120, 89, this.pic_image);
       }
       else
       {
@@ -154,7 +154,7 @@ namespace WinFrmTalk.BubbleLayout
           // Non-GIFs are drawn into a bitmap of the box size. This lets the decoded source be
           // disposed right after drawing.
           Bitmap bitmap = new Bitmap(this.pic_image.Width, this.pic_image.Height);
-          using (Graphics graphics = Graphics.FromImage((Image) bitmap))
+          using (Graphics graphics = Graphics.FromImage(bitmap))
           {
             graphics.InterpolationMode = InterpolationMode.HighQualityBicubic;
             graphics.SmoothingMode = SmoothingMode.HighQuality;
@@ -165,7 +165,7 @@ namespace WinFrmTalk.BubbleLayout
             graphics.Dispose();
           }
           image.Dispose();
-          this.pic_image.Image = (Image) bitmap;
+          this.pic_image.Image = bitmap;
         }
       }
     }
@@ -177,18 +177,16 @@ namespace WinFrmTalk.BubbleLayout
     /// </summary>
     private RectangleF CropCenterRect(Image image, int width, int height)
     {
-      float num1 = (float) image.Width;
-      float num2 = (float) image.Height;
-      float num3 = 0.0f;
-      float num4 = 0.0f;
-      float num5 = num3 = num1;
-      float num6 = num4 = (float) ((double) num1 / (double) width * (double) height);
-      if ((double) num6 > (double) num2)
+      float imageWidth = image.Width;
+      float imageHeight = image.Height;
+      float cropWidth = imageWidth;
+      float cropHeight = (float) ((double) imageWidth / (double) width * (double) height);
+      if (cropHeight > imageHeight)
       {
-        num3 = num2 / num4 * num5;
-        num4 = num2;
+        cropWidth = imageHeight / cropHeight * imageWidth;
+        cropHeight = imageHeight;
       }
-      return new RectangleF(((float) image.Width - num3) / 2f, ((float) image.Height - num4) / 2f, num3, num4);
+      return new RectangleF((imageWidth - cropWidth) / 2f, (imageHeight - cropHeight) / 2f, cropWidth, cropHeight);
     }
 
     public Image GetDisplayImage()
@@ -226,7 +224,7 @@ namespace WinFrmTalk.BubbleLayout
       }
       else
       {
-        Applicate.FormShow((Form) window);
+        Applicate.FormShow(window);
         // If the viewer already shows this message, it is only brought forward.
         if (window.MessageId == this.messageObject.messageId)
           return true;

@@ -35,7 +35,7 @@ namespace WinFrmTalk.BubbleLayout
             imageViewxVideo.Cursor = Cursors.Hand;
             imageViewxVideo.Location = new Point(0, 0);
             imageViewxVideo.Name = "picImg";
-            imageViewxVideo.Size = new Size(300, locateY);
+            imageViewxVideo.Size = new Size(MaxWidth, locateY);
             imageViewxVideo.TabStop = false;
             imageViewxVideo.MouseClick += new MouseEventHandler(this.Cover_MouseClick);
             // AccessibleName holds the cover's media address for the cover click handler. The
@@ -47,19 +47,19 @@ namespace WinFrmTalk.BubbleLayout
             label.Font = Applicate.myFont;
             label.ForeColor = Color.White;
             label.Text = imageTextDataList[0].title;
-            label.Size = new Size(300, locateY);
+            label.Size = new Size(MaxWidth, locateY);
             label.MouseClick += new MouseEventHandler(this.Cover_MouseClick);
             label.AccessibleName = imageTextDataList[0].img;
             label.Padding = new Padding(10, 0, 10, 10);
-            imageViewxVideo.Controls.Add((Control) label);
-            panel.Controls.Add((Control) imageViewxVideo);
+            imageViewxVideo.Controls.Add(label);
+            panel.Controls.Add(imageViewxVideo);
             // Each item after the cover adds 10+54+10 = 74 to the height. Three items give 110,
             // then 184, then 258, and the panel is 261 high.
             for (int index = 1; index < imageTextDataList.Count; ++index)
                 locateY = this.CreateImageTextItem(panel, imageTextDataList[index], locateY);
-            panel.Size = new Size(300, locateY + 3);
+            panel.Size = new Size(MaxWidth, locateY + 3);
             panel.ResumeLayout(false);
-      return (Control) panel;
+      return panel;
     }
 
     public override Color GetBackColor(bool isLeft)
@@ -87,9 +87,9 @@ namespace WinFrmTalk.BubbleLayout
       }
       else
       {
-        if (((Form) window).WindowState == FormWindowState.Minimized)
-          ((Form) window).WindowState = FormWindowState.Normal;
-        ((Form) window).Activate();
+        if (window.WindowState == FormWindowState.Minimized)
+          window.WindowState = FormWindowState.Normal;
+        window.Activate();
       }
       if (!string.Equals(window.Url, str))
         window.OpenUrl(str, false);
@@ -107,7 +107,7 @@ namespace WinFrmTalk.BubbleLayout
         label.Location = new Point(10, locateY);
         label.Size = new Size(216, 1);
         label.BackColor = Color.FromArgb(245, 245, 245);
-        panel.Controls.Add((Control) label);
+        panel.Controls.Add(label);
       }
       int Y = locateY + 10;
       ImageViewxVideo imageViewxVideo = new ImageViewxVideo();
@@ -129,9 +129,9 @@ namespace WinFrmTalk.BubbleLayout
       label1.TextAlign = ContentAlignment.MiddleLeft;
       label1.Text = imageTextData.title;
       label1.MouseClick += new MouseEventHandler(this.Parent_MouseClick);
-      label1.Tag = (object) imageTextData.url;
-      panel.Controls.Add((Control) imageViewxVideo);
-      panel.Controls.Add((Control) label1);
+      label1.Tag = imageTextData.url;
+      panel.Controls.Add(imageViewxVideo);
+      panel.Controls.Add(label1);
       return Y + 54 + 10;
     }
 
@@ -174,7 +174,7 @@ namespace WinFrmTalk.BubbleLayout
         }
         else
         {
-          Applicate.FormShow((Form) window);
+          Applicate.FormShow(window);
         }
         MessageObject msg = new MessageObject()
         {

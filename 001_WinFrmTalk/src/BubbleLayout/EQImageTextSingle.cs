@@ -27,30 +27,30 @@ namespace WinFrmTalk.BubbleLayout
       ImageTextData imageTextData = JsonConvert.DeserializeObject<ImageTextData>(this.messageObject.content);
       this.url = imageTextData.url;
       int bubbleHeight = this.messageObject.BubbleHeight;
-      int num1 = 110;
+      int coverHeight = 110;
       ImageViewxVideo imageViewxVideo = new ImageViewxVideo();
       imageViewxVideo.Cursor = Cursors.Hand;
       imageViewxVideo.BackgroundImageLayout = ImageLayout.Stretch;
       imageViewxVideo.Location = new Point(0, 0);
       imageViewxVideo.Name = "picImg";
-      imageViewxVideo.Size = new Size(300, 110);
+      imageViewxVideo.Size = new Size(MaxWidth, 110);
       imageViewxVideo.TabStop = false;
       imageViewxVideo.AccessibleName = imageTextData.img;
       imageViewxVideo.MouseClick += new MouseEventHandler(this.Cover_MouseClick);
       // Layout: 110 for the cover, then 8 of gap. The title is BubbleHeight high, followed by 6 of
       // gap and an 18-high subtitle. With BubbleHeight 40 the panel is 190 high.
-      int num2 = num1 + 8;
+      int titleTop = coverHeight + 8;
       Label label1 = new Label();
       label1.Cursor = Cursors.Hand;
       label1.Font = Applicate.myFont;
-      label1.Location = new Point(10, num2);
+      label1.Location = new Point(10, titleTop);
       label1.Name = "lblTitle";
       label1.AutoEllipsis = true;
       label1.Size = new Size(280, bubbleHeight);
       label1.TabIndex = 0;
       label1.Text = imageTextData.title;
       label1.MouseClick += new MouseEventHandler(this.Parent_MouseClick);
-      int y = num2 + (bubbleHeight + 6);
+      int y = titleTop + (bubbleHeight + 6);
       Label label2 = new Label();
       label2.Cursor = Cursors.Hand;
       label2.Font = new Font("微软雅黑", 11f, FontStyle.Regular, GraphicsUnit.Pixel);
@@ -61,15 +61,15 @@ namespace WinFrmTalk.BubbleLayout
       label2.TabIndex = 0;
       label2.Text = imageTextData.sub;
       label2.MouseClick += new MouseEventHandler(this.Parent_MouseClick);
-      int num3 = y + 26;
+      int height = y + 26;
       Panel panel = new Panel();
-      panel.Size = new Size(300, num3);
-      panel.Controls.Add((Control) imageViewxVideo);
-      panel.Controls.Add((Control) label1);
-      panel.Controls.Add((Control) label2);
+      panel.Size = new Size(MaxWidth, height);
+      panel.Controls.Add(imageViewxVideo);
+      panel.Controls.Add(label1);
+      panel.Controls.Add(label2);
       // The cover starts loading only after all children are in the panel.
       this.LoadImage(imageViewxVideo, imageTextData.img);
-      return (Control) panel;
+      return panel;
     }
 
     public override Color GetBackColor(bool isLeft)
@@ -123,7 +123,7 @@ namespace WinFrmTalk.BubbleLayout
         }
         else
         {
-          Applicate.FormShow((Form) window);
+          Applicate.FormShow(window);
         }
         MessageObject msg = new MessageObject()
         {
@@ -152,9 +152,9 @@ namespace WinFrmTalk.BubbleLayout
         }
         else
         {
-          if (((Form) window).WindowState == FormWindowState.Minimized)
-            ((Form) window).WindowState = FormWindowState.Normal;
-          ((Form) window).Activate();
+          if (window.WindowState == FormWindowState.Minimized)
+            window.WindowState = FormWindowState.Normal;
+          window.Activate();
         }
         // Navigates only when the URL differs from the one already shown.
         if (!string.Equals(window.Url, this.url))

@@ -25,7 +25,7 @@ namespace WinFrmTalk.BubbleLayout
       this.invatePanel = new CardInfoLayout();
       this.invatePanel.Cursor = Cursors.Hand;
       this.invatePanel.SetCompanyData(this.messageObject);
-      return (Control) this.invatePanel;
+      return this.invatePanel;
     }
 
     public override Color GetBackColor(bool isLeft)
