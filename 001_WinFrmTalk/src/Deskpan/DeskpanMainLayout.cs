@@ -176,14 +176,14 @@ namespace WinFrmTalk.Deskpan
             {
                 if (suus)
                 {
-                    var weights = UIUtils.DecodeFloat(data, "capacity");
-                    var borgis = UIUtils.DecodeFloat(data, "usedCapacity");
+                    var capacity = UIUtils.DecodeFloat(data, "capacity");
+                    var usedCapacity = UIUtils.DecodeFloat(data, "usedCapacity");
                     // Example: capacity 10240 and usedCapacity 2560 leave ReCapacity 7680 and
                     // progress 25, shown as "25%". ReCapacity only changes here, after a
                     // successful response.
-                    this.ReCapacity = Convert.ToInt64(weights - borgis);
-                    var progress = Convert.ToSingle((borgis / weights) * 100);
-                    this.label8.Text = $"{PanUtils.Fromat(borgis)}/{PanUtils.Fromat(weights)}";
+                    this.ReCapacity = Convert.ToInt64(capacity - usedCapacity);
+                    var progress = Convert.ToSingle((usedCapacity / capacity) * 100);
+                    this.label8.Text = $"{PanUtils.Fromat(usedCapacity)}/{PanUtils.Fromat(capacity)}";
                     this.label9.Text = $"{progress:0}%";
                     this.viewProgress1.Progress = progress;
                     this.viewProgress1.Invalidate();
