@@ -17,11 +17,10 @@ namespace WinFrmTalk
         internal static readonly string VlcPluginPath = Path.Combine(System.Windows.Forms.Application.StartupPath, "plugins");
 
         /// <summary>
-        /// 通话占用设备
+        /// True when no camera device is found.
         /// </summary>
-        public static bool DeviceOccupy()
+        public static bool NoCameraFound()
         {
-            // True when no camera device is found.
             return !MediaHelper.ExistCameraDevice();
         }
 

@@ -698,8 +698,7 @@ namespace WinFrmTalk.Model
                     if (!UIUtils.IsNull(memberlist))
                     {
                         friend.Content = HitKeyDes(memberlist, search);
-                        // Value 20 is set on matched results; its meaning depends on the caller.
-                        friend.IsSendRecipt = 20;
+                        friend.IsSendRecipt = (int)IMConst.GroupOfInformationType.seekGroupMember;
                         Resultfriends.Add(friend);
                     }
                 }

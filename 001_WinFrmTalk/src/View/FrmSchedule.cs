@@ -43,7 +43,7 @@ namespace WinFrmTalk.View
             {
                 try
                 {
-                    MessageObjectDao.Instance.CreatMessageTableALL();
+                    MessageObjectDao.Instance.ClearMessageTables();
                     foreach (Friend friend in FriendDao.Instance.GetAllFriends() ?? new System.Collections.Generic.List<Friend>())
                     {
                         MsgRoamTaskDao.Instance.DeleteTaskAll(friend.UserId);

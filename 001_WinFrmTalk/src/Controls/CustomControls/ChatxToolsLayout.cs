@@ -247,7 +247,7 @@ namespace WinFrmTalk.Controls.CustomControls
         private void btnCamera_MouseClick(object sender, MouseEventArgs e)
         {
             if (e.Button != MouseButtons.Left) return;
-            if (Mediax.DeviceOccupy())
+            if (Mediax.NoCameraFound())
             {
                 this.ShowTip(LanguageXmlUtils.GetValue("no_photographic_equipment_found", "未发现拍照设备"));
                 return;
@@ -260,7 +260,7 @@ namespace WinFrmTalk.Controls.CustomControls
         private void btnVideo_MouseClick(object sender, MouseEventArgs e)
         {
             if (e.Button != MouseButtons.Left) return;
-            if (Mediax.DeviceOccupy())
+            if (Mediax.NoCameraFound())
             {
                 this.ShowTip(LanguageXmlUtils.GetValue("no_camera_devices_found", "未发现摄像头设备"));
                 return;

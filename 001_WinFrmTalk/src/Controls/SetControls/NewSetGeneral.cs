@@ -630,14 +630,14 @@ namespace WinFrmTalk.Controls.SetControls
             buttonEx1.ForeColor = System.Drawing.Color.FromArgb(102, 102, 102);
             buttonEx1.FrameColor = System.Drawing.Color.FromArgb(210, 210, 210);
             buttonEx1.Location = new System.Drawing.Point(338, 323);
-            // Btn2_MouseClick routes on this Name. Any name other than "clear_colleague" goes to
-            // Btn1_MouseClick, so renaming either button changes which wipe runs.
+            // ClearSecretChats_MouseClick routes on this Name. Any name other than "clear_colleague" goes to
+            // ClearColleagueGroupSecretChats, so renaming either button changes which wipe runs.
             buttonEx1.Name = "clear_group";
             buttonEx1.Raduis = 3;
             buttonEx1.Size = new System.Drawing.Size(130, 21);
             buttonEx1.TabIndex = 161;
             buttonEx1.Text = "清空加密同事群聊记录";
-            buttonEx1.MouseClick += Btn2_MouseClick;
+            buttonEx1.MouseClick += ClearSecretChats_MouseClick;
             this.Controls.Add(buttonEx1);
 
             BaseControls.ButtonEx buttonEx2 = new BaseControls.ButtonEx();
@@ -648,14 +648,14 @@ namespace WinFrmTalk.Controls.SetControls
             buttonEx2.ForeColor = System.Drawing.Color.FromArgb(102, 102, 102);
             buttonEx2.FrameColor = System.Drawing.Color.FromArgb(210, 210, 210);
             buttonEx2.Location = new System.Drawing.Point(338, 368);
-            // This name selects Btn0_MouseClick, which calls the friends endpoint. The string must
-            // match the comparison in Btn2_MouseClick exactly.
+            // This name selects ClearColleagueSecretChats, which calls the friends endpoint. The string must
+            // match the comparison in ClearSecretChats_MouseClick exactly.
             buttonEx2.Name = "clear_colleague";
             buttonEx2.Raduis = 3;
             buttonEx2.Size = new System.Drawing.Size(130, 21);
             buttonEx2.TabIndex = 162;
             buttonEx2.Text = "清空加密同事单聊记录";
-            buttonEx2.MouseClick += Btn2_MouseClick;
+            buttonEx2.MouseClick += ClearSecretChats_MouseClick;
             this.Controls.Add(buttonEx2);
         }
 
@@ -664,7 +664,7 @@ namespace WinFrmTalk.Controls.SetControls
         /// OK. The typed password goes to the server only after SecureChatUtil.CiphertextPwd has
         /// transformed it.
         /// </summary>
-        private void Btn2_MouseClick(object sender, MouseEventArgs e)
+        private void ClearSecretChats_MouseClick(object sender, MouseEventArgs e)
         {
             FrmVerfiyPwd frmVerfiyPwd = new FrmVerfiyPwd();
             frmVerfiyPwd.ShowDialog();
@@ -673,11 +673,11 @@ namespace WinFrmTalk.Controls.SetControls
                 string pwd_hex = SecureChatUtil.CiphertextPwd(frmVerfiyPwd.InputPwd);
                 if ((sender as BaseControls.ButtonEx).Name == "clear_colleague")
                 {
-                    Btn0_MouseClick(pwd_hex);
+                    ClearColleagueSecretChats(pwd_hex);
                 }
                 else
                 {
-                    Btn1_MouseClick(pwd_hex);
+                    ClearColleagueGroupSecretChats(pwd_hex);
                 }
             }
         }
@@ -687,7 +687,7 @@ namespace WinFrmTalk.Controls.SetControls
         /// is then fetched, and local clearing runs only when that request succeeds and IsNull
         /// reports false.
         /// </summary>
-        private void Btn0_MouseClick(string pwd_hex)
+        private void ClearColleagueSecretChats(string pwd_hex)
         {
             HttpUtils.Instance.Get().Url(Applicate.URLDATA.data.apiUrl + "org/cleanFriendsSecretMsg")
                                   .AddParams("access_token", Applicate.Access_Token)
@@ -716,7 +716,7 @@ namespace WinFrmTalk.Controls.SetControls
                                                            stringBuilder.Append(str2);
                                                            stringBuilder.Append(",");
                                                        }
-                                                       // Argument 0 here and 1 in Btn1_MouseClick. Each
+                                                       // Argument 0 here and 1 in ClearColleagueGroupSecretChats. Each
                                                        // value stays paired with its own server endpoint.
                                                        List<Friend> friends = FriendDao.Instance.GetEncryptFriends(0);
                                                        foreach (Friend friend in friends)
@@ -729,7 +729,7 @@ namespace WinFrmTalk.Controls.SetControls
                                                        // Both calls receive the same id string, so they
                                                        // rely on the same prefix-and-comma format.
                                                        FriendDao.Instance.ClearEncryptFriendContent(ids);
-                                                       MessageObjectDao.Instance.CreatMessageTableALL(ids);
+                                                       MessageObjectDao.Instance.ClearMessageTables(ids);
 
                                                        // These notifications are sent after the local
                                                        // tables change, so listeners react to the cleared
@@ -748,7 +748,7 @@ namespace WinFrmTalk.Controls.SetControls
         /// The overload taking a number runs before the list is read. If the list IsNull, nothing
         /// more happens and no completion tip is shown.
         /// </summary>
-        private void Btn1_MouseClick(string pwd_hex)
+        private void ClearColleagueGroupSecretChats(string pwd_hex)
         {
             HttpUtils.Instance.Get().Url(Applicate.URLDATA.data.apiUrl + "org/destroyFlagRoomMsg")
                                   .AddParams("access_token", Applicate.Access_Token)
@@ -771,7 +771,7 @@ namespace WinFrmTalk.Controls.SetControls
                                               }
                                               string ids = stringBuilder.ToString();
                                               FriendDao.Instance.ClearEncryptFriendContent(ids);
-                                              MessageObjectDao.Instance.CreatMessageTableALL(ids);
+                                              MessageObjectDao.Instance.ClearMessageTables(ids);
 
                                               Messenger.Default.Send("1", "down_chats_compte");
                                               Messenger.Default.Send("", "close_all_chat_message_panel");

@@ -952,10 +952,10 @@ namespace WinFrmTalk.Model.dao
         }
 
         /// <summary>
-        /// Despite the name, this creates nothing. It empties the whole cache and deletes every row
-        /// from each table whose name contains Prefex. The tables themselves remain.
+        /// Empties the whole cache and deletes every row from each table whose name contains
+        /// Prefex. The tables themselves remain.
         /// </summary>
-        internal void CreatMessageTableALL()
+        internal void ClearMessageTables()
         {
             using (SqlSugarClient db = DBSetting.SQLiteDBContext_Handle)
             {
@@ -989,7 +989,7 @@ namespace WinFrmTalk.Model.dao
             }
         }
 
-        internal void CreatMessageTableALL(string userids)
+        internal void ClearMessageTables(string userids)
         {
             using (SqlSugarClient db = DBSetting.SQLiteDBContext_Handle)
             {
