@@ -553,16 +553,16 @@ namespace WinFrmTalk.Meeting
             ModifyLocation1(flowLayoutPanel1, H_Offset, false);
         }
 
-        private void ModifyLocation1(Control control, int loc_y, bool abs = true)
+        private void ModifyLocation1(Control control, int loc_x, bool abs = true)
         {
             Point itemPoint = control.Location;
             if (abs)
             {
-                itemPoint.X = loc_y;
+                itemPoint.X = loc_x;
             }
             else
             {
-                itemPoint.X += loc_y;
+                itemPoint.X += loc_x;
             }
 
             control.Location = itemPoint;
