@@ -269,11 +269,11 @@ namespace WinFrmTalk.BubbleLayout
         public void ShowTranslate(string content)
         {
             Size size = Helper.MeasureUtils.MeasureString(content, Applicate.myFont, MaxWidth, null);
-            var pelt = CreateTextControl(size, content);
+            var translatePanel = CreateTextControl(size, content);
             content_panel.Controls.Remove(richTextBox);
-            content_panel.Controls.Add(pelt);
-            pelt.BringToFront();
-            ChangeContentSize(pelt.Width, pelt.Height, pelt);
+            content_panel.Controls.Add(translatePanel);
+            translatePanel.BringToFront();
+            ChangeContentSize(translatePanel.Width, translatePanel.Height, translatePanel);
         }
         private Panel CreateTextControl(Size size, string content)
         {
@@ -326,12 +326,12 @@ namespace WinFrmTalk.BubbleLayout
         {
             // The translation panel is found by the name given in CreateTextControl. The text box
             // is moved back to the panel's position and the bubble shrinks to it.
-            var pelt = content_panel.Controls["translate_panel"];
-            if (pelt != null)
+            var translatePanel = content_panel.Controls["translate_panel"];
+            if (translatePanel != null)
             {
-                pelt.Controls.Remove(richTextBox);
-                richTextBox.Location = pelt.Location;
-                content_panel.Controls.Remove(pelt);
+                translatePanel.Controls.Remove(richTextBox);
+                richTextBox.Location = translatePanel.Location;
+                content_panel.Controls.Remove(translatePanel);
                 content_panel.Controls.Add(richTextBox);
                 richTextBox.BringToFront();
                 ChangeContentSize(richTextBox.Width, richTextBox.Height, richTextBox);

@@ -313,11 +313,11 @@ namespace WinFrmTalk.BubbleLayout
                 messageObject.TranslateResult = content;
                 messageObject.UpdateTranslateResult();
                 Size size = Helper.MeasureUtils.MeasureString(content, Applicate.myFont, MaxWidth, null);
-                var pelt = CreateTextControl(size, content);
+                var translatePanel = CreateTextControl(size, content);
                 content_panel.Controls.Remove(panel_voice);
-                content_panel.Controls.Add(pelt);
-                pelt.BringToFront();
-                ChangeContentSize(pelt.Width, pelt.Height, pelt);
+                content_panel.Controls.Add(translatePanel);
+                translatePanel.BringToFront();
+                ChangeContentSize(translatePanel.Width, translatePanel.Height, translatePanel);
             }));
         }
 
@@ -326,17 +326,17 @@ namespace WinFrmTalk.BubbleLayout
         /// </summary>
         public void HideRecognition()
         {
-            var pelt = content_panel.Controls["translate_panel"];
-            if (pelt != null)
+            var translatePanel = content_panel.Controls["translate_panel"];
+            if (translatePanel != null)
             {
                 // Hiding the transcript also clears the saved result. The label goes back to its
                 // time-based width before the bubble is resized.
                 messageObject.TranslateResult = "";
                 messageObject.UpdateTranslateResult();
-                pelt.Controls.Remove(panel_voice);
-                panel_voice.Location = pelt.Location;
+                translatePanel.Controls.Remove(panel_voice);
+                panel_voice.Location = translatePanel.Location;
                 panel_voice.Width = 60 + messageObject.timeLen * 2;
-                content_panel.Controls.Remove(pelt);
+                content_panel.Controls.Remove(translatePanel);
                 content_panel.Controls.Add(panel_voice);
                 panel_voice.BringToFront();
                 ChangeContentSize(panel_voice.Width, panel_voice.Height, panel_voice);

@@ -296,10 +296,10 @@ namespace WinFrmTalk.Controls
         {
             // Content must be a JSON array. Each element stays a JSON object until
             // Histroy_MouseDown turns it into a MessageObject.
-            var cvsbox = JsonConvert.DeserializeObject<List<Object>>(messageObject.content);
+            var records = JsonConvert.DeserializeObject<List<Object>>(messageObject.content);
             var layout = new HistoryLayout();
             layout.Cursor = Cursors.Hand;
-            layout.SetDataContent(cvsbox, messageObject.objectId);
+            layout.SetDataContent(records, messageObject.objectId);
             layout.Location = new Point(6, 2);
             var content = new Fendeza.views.DataBubbleControl();
             content.Radius = 4;
@@ -376,20 +376,20 @@ namespace WinFrmTalk.Controls
 
         private Control CreateControlOther(int width)
         {
-            var finger = new LabelEx();
-            finger.Font = Applicate.myFont;
-            finger.Text = ToMessageTipText(messageObject);
-            finger.Size = new System.Drawing.Size(width, 25);
-            return finger;
+            var tipLabel = new LabelEx();
+            tipLabel.Font = Applicate.myFont;
+            tipLabel.Text = ToMessageTipText(messageObject);
+            tipLabel.Size = new System.Drawing.Size(width, 25);
+            return tipLabel;
         }
 
         private Control CreateControlRemind(int width)
         {
-            var finger = new LabelEx();
-            finger.Font = Applicate.myFont;
-            finger.Text = messageObject.content;
-            finger.Size = new System.Drawing.Size(messageObject.BubbleWidth, messageObject.BubbleHeight);
-            return finger;
+            var tipLabel = new LabelEx();
+            tipLabel.Font = Applicate.myFont;
+            tipLabel.Text = messageObject.content;
+            tipLabel.Size = new System.Drawing.Size(messageObject.BubbleWidth, messageObject.BubbleHeight);
+            return tipLabel;
         }
 
         /*根据系统消息类型创建提示信息*/
@@ -602,9 +602,9 @@ namespace WinFrmTalk.Controls
             }
             frm = new WinFrmTalk.View.FrmHistoryRecord();
             frm.TitleText = messageObject.objectId;
-            var cvsbox = JsonConvert.DeserializeObject<List<Object>>(messageObject.content);
+            var records = JsonConvert.DeserializeObject<List<Object>>(messageObject.content);
             List<MessageObject> messages = new List<MessageObject>();
-            foreach (object item in cvsbox)
+            foreach (object item in records)
             {
                 // Each element is a JSON object. ToString gives its JSON text, which is then read
                 // as a full MessageObject.
