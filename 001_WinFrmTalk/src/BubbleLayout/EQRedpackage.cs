@@ -146,25 +146,14 @@ namespace WinFrmTalk.BubbleLayout
         /// <param name="message"></param>
         internal void RequestOpenRed(MessageObject message, bool now = false)
         {
-            var frm = Applicate.GetWindow<FrmRedpackageDetail>();
-            if (frm==null)
-            {
-                frm = new FrmRedpackageDetail();
-                // The detail window reports state changes so the card can redraw itself as
-                // claimed.
-                frm.StatusChanged += RedpackageStatusChanged;
-                frm.SetContentData(message, now);
-                frm.Show();
-            }
-            else
-            {
-                // An existing detail window is closed and a new one is opened for this message.
-                frm.Close();
-                frm = new FrmRedpackageDetail();
-                frm.StatusChanged += RedpackageStatusChanged;
-                frm.SetContentData(message, now);
-                frm.Show();
-            }
+            // An existing detail window is closed and a new one is opened for this message.
+            Applicate.GetWindow<FrmRedpackageDetail>()?.Close();
+            var frm = new FrmRedpackageDetail();
+            // The detail window reports state changes so the card can redraw itself as
+            // claimed.
+            frm.StatusChanged += RedpackageStatusChanged;
+            frm.SetContentData(message, now);
+            frm.Show();
         }
 
         private void RedpackageStatusChanged(int state)
