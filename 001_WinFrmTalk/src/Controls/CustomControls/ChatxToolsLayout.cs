@@ -182,12 +182,7 @@ namespace WinFrmTalk.Controls.CustomControls
                 if (BitmapUtils.IsNull(window.m_imgLastLayer))
                 {
                     HttpUtils.Instance.ShowTip(LanguageXmlUtils.GetValue("failed_to_get_screenshot", "获取屏幕截图失败"));
-                    if (Applicate.MyAccount.CaptureHide == 1)
-                    {
-                        var hiddenMain = this.ParentForm as FrmMain;
-                        if (hiddenMain != null) hiddenMain.MainShow();
-                        else this.ParentForm.Show();
-                    }
+                    ShowParentAfterCapture();
                     return;
                 }
             }
@@ -196,6 +191,14 @@ namespace WinFrmTalk.Controls.CustomControls
             {
                 CaptureAction?.Invoke(window);
             }
+            ShowParentAfterCapture();
+        }
+
+        /// <summary>
+        /// Shows the window hidden for a capture again.
+        /// </summary>
+        private void ShowParentAfterCapture()
+        {
             if (Applicate.MyAccount.CaptureHide == 1)
             {
                 // The main window is restored through MainShow. Any other parent form is just
