@@ -13,8 +13,7 @@ namespace WinFrmTalk.Helper
             // call; an empty string only comes from the catch block.
             DateTime started = DateTime.Now;
             string result= ExecuteCommand2("-y -i \"" + inPath + "\" -vcodec h264 -b 500000 \"" + outPath + "\"");
-            FileInfo info = new FileInfo(outPath);
-            return  result!="" && info.Exists && info.Length > 0 && info.LastWriteTime >= started;
+            return Wrote(result, outPath, started);
         }
 
         public static bool VideoFrames(string inPath, string outPath)
@@ -22,6 +21,14 @@ namespace WinFrmTalk.Helper
             // Extracts a single frame taken 0.5 s into the video as an image file.
             DateTime started = DateTime.Now;
             string result =ExecuteCommand2("-y -i \"" + inPath + "\" -frames:v 1 -ss 00:00:00.500 -f image2 \"" + outPath + "\"");
+            return Wrote(result, outPath, started);
+        }
+
+        /// <summary>
+        /// True when ffmpeg ran (it wrote to stderr) and left a non-empty outPath written since started.
+        /// </summary>
+        private static bool Wrote(string result, string outPath, DateTime started)
+        {
             FileInfo info = new FileInfo(outPath);
             return result != "" && info.Exists && info.Length > 0 && info.LastWriteTime >= started;
         }
