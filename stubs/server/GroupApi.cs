@@ -341,11 +341,16 @@ namespace ImServer
             Server.Log("GROUP " + room.jid + " type " + type + ": " + server.Socket.Deliver(message, room.jid, true, null));
         }
 
+        // Under the store's lock: another request may change the room's lists meanwhile.
         private static JObject RoomJson(Request r, Room room, JObject member)
         {
-            JObject json = JObject.FromObject(room);
-            json.Remove("members");
-            json["userSize"] = room.members.Count;
+            JObject json;
+            lock (r.Store.Sync)
+            {
+                json = JObject.FromObject(room);
+                json.Remove("members");
+                json["userSize"] = room.members.Count;
+            }
             if (member != null)
             {
                 json["member"] = member;
