@@ -5,7 +5,7 @@ using System.Net.Http;
 using System.Text;
 using System.Threading;
 using System.Threading.Tasks;
-using System.Web;
+using System.Net;
 using System.Windows.Forms;
 using Newtonsoft.Json.Linq;
 
@@ -372,7 +372,8 @@ namespace WinFrmTalk
 
         private HttpRequestMessage CreateRequest()
         {
-            string query = string.Join("&", parameters.Select(p => HttpUtility.UrlEncode(p.Key, Encoding.UTF8) + "=" + HttpUtility.UrlEncode(p.Value ?? "", Encoding.UTF8)));
+            // System.Net's encoder: System.Web's reads Mono's web configuration, whose first reads race between threads.
+            string query = string.Join("&", parameters.Select(p => WebUtility.UrlEncode(p.Key) + "=" + WebUtility.UrlEncode(p.Value ?? "")));
             if (method == HttpMethod.Post)
             {
                 return new HttpRequestMessage(method, url) { Content = new StringContent(query, Encoding.UTF8, "application/x-www-form-urlencoded") };

@@ -272,7 +272,17 @@ namespace ImServer
 
         private static void AddForm(Request request, string text)
         {
-            var values = HttpUtility.ParseQueryString(text, Encoding.UTF8);
+            // System.Net's decoder, not System.Web's: the latter swaps in Mono's web configuration,
+            // whose first reads race with other threads' (a request then fails or never ends).
+            var values = new System.Collections.Specialized.NameValueCollection();
+            foreach (string pair in text.Split('&'))
+            {
+                int eq = pair.IndexOf('=');
+                if (eq >= 0)
+                {
+                    values.Add(WebUtility.UrlDecode(pair.Substring(0, eq)), WebUtility.UrlDecode(pair.Substring(eq + 1)));
+                }
+            }
             foreach (string key in values.AllKeys.Where(k => k != null))
             {
                 request.Params[key] = values[key];
