@@ -283,7 +283,7 @@ namespace ImServer
                     values.Add(WebUtility.UrlDecode(pair.Substring(0, eq)), WebUtility.UrlDecode(pair.Substring(eq + 1)));
                 }
             }
-            foreach (string key in values.AllKeys.Where(k => k != null))
+            foreach (string key in values.AllKeys)
             {
                 request.Params[key] = values[key];
             }
