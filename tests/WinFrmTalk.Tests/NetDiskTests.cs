@@ -301,6 +301,11 @@ namespace WinFrmTalk.Tests
             {
                 Raise(Field<RecentMenuItem>(Menu(main, "where.txt"), "btnOpenFolder"), "OnMouseClick", Mouse(MouseButtons.Left));
                 Until(() => File.Exists(got) && File.ReadAllText(got) == AppDirectory.FileFolderPath);
+                // a received script is shown in its folder, not run
+                File.Delete(got);
+                File.WriteAllText(AppDirectory.FileFolderPath + "run.sh", "echo run");
+                Help.ChatClick.ChatOpenFile(new MessageObject { messageId = "m-run", fileName = AppDirectory.FileFolderPath + "run.sh", content = "run.sh" });
+                Until(() => File.Exists(got) && File.ReadAllText(got) == Path.GetDirectoryName(AppDirectory.FileFolderPath + "run.sh"));
             }
             finally
             {

@@ -959,7 +959,7 @@ namespace WinFrmTalk.Controls
 
 					if (File.Exists(filePath))
 					{
-						Help.ChatClick.OpenWithSystem(filePath);
+						Help.ChatClick.OpenFile(filePath);
 					}
 				}
 			}
@@ -977,13 +977,13 @@ namespace WinFrmTalk.Controls
 
 					if (window.DialogResult == DialogResult.OK)
 					{
-						Help.ChatClick.OpenWithSystem(filePath);
+						Help.ChatClick.OpenFile(filePath);
 					}
 
 				}
 				else
 				{
-					Help.ChatClick.OpenWithSystem(filePath);
+					Help.ChatClick.OpenFile(filePath);
 				}
 			}
 		}
@@ -1006,7 +1006,7 @@ namespace WinFrmTalk.Controls
 
 				if (File.Exists(filePath))
 				{
-					Help.ChatClick.OpenWithSystem(filePath);
+					Help.ChatClick.OpenFile(filePath);
 				}
 			}
 		}

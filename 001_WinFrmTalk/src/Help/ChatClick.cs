@@ -144,7 +144,7 @@ namespace WinFrmTalk.Help
         {
             if (IsExeFile(filePath))
             {
-                // a program is shown in its folder, not run (Explorer only on Windows)
+                // a program, script or shortcut is shown in its folder, not run (Explorer only on Windows)
                 if (Environment.OSVersion.Platform == PlatformID.Win32NT)
                 {
                     Process.Start("explorer.exe", "/select,\"" + filePath.Replace("\"", "") + "\"");
@@ -178,7 +178,7 @@ namespace WinFrmTalk.Help
 
         public static bool IsExeFile(string item)
         {
-            return Regex.Match(item, "\\.exe$", RegexOptions.IgnoreCase).Success;
+            return Regex.Match(item, "\\.(exe|com|scr|pif|bat|cmd|vbs|vbe|js|jse|wsf|wsh|ps1|msi|hta|cpl|reg|jar|lnk|url|sh|desktop)$", RegexOptions.IgnoreCase).Success;
         }
 
         public static string GetImagePath(MessageObject msg)
