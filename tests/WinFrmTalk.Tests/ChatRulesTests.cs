@@ -4,6 +4,7 @@ using System.Linq;
 using System.Runtime.CompilerServices;
 using System.Windows.Forms;
 using CCWin.SkinControl;
+using Newtonsoft.Json;
 using TestListView;
 using WinFrmTalk.BubbleLayout;
 using WinFrmTalk.Model;
@@ -123,6 +124,20 @@ namespace WinFrmTalk.Tests
             Assert.StartsWith("{", work.content);
             Assert.Equal(245, work.BubbleWidth);
             Assert.Equal(18 + work.BubbleHeight + 10 + 15, row.Height);
+            // a received read-burn text or reply already read keeps its full height
+            var burnt = Message(kWCMessageType.Text, t0, false, "看过了");
+            var burntReply = Message(kWCMessageType.Reply, t0, false, "回你");
+            burntReply.objectId = JsonConvert.SerializeObject(Message(kWCMessageType.Text, t0, true, "几点?"));
+            foreach (var read in new[] { burnt, burntReply })
+            {
+                read.FromId = "20002";
+                read.isReadDel = 1;
+                read.ReadDelTime = 5;
+            }
+            int height = BubbleUtils.CalculateWidthAndHeight_Text(burnt);
+            Assert.Equal(burnt.BubbleHeight + 10, height);
+            height = BubbleUtils.CalculateWidthAndHeight_Reply(burntReply);
+            Assert.Equal(burntReply.BubbleHeight + 10, height);
         }
 
         [Fact]

@@ -165,11 +165,9 @@ namespace WinFrmTalk.BubbleLayout
                 if (data.ReadDelTime == 0)
                 {
                     data.ReadDelTime = LocalDataUtils.GetIntData("_ReadDelTime_" + data.messageId, 0);
-                    if (data.ReadDelTime > 0)
-                        return data.BubbleHeight + 10 + translateHeight;
                 }
-                // Also reached when ReadDelTime is already non-zero, so a message that was read in
-                // this session still returns 35.
+                if (data.ReadDelTime > 0)
+                    return data.BubbleHeight + 10 + translateHeight;
                 return 35;
             }
             return data.BubbleHeight + 10 + translateHeight;
@@ -425,9 +423,9 @@ namespace WinFrmTalk.BubbleLayout
                 if (data.ReadDelTime == 0)
                 {
                     data.ReadDelTime = LocalDataUtils.GetIntData("_ReadDelTime_" + data.messageId, 0);
-                    if (data.ReadDelTime > 0)
-                        return data.BubbleHeight + 10;
                 }
+                if (data.ReadDelTime > 0)
+                    return data.BubbleHeight + 10;
                 // BubbleWidth and BubbleHeight were already set above, so the full size is kept
                 // even while the collapsed height is returned.
                 return changeSize.Height + 10 + 20;
