@@ -141,6 +141,27 @@ namespace WinFrmTalk.Tests
         }
 
         [Fact]
+        public void TheListPlacesRowsAroundTheRowAskedForAndMovesNoRowPastItsEnd()
+        {
+            for (int i = 0; i < 4; i++)
+            {
+                Add(Message(kWCMessageType.Text, t0 + i, true, "第" + i + "行"));
+            }
+            // all rows fit: they are shown from the first down to the last
+            view.ShowRangeStart(2, -10);
+            Assert.Equal(3, view.LastIndex);
+            // less follows row 2 than the offset: the last row ends at the bottom, right below row 2
+            view.ShowRangeEnd(2, 500);
+            Assert.Equal(view.Height - view.GetItemHeight(3), view.GetItemControl(3).Top);
+            Assert.Equal(view.GetItemControl(2).Top + view.GetItemHeight(2), view.GetItemControl(3).Top);
+            // a move from or to one past the end is refused
+            Control first = view.GetItemControl(0);
+            view.MoveItem(4, 0);
+            view.MoveItem(0, 4);
+            Assert.Same(first, view.GetItemControl(0));
+        }
+
+        [Fact]
         public void ARowShowsTheTimeWhenMoreThanAMinutePassedSinceTheRowAbove()
         {
             Add(Message(kWCMessageType.Text, t0, true));

@@ -686,11 +686,11 @@ namespace TestListView
             {
                 return;
             }
-            if (fromIndex > mAdapter.GetItemCount() || fromIndex < 0)
+            if (fromIndex >= mAdapter.GetItemCount() || fromIndex < 0)
             {
                 return;
             }
-            if (toIndex > mAdapter.GetItemCount() || toIndex < 0)
+            if (toIndex >= mAdapter.GetItemCount() || toIndex < 0)
             {
                 return;
             }
@@ -1005,7 +1005,7 @@ namespace TestListView
                     {
                         // 填充满界面
                         fill_view(0, 0, h_h);
-                        last_index = fill_view(index, h_h, this.Height) - 1;
+                        last_index = fill_view(index, h_h, this.Height);
                         this.frist_index = 0;
                     }
                 }
@@ -1073,7 +1073,7 @@ namespace TestListView
                 if (h_l < offset)
                 {
                     // 后续高度不足
-                    last_index = fill_view((index + 1), h_l, this.ViewHeight);
+                    last_index = fill_view((index + 1), this.ViewHeight - h_l, this.ViewHeight);
                     frist_index = fill_view_top(index, this.ViewHeight - h_l);
                 }
                 else
