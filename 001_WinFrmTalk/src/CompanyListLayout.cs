@@ -362,21 +362,21 @@ namespace WinFrmTalk {
                 pcName.NameEdit = mCurrentItem.DepartName;
                 pcName.maxLength = 20;
                 pcName.Location = new Point(PointToScreen(Point.Empty).X + (this.Width - pcName.Width) / 2, PointToScreen(Point.Empty).Y + (this.Height - pcName.Height) / 2);
-                pcName.ColleagueName((data) => {
-                    HttpUtils.Instance.PopView(pcName);
-                    pcName.Close();
-                    this.EditCompany_Http(data);
-                });
             }
             else {
                 // When the edit window is already open it is reused: its text is refreshed and it
-                // is restored from minimised. Its earlier name callback stays attached.
+                // is restored from minimised. The name callback below is bound to this action.
                 pcName.NameEdit = mCurrentItem.DepartName;      // 当前编辑框中展示的文本
                 if (pcName.WindowState == FormWindowState.Minimized) {
                     pcName.WindowState = FormWindowState.Normal;
                 }
                 pcName.Activate();
             }
+            pcName.ColleagueName((data) => {
+                HttpUtils.Instance.PopView(pcName);
+                pcName.Close();
+                this.EditCompany_Http(data);
+            });
 
             string title = LanguageXmlUtils.GetValue("title_modify_company_name", "修改公司名称", false);
             string label = LanguageXmlUtils.GetValue("name_company_name", "公司名称", true);
@@ -536,11 +536,6 @@ namespace WinFrmTalk {
                 pcName.NameEdit = mCurrentItem.DepartName;
                 pcName.maxLength = 20;
                 pcName.Location = new Point(PointToScreen(Point.Empty).X + (this.Width - pcName.Width) / 2, PointToScreen(Point.Empty).Y + (this.Height - pcName.Height) / 2);
-                pcName.ColleagueName((data) => {
-                    HttpUtils.Instance.PopView(pcName);
-                    pcName.Close();
-                    this.EditDepartmentName_Http(data);
-                });
             }
             else {
                 pcName.NameEdit = mCurrentItem.DepartName;      // 当前编辑框中展示的文本
@@ -549,6 +544,11 @@ namespace WinFrmTalk {
                 }
                 pcName.Activate();
             }
+            pcName.ColleagueName((data) => {
+                HttpUtils.Instance.PopView(pcName);
+                pcName.Close();
+                this.EditDepartmentName_Http(data);
+            });
 
             string title = LanguageXmlUtils.GetValue("title_modify_department", "修改部门名称", false);
             string label = LanguageXmlUtils.GetValue("name_department_name", "部门名称", true);

@@ -122,6 +122,8 @@ namespace WinFrmTalk.Tests
             Company company = server.Store.Companies.Values.Single(c => c.companyName == "丙公司");
             Assert.Equal("20001", company.createUserId);
 
+            // the name window left open by "create company" is reused for the rename
+            Menu(null, "cmsCompanyMore", "CreateCompany");
             Menu(0, "cmsCompany", "EditCompany");
             NameDialog("丁公司");
             Until(() => company.companyName == "丁公司");
@@ -153,10 +155,13 @@ namespace WinFrmTalk.Tests
             Assert.Equal(3, Adapter().GetIndexData(2).NodeLevel);
             Assert.Equal(sales.id, company.Departments.Single(d => d.departName == "华东区").parentId);
 
+            // the name window left open by "rename company" is reused for the department
+            Menu(0, "cmsCompany", "EditCompany");
             Menu(2, "cmsDepartment", "EditDepartmentName");
             NameDialog("华南区");
             Until(() => Rows()[2] == "华南区");
             Assert.Equal("华南区", company.Departments.Last().departName);
+            Assert.Equal("戊公司", company.companyName);
 
             // a department with a sub-department stays; an empty one goes
             Menu(1, "cmsDepartment", "DeleteDepartment");
