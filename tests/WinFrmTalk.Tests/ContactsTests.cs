@@ -125,11 +125,14 @@ namespace WinFrmTalk.Tests
             selection.ShowFriend(FriendDao.Instance.GetByUserId("20002"));
             selection.Show();
             NoPraseTextBox box = Find<NoPraseTextBox>(selection);
+            // the add icon beside the grey placeholder creates nothing
+            Click(selection.image);
             box.Text = "同事";
             Invoke(box, "OnKeyDown", new KeyEventArgs(Keys.Return));
             Until(() => FindAll<ButtonLabel>(selection).Count(b => b.Text == "同事") == 2);
             Click(FindAll<ButtonEx>(selection).First(b => b.Text == "确认修改"));
             var label = Until(() => server.Store.LabelsOf("20001").FirstOrDefault(l => l.userIds.Contains("20002")));
+            Assert.Equal(new[] { "同事" }, server.Store.LabelsOf("20001").Select(l => l.groupName));
             FriendLabel local = Until(() => FriendLabelDao.Instance.GetAllFriendLabel().FirstOrDefault(l => l.groupId == label.groupId && l.userIdList == "[20002]"));
 
             // the label's panel: the "−" tile starts delete mode, × marks 李四, 完成 saves
@@ -140,6 +143,11 @@ namespace WinFrmTalk.Tests
             Click(FindAll<System.Windows.Forms.Label>(FindAll<UseLaberDel>(panel).First(t => t.AccessibleName == "20002")).First(l => l.Text == "×"));
             Click(FindAll<ButtonEx>(panel).First(b => b.Text == "完成"));
             Until(() => label.userIds.Count == 0 && FriendLabelDao.Instance.GetAllFriendLabel().Single(l => l.groupId == label.groupId).userIdList == "[]");
+
+            // an invitation the server refuses (a label it doesn't hold) leaves the tiles as they were
+            panel.SetLabelDetails(new FriendLabel { groupId = "label-gone", groupName = "旧标签", userIdList = "[20002]" });
+            UiTest.Call(panel, "HttpInviteMember", new Dictionary<string, Friend> { ["20003"] = FriendDao.Instance.GetByUserId("20003") });
+            Until(() => FindAll<UseLaberDel>(panel).Select(t => t.AccessibleName).Where(n => n != "add" && n != "remove").SequenceEqual(new[] { "20002" }));
         }
 
         [Fact]

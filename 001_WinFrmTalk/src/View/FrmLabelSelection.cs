@@ -737,7 +737,8 @@ namespace WinFrmTalk.View
 
         private void image_Click(object sender, EventArgs e)
         {
-            string name = textBox2.Text.Trim();
+            // the grey placeholder is no name
+            string name = box2HasText || textBox2.Focused ? textBox2.Text.Trim() : "";
             textBox2.Text = "";
             if (!UIUtils.IsNull(name))
             {

@@ -143,6 +143,8 @@ namespace WinFrmTalk.View
                 {
                     if (!suss)
                     {
+                        // the tiles go back to the members the label still has
+                        SetLabelDetails(FriendGroup);
                         return;
                     }
                     FriendGroup.userIdList = EQControlManager.AddBrackets(userIds);
@@ -203,6 +205,8 @@ namespace WinFrmTalk.View
                 {
                     if (!suss)
                     {
+                        // the tiles go back to the members the label still has
+                        SetLabelDetails(FriendGroup);
                         return;
                     }
                     FriendGroup.userIdList = EQControlManager.AddBrackets(userIds);
