@@ -481,6 +481,12 @@ namespace WinFrmTalk.Tests
             Assert.Equal(15, rows.Count(r => r.Waiting));
             Assert.False(trans.ExistDownTask("q20"));
             Assert.True(trans.ExistDownTask("q19"));
+            // all paused, then all started: five run and the rest wait their turn
+            Raise(Field<Label>(trans, "btnPause2"), "OnClick", EventArgs.Empty);
+            Assert.True(rows.All(r => r.Pauseing));
+            Raise(Field<Label>(trans, "btnUpload2"), "OnClick", EventArgs.Empty);
+            Assert.Equal(5, rows.Count(r => r.Uploading));
+            Assert.Equal(15, rows.Count(r => r.Waiting));
         }
 
         private void OnUiError(object sender, ThreadExceptionEventArgs e)

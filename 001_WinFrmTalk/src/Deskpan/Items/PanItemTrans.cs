@@ -158,6 +158,15 @@ namespace WinFrmTalk.Deskpan.Items
         }
 
         /// <summary>
+        /// Puts a paused row back in the queue; the list starts it when a running slot is free.
+        /// </summary>
+        internal void WaitTask()
+        {
+            this.State = UploadState.wait;
+            UpdataButton();
+        }
+
+        /// <summary>
         /// A first click on a running row only pauses it. A click on any other state cancels the
         /// transfer and removes the row.
         /// </summary>

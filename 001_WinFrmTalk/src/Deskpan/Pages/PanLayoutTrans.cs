@@ -241,8 +241,11 @@ namespace WinFrmTalk.Deskpan.Pages
             {
                 if (item.Pauseing)
                 {
-                    // A paused download resumes as a download, like its own restore button.
-                    if (item.isDownLoad)
+                    // A paused download resumes as a download, like its own restore button. Past
+                    // the parallel limit a row waits, and starts when a running one ends.
+                    if (GetUpLoadCount() >= MaxUploadCount)
+                        item.WaitTask();
+                    else if (item.isDownLoad)
                         item.StartDownloadFile();
                     else
                         item.StartUploadFile();
