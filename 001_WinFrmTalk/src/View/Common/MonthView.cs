@@ -39,8 +39,8 @@ namespace WinFrmTalk.View.Common
         public MonthView()
         {
             MonthStyle = this;//设置默认样式
-            // The initial selection is today's UTC date.
-            DateTime date = DateTime.UtcNow;
+            // The initial selection is today's local date.
+            DateTime date = DateTime.Now;
             SetMonthData(date.Year, date.Month, date.Day);
         }
 
