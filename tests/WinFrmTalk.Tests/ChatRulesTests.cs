@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
 using System.Runtime.CompilerServices;
@@ -159,6 +160,16 @@ namespace WinFrmTalk.Tests
             view.MoveItem(4, 0);
             view.MoveItem(0, 4);
             Assert.Same(first, view.GetItemControl(0));
+            // a row refreshed out of view leaves no old bubble behind in the list
+            view.Height = view.GetItemHeight(3);
+            view.ShowRangeStart(3, 0);
+            adapter.UpdateMessage(0, adapter.GetMessageObject(0));
+            Assert.True(first.IsDisposed);
+            Assert.Null(first.Parent);
+            // a page that brings nothing new leaves the list laying out again as it is resized
+            adapter.InsertMessage(1, new List<MessageObject>());
+            view.Width = 500;
+            Assert.Equal(500, Find<XScrollBar>(view).Right);
         }
 
         [Fact]

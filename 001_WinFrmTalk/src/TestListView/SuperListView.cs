@@ -569,6 +569,7 @@ namespace TestListView
             catch (Exception ex)
             {
                 LogUtils.Error("============================XListView============================\r\n" + ex.Message);
+                this.ResumeLayout();
                 throw;
             }
             this.ResumeLayout(true);
@@ -879,7 +880,13 @@ namespace TestListView
                 }
                 else
                 {
-                    // 不在范围内，设置为空
+                    // 不在范围内，旧控件移出面板并释放，设置为空
+                    Control old = this.GetItemControl(index);
+                    if (old != null)
+                    {
+                        this.panel1.Controls.Remove(old);
+                        old.Dispose();
+                    }
                     this.mCacheControl[index] = null;
                 }
                 MoveScrollbar();
